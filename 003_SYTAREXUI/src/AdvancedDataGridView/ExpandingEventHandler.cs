@@ -1,0 +1,7 @@
+namespace AdvancedDataGridView
+{
+    /// <summary>
+    /// Represents the method that will handle the Expanding event of a TreeGridNode object.
+    /// </summary>
+    public delegate void ExpandingEventHandler(object sender, ExpandingEventArgs e);
+}

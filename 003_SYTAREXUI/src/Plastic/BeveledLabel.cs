@@ -1,0 +1,2 @@
+namespace SYTAREX.UI.Plastic {
+}

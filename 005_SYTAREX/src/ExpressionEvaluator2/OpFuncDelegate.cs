@@ -1,0 +1,6 @@
+using System.Linq.Expressions;
+
+namespace ExpressionEvaluator2
+{
+    internal delegate Expression OpFuncDelegate(OpFuncArgs args);
+}

@@ -1,0 +1,9 @@
+using System.Drawing;
+
+namespace SYTAREX.UI.Graphite
+{
+    internal interface ITreeImageNode
+    {
+        Image Image { get; }
+    }
+}
