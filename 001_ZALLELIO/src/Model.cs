@@ -640,6 +640,19 @@ namespace ZALLELIO {
         private static void ImportSTATUS5Excel(Microsoft.Office.Interop.Excel.Workbook exWorkbook)
         {
             New();
+            // The sheet ExportXLS writes: row 1 holds the column names, each row below one inspection row.
+            object[,] data = (object[,])exWorkbook.Sheets[1].UsedRange.Value[Microsoft.Office.Interop.Excel.XlRangeValueDataType.xlRangeValueDefault];
+            for (int rowIndex = 2; rowIndex <= data.GetUpperBound(0); rowIndex++)
+            {
+                DataRow dr = _dataInspection.NewRow();
+                dr["GUID"] = Guid.NewGuid();
+                dr["Filtered"] = false;
+                for (int colIndex = 1; colIndex <= data.GetUpperBound(1); colIndex++)
+                {
+                    dr[data[1, colIndex].ToString()] = data[rowIndex, colIndex] ?? DBNull.Value;
+                }
+                _dataInspection.Rows.Add(dr);
+            }
         }
 
         public static void ExportCSV(string FileName, List<string> Columns) {

@@ -31,6 +31,11 @@ namespace SYTAREX
             return text.Trim('\r', '\n');
         }
 
+        public static bool Contains(this string text, string value, bool IgnoreCase)
+        {
+            return text.IndexOf(value, IgnoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal) >= 0;
+        }
+
         public static DateTime ToDateTime(this object value)
         {
             return SafeDataCaster.ToDateTime(value);

@@ -15,7 +15,8 @@ namespace SYTAREX.UI
 	{
 		Metric,
 		Imperial,
-		UseStatic
+		UseStatic,
+		InternationalSystem=Metric
 	}
 
 
@@ -33,7 +34,12 @@ namespace SYTAREX.UI
 		Time,
 		Temperature,
 		Caption,
-		Custom
+		Custom,
+		Height,
+		Thickness,
+		SiTime,
+		IN,
+		None
 	}
 	#endregion
 

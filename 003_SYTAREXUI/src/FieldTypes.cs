@@ -19,6 +19,9 @@ namespace SYTAREX.UI
         List,
         Bool,
         Number,
-        Memo
+        Memo,
+        String,
+        Float,
+        Boolean
     }
 }

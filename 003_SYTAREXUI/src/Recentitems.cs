@@ -175,7 +175,7 @@ namespace SYTAREX.UI
             int i = 1;
             // Reads Item_1, Item_2 and onward until a slot is empty or five have been read, so a
             // gap ends the list even if later slots hold values.
-            while (!string.IsNullOrEmpty((_recentLine = Services.sytarexRegistry.LoadSetting("Item_" + i, "", string.Format("RecentItems\\{0}", _recentItemType)))))
+            while (!string.IsNullOrEmpty((_recentLine = global::SYTAREX.Services.sytarexRegistry.LoadSetting("Item_" + i, "", string.Format("RecentItems\\{0}", _recentItemType)))))
             {
                 _recentLine.ParseKey(ref _recentKey, ref _recentValue, "=");
                 _recentList.Add(_recentKey, _recentValue);
@@ -192,7 +192,7 @@ namespace SYTAREX.UI
             {
                 // Each entry is written as key=value into a slot numbered from 1, in the
                 // dictionary's enumeration order.
-                Services.sytarexRegistry.SaveSetting("Item_" + i, String.Format("{0}={1}", RecentKey, RecentList[RecentKey]), string.Format("RecentItems\\{0}", _recentItemType));
+                global::SYTAREX.Services.sytarexRegistry.SaveSetting("Item_" + i, String.Format("{0}={1}", RecentKey, RecentList[RecentKey]), string.Format("RecentItems\\{0}", _recentItemType));
                 i += 1;
                 if (i > _maxItems) break;
             }

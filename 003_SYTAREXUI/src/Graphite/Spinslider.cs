@@ -467,6 +467,11 @@ namespace SYTAREX.UI.Graphite
                     _strUnits = "°C";
                 }
             }
+            else if (_UnitMode == UnitModes.SiTime || _UnitMode == UnitModes.None)
+            {
+                _fltScaleFactor = 1;
+                _strUnits = "";
+            }
             Invalidate();
         }
 
@@ -1566,7 +1571,10 @@ namespace SYTAREX.UI.Graphite
             Edit = 0,
             Readout = 1,
             SmallEdit = 2,
-            SmallReadout = 3
+            SmallReadout = 3,
+            Value = SmallEdit,
+            Regular = Edit,
+            Slider_Edit = Edit
         }
    
 

@@ -103,9 +103,7 @@ namespace SYTAREX.UI.HTML
 
         private string ExecutableFolder()
         {
-            var x = Application.ExecutablePath;
-            var a = x.LastIndexOf('\\');
-            return x.Substring(0, a);
+            return Path.GetDirectoryName(Application.ExecutablePath);
         }
 
         public void Head(string Title, string Styles)
@@ -113,8 +111,8 @@ namespace SYTAREX.UI.HTML
             Head();
             WriteLine("<title>" + Title + "</title>");
             WriteLine("<style type=\"text/css\">" + Styles + "</style>");
-            WriteLine("<script src=\""+ExecutableFolder()+"\\js\\jquery-1.8.3.min.js\"></script>");
-            WriteLine("<script src=\""+ExecutableFolder()+"\\js\\jquery.elevatezoom.js\"></script>");
+            WriteLine("<script src=\""+Path.Combine(ExecutableFolder(), "js", "jquery-1.8.3.min.js")+"\"></script>");
+            WriteLine("<script src=\""+Path.Combine(ExecutableFolder(), "js", "jquery.elevatezoom.js")+"\"></script>");
             Head_();
         }
 
@@ -1049,7 +1047,7 @@ namespace SYTAREX.UI.HTML
 
         public void Render()
         {
-            _strFileName = string.Format("{0}{1}.html", TempPath, Title);
+            _strFileName = Path.Combine(TempPath, Title + ".html");
             var Writer = new StreamWriter(_strFileName);
             Writer.Write(strHTML.ToString());
             Writer.Close();

@@ -18,27 +18,35 @@ namespace SYTAREX.UI.Plastic {
         /// <summary>
         /// The values are bit flags. RowFull is RowStart | RowEnd (3), and the value is cast to
         /// ButtonBorders when painting.
+        /// Toggle, Normal and Radio are the newer names of a row's start, middle and end.
         /// </summary>
         public enum ToolButtonStyle : int {
             RowStart = 1,
             RowMiddle = 0,
             RowEnd = 2,
-            RowFull = RowStart | RowEnd
+            RowFull = RowStart | RowEnd,
+            Toggle = RowStart,
+            Normal = RowMiddle,
+            Radio = RowEnd
         }
 
         public enum ToolButtonType {
             Normal,
-            Toggle
+            Toggle,
+            Common = Normal,
+            Button = Normal
         }
 
         public enum ToolButtonBackground {
             Normal,
-            Invisible
+            Invisible,
+            Gradient = Normal
         }
 
         public enum ToolButtonDropStyle {
             Always,
-            OnArrow
+            OnArrow,
+            None
         }
 
         private enum ImageStateEnum {
@@ -52,7 +60,8 @@ namespace SYTAREX.UI.Plastic {
         public enum TextAlignments {
             Left,
             Center,
-            Right
+            Right,
+            Near = Left
         }
         #endregion enums
 
@@ -550,6 +559,10 @@ namespace SYTAREX.UI.Plastic {
         private bool ValidDropLocation(MouseEventArgs e) {
             if (_DropArrowBehaviour == ToolButtonDropStyle.Always) {
                 return true;
+            }
+
+            if (_DropArrowBehaviour == ToolButtonDropStyle.None) {
+                return false;
             }
 
             if (e.X >= ArrowX - 4) {

@@ -147,6 +147,22 @@ public partial class frmActivate : System.Windows.Forms.Form
         return false;
     }
 
+    /// <summary>
+    /// All owner fields must be filled and the e-mail valid; the online button says so.
+    /// </summary>
+    private bool CheckUserInput()
+    {
+        bool bOK = CheckTextBox(txtOwnerName) & CheckTextBox(txtOwnerCompany) & CheckTextBox(txtOwnerMail);
+        if (!IsValidEmail(txtOwnerMail.Text))
+        {
+            txtOwnerMail.BackColor = System.Drawing.Color.Yellow;
+            bOK = false;
+        }
+
+        cmdActivateOnline.Text = bOK ? lblOnline.Text : "Daten sind unvollständig";
+        return bOK;
+    }
+
     public static bool IsValidEmail(string email)
     {
         // Null, empty or whitespace-only input is rejected before any regex runs.

@@ -215,6 +215,18 @@ namespace XMLocalize
         /// </summary>
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Unsaved changes: Yes saves them first, Cancel keeps the editor open.
+            if (_blnChanged)
+            {
+                DialogResult result = MessageBox.Show("Save the changes?", Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (result == DialogResult.Cancel)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                if (result == DialogResult.Yes)
+                    cmdFileSave_Click(sender, e);
+            }
             // Save registry based form settings
             sytarexRegistry.FormSetting.Save(this);
             sytarexRegistry.AppSetting.Save("splitMain.SplitterDistance", this.viewTree.SplitterDistance.ToString());
@@ -529,7 +541,7 @@ namespace XMLocalize
                 // Get the XML root
                 XmlNode xnodeRoot = xmlDoc.FirstChild;
                 // The root's Default attribute names the locale whose element shapes the tree.
-                this.mstrDefaultLocale = sytarexXML.GetAttribute(xnodeRoot, "Default");
+                this.mstrDefaultLocale = XMLExtensions.GetAttribute(xnodeRoot, "Default");
                 //Load the locales
 
                 listLocales = new List<LocaleInfo>();
@@ -539,7 +551,7 @@ namespace XMLocalize
                 {
                     LocaleInfo locale = new LocaleInfo();
                     locale.Name = xnode.Attributes.GetNamedItem("ID").Value;
-                    locale.Font = sytarexXML.GetAttribute(xnode, "Font", "");
+                    locale.Font = XMLExtensions.GetAttribute(xnode, "Font", "");
                     if (xnode.Name == "Locale")
                         listLocales.Add(locale);
                 }
@@ -558,7 +570,7 @@ namespace XMLocalize
 
                 //Load tree against the string table
                 this.treeLocale.Nodes.Clear();
-                TreeNode tnodeTop = new TreeNode(sytarexXML.GetAttribute(xnodeRoot, "App"), IMG_APP, IMG_APP);
+                TreeNode tnodeTop = new TreeNode(XMLExtensions.GetAttribute(xnodeRoot, "App"), IMG_APP, IMG_APP);
                 // Pass two takes groups, order and captions only from the default locale's
                 // element, and each string node's Tag is the shared LStrings from the table.
                 // Strings that appear only under other locales get no node, so SaveXMLoc, which
@@ -717,8 +729,8 @@ namespace XMLocalize
                     // the ID, so renaming a group renames it in the file.
                     TreeNode tnode = new TreeNode(ID);
                     // A group without a Glyph attribute gets the Form image.
-                    tnode.ImageKey = sytarexXML.GetAttribute(xnode, "Glyph", "Form");
-                    tnode.SelectedImageKey = sytarexXML.GetAttribute(xnode, "Glyph", "Form");
+                    tnode.ImageKey = XMLExtensions.GetAttribute(xnode, "Glyph", "Form");
+                    tnode.SelectedImageKey = XMLExtensions.GetAttribute(xnode, "Glyph", "Form");
                     TreeParent.Nodes.Add(tnode);
                     this.LoadLocaleNode(xnode, tnode, ref theStringTable);
                 }//else
@@ -765,12 +777,12 @@ namespace XMLocalize
 
             // The app name comes from the root caption and Default from the combo box, so changing
             // the combo box changes which locale shapes the tree on the next load.
-            xnodeLocalization = sytarexXML.AddElement(theXML, "Localization", "", "App", tnodeRoot.Text, "Default", cboDefaultLocale.Text);
+            xnodeLocalization = XMLExtensions.AddElement(theXML, "Localization", "", "App", tnodeRoot.Text, "Default", cboDefaultLocale.Text);
             // The tree is walked once per locale, so every Locale element gets the same group
             // structure.
             foreach (LocaleInfo locale in listLocales)
             {
-                XmlElement xnodeLocale = sytarexXML.AddElement(xnodeLocalization, "Locale", "", "ID", locale.Name, "Font", locale.Font);
+                XmlElement xnodeLocale = XMLExtensions.AddElement(xnodeLocalization, "Locale", "", "ID", locale.Name, "Font", locale.Font);
                 this.SaveXMLocLocale(xnodeLocale, tnodeRoot, locale.Name);
             }
 
@@ -791,7 +803,7 @@ namespace XMLocalize
             {
                 if (IsNodeGroup(tnode))
                 {
-                    XmlNode nodeChild = sytarexXML.AddElement(nodeRoot, "Group", "", "ID", tnode.Text, "Glyph", tnode.ImageKey);
+                    XmlNode nodeChild = XMLExtensions.AddElement(nodeRoot, "Group", "", "ID", tnode.Text, "Glyph", tnode.ImageKey);
                     this.SaveXMLocLocale(nodeChild, tnode, Locale);
                 }
                 if (IsNodeString(tnode))
@@ -814,7 +826,7 @@ namespace XMLocalize
                     // Empty texts are left out, so a blank translation and a missing one look the
                     // same in the file; saved values are trimmed.
                     if (theValue.Length > 0)
-                        sytarexXML.AddElement(nodeRoot, "String", "", "ID", tnode.Name, "Value", theValue.Trim());
+                        XMLExtensions.AddElement(nodeRoot, "String", "", "ID", tnode.Name, "Value", theValue.Trim());
                 }//if
             }//foreach
         }//SaveXMLocLocale

@@ -16,8 +16,7 @@ using System.Drawing.Imaging;
 using System.Xml.Xsl;
 using System.Resources;
 using SYTAREX.Services;
-using SYTAREX.Services.sytarexRegistry;
-using SYTAREX.Globalization.FolderStructure;
+using static SYTAREX.Services.sytarexRegistry;
 
 namespace XMLocalize
 {
@@ -192,6 +191,12 @@ namespace XMLocalize
 			// The empty font subitem keeps index 1 present for the font and OK handlers.
 			item.SubItems.Add("");
 			
+		}
+
+		private void cmdLocaleDelete_Click(object sender, System.EventArgs e)
+		{
+			if (lstLocales.SelectedItems.Count == 0) return;
+			lstLocales.SelectedItems[0].Remove();
 		}
 
 		#region Dispose
@@ -369,6 +374,7 @@ namespace XMLocalize
 			this.cmdLocaleAdd.Name = "cmdLocaleAdd";
 			this.cmdLocaleAdd.Size = new System.Drawing.Size(49, 22);
 			this.cmdLocaleAdd.Text = "Add";
+			this.cmdLocaleAdd.Click += new System.EventHandler(this.cmdLocaleAdd_Click);
 			// 
 			// cmdLocaleDelete
 			// 
@@ -377,6 +383,7 @@ namespace XMLocalize
 			this.cmdLocaleDelete.Name = "cmdLocaleDelete";
 			this.cmdLocaleDelete.Size = new System.Drawing.Size(60, 22);
 			this.cmdLocaleDelete.Text = "Delete";
+			this.cmdLocaleDelete.Click += new System.EventHandler(this.cmdLocaleDelete_Click);
 			// 
 			// toolStripSeparator1
 			// 
@@ -390,6 +397,7 @@ namespace XMLocalize
 			this.cmdLocaleFont.Name = "cmdLocaleFont";
 			this.cmdLocaleFont.Size = new System.Drawing.Size(51, 22);
 			this.cmdLocaleFont.Text = "Font";
+			this.cmdLocaleFont.Click += new System.EventHandler(this.cmdLocaleFont_Click);
 			// 
 			// chkOpenLast
 			// 

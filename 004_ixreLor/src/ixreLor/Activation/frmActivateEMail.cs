@@ -59,7 +59,7 @@ namespace ixreLor.Activation {
             if(this.srvSoftLicense.IsValidLicense(this.txtActivationKey.Text.ToUpper())) {
                 // The key is passed as typed, not upper-cased, although it was checked
                 // upper-cased.
-                this.srvSoftLicense.c6df1e456ef128638ed79c5ded8cef448(txtActivationKey.Text);
+                this.srvSoftLicense.SetSoftwareKey(txtActivationKey.Text);
                 DialogResult result = MessageBox.Show(StringTable.ReadString(1));
                 this.DialogResult = (DialogResult)BlobReader.ReadInt32(456);
                 // Hide keeps the form object alive for a caller that reads its state after the

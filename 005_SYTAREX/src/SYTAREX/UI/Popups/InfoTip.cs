@@ -125,7 +125,7 @@ namespace SYTAREX.UI.Popups
             ShowTooltip();
         }
 
-        public void AddItem(string Caption, float Value, UnitModes Units, UnitsSystem System = UnitsSystem.Metric, System.Drawing.Bitmap Image = null)
+        public void AddItem(string Caption, float Value, UnitModes Units, UnitsSystems System = UnitsSystems.Metric, System.Drawing.Bitmap Image = null)
         {
             if (_contentInfoTip!=null)
             {
@@ -180,7 +180,7 @@ namespace SYTAREX.UI.Popups
     {
         public string Caption = "";
         public UnitModes Units;
-        public UnitsSystem System;
+        public UnitsSystems System;
         public float Value;
         public Bitmap Image;
 
@@ -188,7 +188,7 @@ namespace SYTAREX.UI.Popups
         private string _strUnits;
         private float _fltScaleFactor;
 
-        public InfoTipItem(string Caption, float Value, UnitModes Units, UnitsSystem System=UnitsSystem.Metric, Bitmap Image = null)
+        public InfoTipItem(string Caption, float Value, UnitModes Units, UnitsSystems System=UnitsSystems.Metric, Bitmap Image = null)
         {
             this.Caption = Caption;
             this.Value = Value;
@@ -214,7 +214,7 @@ namespace SYTAREX.UI.Popups
                 {
                     // With UseStatic the choice follows the global setting, but UpdateUnitState
                     // checks only Imperial, so labels and scale factor fall to the metric branch.
-                    if (System == UnitsSystem.Imperial || (System == UnitsSystem.UseStatic && StaticLocalization.UnitSystem == UnitsSystem.Imperial))
+                    if (System == UnitsSystems.Imperial || (System == UnitsSystems.UseStatic && StaticLocalization.UnitSystem == UnitsSystems.Imperial))
                     {
                         // Celsius to Fahrenheit: 100 gives 212.
                         return Value * 1.8F + 32;
@@ -228,7 +228,7 @@ namespace SYTAREX.UI.Popups
                 // Temperature uses special, as its not linear
                 if (Units == UnitModes.Temperature)
                 {
-                    if (System == UnitsSystem.Imperial || (System == UnitsSystem.UseStatic && StaticLocalization.UnitSystem == UnitsSystem.Imperial))
+                    if (System == UnitsSystems.Imperial || (System == UnitsSystems.UseStatic && StaticLocalization.UnitSystem == UnitsSystems.Imperial))
                     {
                         // Inverse of the getter: 212 °F stores 100.
                         Value = (value - 32) * (5F / 9F);
@@ -255,7 +255,7 @@ namespace SYTAREX.UI.Popups
         {
             if (Units == UnitModes.Thickness)
             {
-                if (this.System == UnitsSystem.Imperial)
+                if (this.System == UnitsSystems.Imperial)
                 {
                     _fltScaleFactor = 25.4F;
                     _format = "0.00";
@@ -270,7 +270,7 @@ namespace SYTAREX.UI.Popups
             }
             else if (Units == UnitModes.Velocity)
             {
-                if (this.System == UnitsSystem.Imperial)
+                if (this.System == UnitsSystems.Imperial)
                 {
                     _fltScaleFactor = 25.4F;
                     _format = "0.000";
@@ -315,7 +315,7 @@ namespace SYTAREX.UI.Popups
             }
             else if (Units == UnitModes.Temperature)
             {
-                if (this.System == UnitsSystem.Imperial)
+                if (this.System == UnitsSystems.Imperial)
                 {
                     _fltScaleFactor = 25.4F;
                     _format = "0.0";

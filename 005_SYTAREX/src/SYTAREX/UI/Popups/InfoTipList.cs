@@ -31,7 +31,7 @@ namespace SYTAREX.UI.Popups {
             this.Font = new Font("Tahoma", 10f, FontStyle.Bold);
         }
 
-        public void AddItem(string Caption, float Value, UnitModes Units, UnitsSystem System = UnitsSystem.Metric, Bitmap Image = null)
+        public void AddItem(string Caption, float Value, UnitModes Units, UnitsSystems System = UnitsSystems.Metric, Bitmap Image = null)
         {
             this.items.Add(new InfoTipItem(Caption, Value, Units, System, Image));
         }

@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ZALLELIO.Tests
+{
+    [Collection("MainForm")]
+    public class RecommendModelTests
+    {
+        static void AddRow(float size, float amplitude)
+        {
+            Model.DataInspection.Rows.Add(Guid.NewGuid().ToString(), "", null, null, amplitude, null, null, null, null, null, null, null, null, size);
+        }
+
+        static IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
+        }
+
+        [Fact]
+        public void LogitDataRecommendsLogit()
+        {
+            Model.New();
+            Model.Method = Methods.HitMiss;
+            Model.DataType = DataTypes.ActualHeight;
+            Model.Threshold = 40f;
+            // At each size the share of hits follows POD = 1 / (1 + exp(-1.2 (a - 5))).
+            for (int a = 1; a <= 10; a++)
+            {
+                int hits = (int)Math.Round(40 / (1 + Math.Exp(-1.2 * (a - 5))));
+                for (int k = 0; k < 40; k++)
+                    AddRow(a, k < hits ? 80f : 0f);
+            }
+            using (var frm = new frmRecomendModel())
+                Assert.Equal("Recommended model: Logit (a)", frm.Controls.Find("lblRecommended", true)[0].Text);
+        }
+
+        [Fact]
+        public void FewerThan27RowsIsNotEnoughData()
+        {
+            using (var frm = new frmMain())
+            {
+                Controller.MainForm = frm;
+                frm.Show();
+                Model.New();
+                for (int i = 1; i <= 26; i++)
+                    AddRow(i, 50f);
+                var item = All(frm).OfType<ToolStrip>().SelectMany(s => s.Items.Find("cmdRecomendModel", true)).First();
+                item.PerformClick();
+                Assert.Contains("Not enough data.", frm.html.GetHTML());
+            }
+        }
+    }
+}
