@@ -493,9 +493,8 @@ namespace ZALLELIO
 
         public static  string TempPath()
         {
-            // Path.GetTempPath ends with a separator, so this gives a STATUS subfolder with a
-            // trailing backslash.
-            return String.Format("{0}STATUS\\", Path.GetTempPath());
+            // A STATUS subfolder of the temp folder, with a trailing separator.
+            return Path.Combine(Path.GetTempPath(), "STATUS") + Path.DirectorySeparatorChar;
         }
 
         public static bool HASPOK()

@@ -423,18 +423,18 @@ namespace ZALLELIO {
             XmlDocument xmlDoc = new XmlDocument(); 
             xmlDoc.Load(FileName);
             XmlElement xmlDocRoot = (XmlElement)xmlDoc.SelectSingleNode("STATUSDocument");
-            Threshold = xmlDocRoot.GetFloat("Threshold", 40f);
+            Threshold = xmlDocRoot.GetAttributeFloat("Threshold", 40f);
             // Saturation falls back to 90 when the attribute is absent, not to the 100 the field
             // starts with.
-            Saturation = xmlDocRoot.GetFloat("Saturation", 90f);
-            Gama = xmlDocRoot.GetFloat("Gama", 95f);
-            _ShowChartDescriptions = xmlDocRoot.GetBool("ShowChartDescriptions", true);
-            _OutputData = xmlDocRoot.GetBool("OutputData", false);
-            _method = (Methods)xmlDocRoot.GetInt("Method", 0);
+            Saturation = xmlDocRoot.GetAttributeFloat("Saturation", 90f);
+            Gama = xmlDocRoot.GetAttributeFloat("Gama", 95f);
+            _ShowChartDescriptions = xmlDocRoot.GetAttributeBool("ShowChartDescriptions", true);
+            _OutputData = xmlDocRoot.GetAttributeBool("OutputData", false);
+            _method = (Methods)xmlDocRoot.GetAttributeInt("Method", 0);
             // The default 4 is cast straight to DataTypes; the defaults here differ from the field
             // initialisers, so a file missing Saturation opens at 90 while New leaves the field
             // untouched at 100.
-            _dataType = (DataTypes)xmlDocRoot.GetInt("DataType", 4);
+            _dataType = (DataTypes)xmlDocRoot.GetAttributeInt("DataType", 4);
             // The "//Data" XPath searches the whole document, not just the root's children; a
             // missing Data element makes the cast null and the foreach throw.
             XmlElement dataElement = (XmlElement)xmlDocRoot.SelectSingleNode("//Data");
@@ -443,22 +443,22 @@ namespace ZALLELIO {
                 // GUIDs are not stored in the file, so every open assigns fresh keys; row identity
                 // does not survive a save and reopen.
                 dr["GUID"] = Guid.NewGuid();
-                dr["IndicationID"] = de.GetString("IndicationID", "");
-                dr["Amplitude"] = de.GetFloat("Amplitude", 0f);
-                dr["Noise"] = de.GetFloat("Noise", 0f);
-                dr["AUTPosition"] = de.GetFloat("AUTPosition", 0f);
-                dr["AUTLength"] = de.GetFloat("AUTLength", 0f);
-                dr["AUTDepth"] = de.GetFloat("AUTDepth", 0f);
-                dr["AUTHeight"] = de.GetFloat("AUTHeight", 0f);
-                dr["DTPosition"] = de.GetFloat("DTPosition", 0f);
-                dr["DTLength"] = de.GetFloat("DTLength", 0f);
-                dr["DTDepth"] = de.GetFloat("DTDepth", 0f);
-                dr["DTHeight"] = de.GetFloat("DTHeight", 0f);
-                dr["Side"] = de.GetString("Side", "");
-                dr["Zone"] = de.GetString("Zone", "");
-                dr["Type"] = de.GetString("Type", "");
-                dr["Operator"] = de.GetString("Operator", "");
-                dr["Hit"] = de.GetBool("Hit", false);
+                dr["IndicationID"] = de.GetAttributeString("IndicationID", "");
+                dr["Amplitude"] = de.GetAttributeFloat("Amplitude", 0f);
+                dr["Noise"] = de.GetAttributeFloat("Noise", 0f);
+                dr["AUTPosition"] = de.GetAttributeFloat("AUTPosition", 0f);
+                dr["AUTLength"] = de.GetAttributeFloat("AUTLength", 0f);
+                dr["AUTDepth"] = de.GetAttributeFloat("AUTDepth", 0f);
+                dr["AUTHeight"] = de.GetAttributeFloat("AUTHeight", 0f);
+                dr["DTPosition"] = de.GetAttributeFloat("DTPosition", 0f);
+                dr["DTLength"] = de.GetAttributeFloat("DTLength", 0f);
+                dr["DTDepth"] = de.GetAttributeFloat("DTDepth", 0f);
+                dr["DTHeight"] = de.GetAttributeFloat("DTHeight", 0f);
+                dr["Side"] = de.GetAttributeString("Side", "");
+                dr["Zone"] = de.GetAttributeString("Zone", "");
+                dr["Type"] = de.GetAttributeString("Type", "");
+                dr["Operator"] = de.GetAttributeString("Operator", "");
+                dr["Hit"] = de.GetAttributeBool("Hit", false);
                 // Filtered is not saved either, so every reopened row starts unfiltered.
                 dr["Filtered"] = false;
                 _dataInspection.Rows.Add(dr);
@@ -469,8 +469,8 @@ namespace ZALLELIO {
                 foreach (XmlElement de in dataElement.SelectNodes("NoiseDataItem")) {
                     DataRow dr = _dataNoise.NewRow();
                     dr["GUID"] = Guid.NewGuid();
-                    dr["IndicationID"] = de.GetString("IndicationID", "");
-                    dr["Noise"] = de.GetFloat("Noise", 0f);
+                    dr["IndicationID"] = de.GetAttributeString("IndicationID", "");
+                    dr["Noise"] = de.GetAttributeFloat("Noise", 0f);
                     _dataNoise.Rows.Add(dr);
                 }
             }

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using SYTAREX.UI.Dialogs;
 using SYTAREX.Services;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("ZALLELIO.Tests")]
+
 namespace ZALLELIO
 {
     static class Program

@@ -57,11 +57,11 @@ namespace ZALLELIO
 
             // The axis title follows the measured dimension. Any type other than height or depth
             // is labelled as length.
-            if (Processors.Model.DataType.ToString() == "ActualHeight")
+            if (Model.DataType.ToString() == "ActualHeight")
             {
                 array.AxisX.Title = " Height (a)";
             }
-            else if(Processors.Model.DataType.ToString() == "ActualDepth")
+            else if(Model.DataType.ToString() == "ActualDepth")
             {
                 array.AxisX.Title = " Depth (a)";
             }
@@ -145,7 +145,7 @@ namespace ZALLELIO
             this._chart.Series.Add(POD_CL);
 
             Series POD_CL2 = new Series();
-            POD_CL2.Name = Convert.ToString(Processors.Model.Gama) + "% CL";
+            POD_CL2.Name = Convert.ToString(Model.Gama) + "% CL";
             POD_CL2.ChartArea = "ChartArea1";
             POD_CL2.ChartType = SeriesChartType.Point;
             POD_CL2.MarkerStyle = MarkerStyle.Diamond;
@@ -210,7 +210,7 @@ namespace ZALLELIO
                 stripLine6.BackColor = Color.Gray;
                 stripLine6.BorderDashStyle = ChartDashStyle.Dash;
                 // The label carries the confidence level, for example "a90/95" when Gama is 95.
-                stripLine6.Text = "a90/" + Convert.ToString(Processors.Model.Gama);
+                stripLine6.Text = "a90/" + Convert.ToString(Model.Gama);
                 array.AxisX.StripLines.Add(stripLine6);
             }
 
@@ -256,11 +256,11 @@ namespace ZALLELIO
 
             this._chart.Location = new Point(0, 0);
             this._chart.Name = "chart";
-            if (Processors.Model.DataType.ToString() == "ActualHeight")
+            if (Model.DataType.ToString() == "ActualHeight")
             {
                 array.AxisX.Title = " Height (a)";
             }
-            else if (Processors.Model.DataType.ToString() == "ActualDepth")
+            else if (Model.DataType.ToString() == "ActualDepth")
             {
                 array.AxisX.Title = " Depth (a)";
             }
@@ -302,7 +302,7 @@ namespace ZALLELIO
 
             //Confidence Level
             Series POD_CL2 = new Series();
-            POD_CL2.Name = Convert.ToString(Processors.Model.Gama) + "% CL";
+            POD_CL2.Name = Convert.ToString(Model.Gama) + "% CL";
             POD_CL2.ChartArea = "ChartArea1";
             POD_CL2.ChartType = SeriesChartType.Point;
             POD_CL2.MarkerStyle = MarkerStyle.Diamond;
@@ -364,7 +364,7 @@ namespace ZALLELIO
                 stripLine6.StripWidth = 0.001;
                 stripLine6.BackColor = Color.Gray;
                 stripLine6.BorderDashStyle = ChartDashStyle.Dash;
-                stripLine6.Text = "a90/" + Convert.ToString(Processors.Model.Gama);
+                stripLine6.Text = "a90/" + Convert.ToString(Model.Gama);
                 array.AxisX.StripLines.Add(stripLine6);
             }
 
@@ -410,11 +410,11 @@ namespace ZALLELIO
             this._chart.Location = new Point(0, 0);
             this._chart.Name = "chart";
 
-            if (Processors.Model.DataType.ToString() == "ActualHeight")
+            if (Model.DataType.ToString() == "ActualHeight")
             {
                 array.AxisX.Title = " Height (a)";
             }
-            else if (Processors.Model.DataType.ToString() == "ActualDepth")
+            else if (Model.DataType.ToString() == "ActualDepth")
             {
                 array.AxisX.Title = " Depth (a)";
             }
@@ -493,7 +493,7 @@ namespace ZALLELIO
             this._chart.Series.Add(POD_CL);
 
             Series POD_CL2 = new Series();
-            POD_CL2.Name = Convert.ToString(Processors.Model.Gama) + "% CL";
+            POD_CL2.Name = Convert.ToString(Model.Gama) + "% CL";
             POD_CL2.ChartArea = "ChartArea1";
             POD_CL2.ChartType = SeriesChartType.Point;
             POD_CL2.MarkerStyle = MarkerStyle.Diamond;
@@ -604,7 +604,7 @@ namespace ZALLELIO
                 stripLine6.StripWidth = 0.001;
                 stripLine6.BackColor = Color.Gray;
                 stripLine6.BorderDashStyle = ChartDashStyle.Dash;
-                stripLine6.Text = "a90/" + Convert.ToString(Processors.Model.Gama);
+                stripLine6.Text = "a90/" + Convert.ToString(Model.Gama);
                 array.AxisX.StripLines.Add(stripLine6);
             }
 
@@ -693,7 +693,7 @@ namespace ZALLELIO
                 stripLine6.StripWidth = 0.001;
                 stripLine6.BackColor = Color.Gray;
                 stripLine6.BorderDashStyle = ChartDashStyle.Dash;
-                stripLine6.Text = "a90/" + Convert.ToString(Processors.Model.Gama);
+                stripLine6.Text = "a90/" + Convert.ToString(Model.Gama);
                 array.AxisX.StripLines.Add(stripLine6);
             }
 
@@ -710,11 +710,11 @@ namespace ZALLELIO
             array.AxisX.StripLines.Add(stripLine3);
             
             
-            if (Processors.Model.DataType.ToString() == "ActualHeight")
+            if (Model.DataType.ToString() == "ActualHeight")
             {
                 array.AxisX.Title = " Height (a)";
             }
-            else if (Processors.Model.DataType.ToString() == "ActualDepth")
+            else if (Model.DataType.ToString() == "ActualDepth")
             {
                 array.AxisX.Title = " Depth (a)";
             }
@@ -753,7 +753,7 @@ namespace ZALLELIO
             this._chart.Series.Add(POD_CL);
 
             Series POD_CL2 = new Series();
-            POD_CL2.Name = Convert.ToString(Processors.Model.Gama) + "% CL";
+            POD_CL2.Name = Convert.ToString(Model.Gama) + "% CL";
             POD_CL2.ChartArea = "ChartArea1";
             POD_CL2.ChartType = SeriesChartType.Point;
             POD_CL2.MarkerStyle = MarkerStyle.Diamond;
@@ -1331,11 +1331,11 @@ namespace ZALLELIO
             this._chart.Location = new Point(0, 0);
             this._chart.Name = "chart";
 
-            if (Processors.Model.DataType.ToString() == "ActualHeight")
+            if (Model.DataType.ToString() == "ActualHeight")
             {
                 array.AxisX.Title = " Height (a)";
             }
-            else if (Processors.Model.DataType.ToString() == "ActualDepth")
+            else if (Model.DataType.ToString() == "ActualDepth")
             {
                 array.AxisX.Title = " Depth (a)";
             }
@@ -1888,7 +1888,7 @@ namespace ZALLELIO
             }        
             // Gama is a percentage, so 95 becomes 0.95. The resulting z, about 1.645, scales both
             // error bands.
-            double z = ESstatsmath.Normsinv(Processors.Model.Gama/100f);
+            double z = ESstatsmath.Normsinv(Model.Gama/100f);
             double[] yUpperS = new double[interval.Length];
             double[] yLowerS = new double[interval.Length];
             double[] yUpperF = new double[interval.Length];
@@ -1964,7 +1964,7 @@ namespace ZALLELIO
             this._chart.Series.Add(Regression2);
 
             Series Regression3 = new Series();
-            Regression3.Name = "± " + Convert.ToString(Processors.Model.Gama) + "% CI";
+            Regression3.Name = "± " + Convert.ToString(Model.Gama) + "% CI";
             Regression3.ChartArea = "ChartArea1";
             Regression3.ChartType = SeriesChartType.Line;
             Regression3.BorderDashStyle = ChartDashStyle.Dash;
@@ -1995,7 +1995,7 @@ namespace ZALLELIO
             if(n == 1)
             {
                 Series Regression5 = new Series();
-                Regression5.Name = "± " + Convert.ToString(Processors.Model.Gama) + "% CL";
+                Regression5.Name = "± " + Convert.ToString(Model.Gama) + "% CL";
                 Regression5.ChartArea = "ChartArea1";
                 Regression5.ChartType = SeriesChartType.Line;
                 Regression5.BorderDashStyle = ChartDashStyle.Dash;
@@ -3057,12 +3057,12 @@ namespace ZALLELIO
 
         public void OutputNoiseData()
         {
-            this.OutputData(Processors.Model.DataNoise);
+            this.OutputData(Model.DataNoise);
         }
 
         public void OutputInspectionData()
         {
-            this.OutputData(Processors.Model.DataInspection);
+            this.OutputData(Model.DataInspection);
         }
                 
         /// <summary>
@@ -3087,7 +3087,7 @@ namespace ZALLELIO
             // The Hit column is shown as text. Its source depends on the analysis method.
             if (col.ColumnName == "Hit")
             {
-                if (Processors.Model.Method == ESProcessor.Methods.HitMiss)
+                if (Model.Method == Methods.HitMiss)
                 {
                     // In hit/miss mode the cell must hold a bool, and the cast throws on DBNull.
                     base.TableCellText((bool)dr[col] ? "Hit" : "Miss");
@@ -3097,7 +3097,7 @@ namespace ZALLELIO
                     // Otherwise the hit is derived from amplitude. A null amplitude, or one that
                     // is not a float, compares false and shows as Miss. An amplitude equal to the
                     // threshold counts as a Hit.
-                    base.TableCellText(dr["Amplitude"] as float? >= (Processors.Model.Threshold)? "Hit" : "Miss");
+                    base.TableCellText(dr["Amplitude"] as float? >= (Model.Threshold)? "Hit" : "Miss");
                 }
             }
             else

@@ -162,11 +162,11 @@ namespace ZALLELIO
 			ClosePopup();
 			// The nested Nordtest buttons pass NT: true; their counterparts under POD pass NT:
 			// false. The remaining arguments are always false.
-			Controller.StartChartAhatvsA(NT: true, false, false, false, false);
+			Controller.StartChartAhatvsA(ShowNordTest: true, false, false, false, false);
 		}
 		private void cmdAhatvsA_Click(object sender, EventArgs e) {
 			ClosePopup();
-			Controller.StartChartAhatvsA(NT: false, false, false, false, false);
+			Controller.StartChartAhatvsA(ShowNordTest: false, false, false, false, false);
 		}
 		private void cmdSizingAccuracy_Click(object sender, EventArgs e) {
 			ClosePopup();
@@ -180,42 +180,42 @@ namespace ZALLELIO
 
 		private void cmdLogitNT_Click(object sender, EventArgs e) {
 			ClosePopup();
-			Controller.StartChartLogit(NT: true, false, false);
+			Controller.StartChartLogit(ShowNordTest: true, false, false);
         }
 
 		private void cmdLogit_Click(object sender, EventArgs e) {
 			ClosePopup();
-			Controller.StartChartLogit(NT: false, false, false);
+			Controller.StartChartLogit(ShowNordTest: false, false, false);
 		}
 
 		private void cmdProbitNT_Click(object sender, EventArgs e) {
 			ClosePopup();
-			Controller.StartChartProbit(NT: true, false, false);
+			Controller.StartChartProbit(ShowNordTest: true, false, false);
         }
 
 		private void cmdProbit_Click(object sender, EventArgs e) {
 			ClosePopup();
-			Controller.StartChartProbit(NT: false, false, false);
+			Controller.StartChartProbit(ShowNordTest: false, false, false);
 		}
 
 		private void cmdLogLogNT_Click(object sender, EventArgs e) {
 			ClosePopup();
-			Controller.StartChartLogLog(NT: true, false, false);
+			Controller.StartChartLogLog(ShowNordTest: true, false, false);
         }
 
 		private void cmdLogLog_Click(object sender, EventArgs e) {
 			ClosePopup();
-			Controller.StartChartLogLog(NT: false, false, false);
+			Controller.StartChartLogLog(ShowNordTest: false, false, false);
 		}
 
 		private void cmdCLogLogNT_Click(object sender, EventArgs e) {
 			ClosePopup();
-			Controller.StartChartCLogLog(NT: true, false, false);
+			Controller.StartChartCLogLog(ShowNordTest: true, false, false);
         }
 
 		private void cmdCLogLog_Click(object sender, EventArgs e) {
 			ClosePopup();
-			Controller.StartChartCLogLog(NT: false, false, false);
+			Controller.StartChartCLogLog(ShowNordTest: false, false, false);
 		}
         #endregion
 

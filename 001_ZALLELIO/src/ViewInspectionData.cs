@@ -117,7 +117,7 @@ namespace ZALLELIO
             {
                 // Rows.Remove drops the DataRow outright rather than marking it Deleted; any
                 // failure here is swallowed, and the grid row is already gone.
-                Model.DataInspection.Rows.Remove(drv.Row);
+                drv.Row.Table.Rows.Remove(drv.Row);
 
             }
             catch { /* ignored */ }

@@ -21,7 +21,6 @@ using System.Windows.Forms;
 using SYTAREX.UI.Plastic.Gallery;
 using SYTAREX.UI.Services;
 using System.Windows.Forms.DataVisualization.Charting;
-using ESstatsmath = ESVisualizer.statsmath;
 
 namespace ZALLELIO
 {
@@ -222,6 +221,23 @@ namespace ZALLELIO
             dd.AddItem("NoiseStudy", "Noise Study", "Probability of Flase Call Calculation", Properties.Resources.Chart);
 
             cmdProcessorSelector.DropDown = new Popup(new StartChartMenu());
+        }
+
+        /// <summary>
+        /// Starts the study picked in the processor gallery; MLE has no processor.
+        /// </summary>
+        void ProcessorSelected(object sender, string key)
+        {
+            switch (key)
+            {
+                case "AhatvsA": Controller.StartChartAhatvsA(); break;
+                case "Logit": Controller.StartChartLogit(); break;
+                case "LogLog": Controller.StartChartLogLog(); break;
+                case "Probit": Controller.StartChartProbit(); break;
+                case "CLogLog": Controller.StartChartCLogLog(); break;
+                case "SizingAccuracy": Controller.StartChartSizingAccuracy(); break;
+                case "NoiseStudy": Controller.StartChartNoiseStudy(); break;
+            }
         }
 
         /// <summary>
@@ -597,6 +613,7 @@ namespace ZALLELIO
             Model.ModelAssistedNumIterations = (int)valNumMAIterations.Value;
             Model.ModelAssistedNumPointsToGenerate = (int)valNumMAPointsToGenerate.Value;
             Model.ModelAssistedNumValuesPerPoint = (int)valNumMAValsPerPoint.Value;
+            Model.ModelAssistedMaxIterations = (int)valNumMAIterationsHardMax.Value;
             // An unparsable or null selection falls back to Uniform.
             Model.ModelAssistedDistribution = ModelAssistedPOD.DistributionOptions.ParseDistribution(cmbMAPODDistribution.SelectedItem, ModelAssistedPOD.DistributionOptions.Distribution.Uniform);
             Model.ModelAssistedOnlyCountConverged = chkModelAssistedOnlyConvergedIterations.Checked;
@@ -647,7 +664,7 @@ namespace ZALLELIO
             valNumMAIterationsHardMax.Value = Model.ModelAssistedMaxIterations;
             valNumMAPointsToGenerate.Value = Model.ModelAssistedNumPointsToGenerate;
             valNumMAValsPerPoint.Value = Model.ModelAssistedNumValuesPerPoint;
-            cmbMAPODDistribution.SelectedItem = ModelAssistedPOD.DistributionOptions.Distributions.ToList().IndexOf(Model.ModelAssistedDistribution);
+            cmbMAPODDistribution.SelectedIndex = ModelAssistedPOD.DistributionOptions.Distributions.ToList().IndexOf(Model.ModelAssistedDistribution);
 
             chkChartDescriptions.Checked = Model.ShowChartDescriptions;
             chkOutputData.Checked = Model.OutputData;
@@ -1176,7 +1193,7 @@ namespace ZALLELIO
             double xhit_mle = 0.37173655225;
             int n = 141;
             double sigma, mu, xhit;
-            ESVisualizer.statsmath.ChengIles(MathNet.Numerics.LinearAlgebra.Matrix<double>.Build.DenseOfArray(A), signa_mle, mu_mle, xhit_mle, n, out sigma, out mu, out xhit);
+            ESstatsmath.ChengIles(MathNet.Numerics.LinearAlgebra.Matrix<double>.Build.DenseOfArray(A), signa_mle, mu_mle, xhit_mle, n, out sigma, out mu, out xhit);
             //APOD test
             mu_mle = 2.437547013;
             signa_mle = 1;
@@ -1185,7 +1202,7 @@ namespace ZALLELIO
             double[,] B =  {{135.9284769, 40.73903322},
                             {40.73903322, 108.5526966}};
             //confidence bounds
-            ESVisualizer.statsmath.ChengIles(MathNet.Numerics.LinearAlgebra.Matrix<double>.Build.DenseOfArray(B), signa_mle, mu_mle, xhit_mle, n, out sigma, out mu, out xhit);
+            ESstatsmath.ChengIles(MathNet.Numerics.LinearAlgebra.Matrix<double>.Build.DenseOfArray(B), signa_mle, mu_mle, xhit_mle, n, out sigma, out mu, out xhit);
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 using System;
-using System.Data;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -12,6 +12,7 @@ namespace ZALLELIO.Tests
         [Fact]
         public void NormalNoiseGivesItsMeanAndFalseCallThreshold()
         {
+            Directory.CreateDirectory(Controller.TempPath());
             using (var frm = new frmMain())
             {
                 Controller.MainForm = frm;

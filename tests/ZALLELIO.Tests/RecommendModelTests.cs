@@ -26,13 +26,11 @@ namespace ZALLELIO.Tests
             Model.Method = Methods.HitMiss;
             Model.DataType = DataTypes.ActualHeight;
             Model.Threshold = 40f;
-            // At each size the share of hits follows POD = 1 / (1 + exp(-1.2 (a - 5))).
-            for (int a = 1; a <= 10; a++)
-            {
-                int hits = (int)Math.Round(40 / (1 + Math.Exp(-1.2 * (a - 5))));
+            // Forty rows a size, the size placed where POD = 1 / (1 + exp(-1.2 (a - 5))) equals the
+            // share of hits, so only the logit curve in a fits every share exactly.
+            foreach (int hits in new[] { 1, 2, 4, 10, 20, 30, 36, 38, 39 })
                 for (int k = 0; k < 40; k++)
-                    AddRow(a, k < hits ? 80f : 0f);
-            }
+                    AddRow((float)(5 + Math.Log(hits / (40.0 - hits)) / 1.2), k < hits ? 80f : 0f);
             using (var frm = new frmRecomendModel())
                 Assert.Equal("Recommended model: Logit (a)", frm.Controls.Find("lblRecommended", true)[0].Text);
         }

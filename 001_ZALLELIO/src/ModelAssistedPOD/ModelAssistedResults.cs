@@ -1,4 +1,3 @@
-using ZALLELIO.FiniteElement;
 using ZALLELIO.Processors;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Linq;
 using MathNet.Numerics;
 using MathNet.Numerics.Distributions;
 using MathNet.Numerics.LinearAlgebra;
-using ZALLELIO.Models;
 
 namespace ZALLELIO.Processors
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZALLELIO.Models;
 using MathNet.Numerics.LinearAlgebra;
 
 namespace ZALLELIO.Processors

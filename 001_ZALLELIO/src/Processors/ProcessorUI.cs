@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ESTATUS;
+using System.Data;
 
 namespace ZALLELIO.Processors
 {

@@ -1,4 +1,3 @@
-using ESMath;
 using System;
 using System.Collections.Generic;
 using System.Linq;

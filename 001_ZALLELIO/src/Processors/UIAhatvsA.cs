@@ -1,6 +1,5 @@
 using ZALLELIO.Properties;
 using SYTAREX.UI;
-using SYTAREX.UI.Common;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -65,12 +64,12 @@ namespace ZALLELIO.Processors
         public override void InitProcessorParameters(ProcessorDataList Data)
         {
             processor.ProcessorData = Data;
-            processor.ShowRegressionChart = chkShowStatisticalCharts.Checked;
+            processor.ShowStatisticalChart = chkShowStatisticalCharts.Checked;
             processor.ShowThresholdChart = chkthopt.Checked;
             // The threshold option is hidden for hit/miss models, but its checked state is left as
             // it is.
             chkthopt.Visible = Model.Method != Methods.HitMiss;
-            processor.ShowThresholdChart = chkplots.Checked;
+            processor.ShowRegressionChart = chkplots.Checked;
             processor.ShowChartDescription = Model.ShowChartDescriptions;
 
             // The bin count is passed on only in Nordtest mode. Otherwise NumberOfBins keeps

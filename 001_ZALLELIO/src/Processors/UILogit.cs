@@ -1,6 +1,5 @@
 using ZALLELIO.Properties;
 using SYTAREX.UI;
-using SYTAREX.UI.Common;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

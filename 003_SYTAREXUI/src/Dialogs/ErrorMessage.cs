@@ -499,6 +499,7 @@ namespace SYTAREX.UI.Dialogs
             this.progress.Size = new System.Drawing.Size(48, 48);
             this.progress.TabIndex = 6;
             this.progress.TabStop = false;
+            this.progress.Visible = false;
             this.tips.SetToolTipImage(this.progress, null);
             // 
             // ErrorMessage

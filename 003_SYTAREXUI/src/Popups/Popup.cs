@@ -54,11 +54,11 @@ namespace SYTAREX.UI.Popups
             Padding = Padding.Empty;
 
             ResizeContents();
-            // Disposing the content disposes the whole popup. The handler clears only its local
-            // parameter, so Dispose still finds _content set and wraps that call in a try block.
+            // Disposing the content disposes the whole popup. The handler clears _content first,
+            // so Dispose does not dispose the content again.
             content.Disposed += (sender, e) =>
                 {
-                    content = null;
+                    _content = null;
                     this.Dispose(true);
                 };
         }

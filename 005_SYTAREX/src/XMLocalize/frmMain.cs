@@ -1097,7 +1097,7 @@ namespace XMLocalize
                 if (MessageBox.Show("Are you sure you want to delete this group node and all of the items under it?", "Delete Group", MessageBoxButtons.YesNo) == DialogResult.No)
                     return;
 
-            treeLocale.Nodes.Remove(tnodeCurrent);
+            tnodeCurrent.Remove();
             treeLocale.SelectedNode = theNext;
             _blnChanged = true;
         }//cmdDelete_Click

@@ -3,7 +3,7 @@
  * returning one whose length holds its marshalled size.
  */
 using System.Runtime.InteropServices;
-using SYTAREX.UI.SuperList.Utility.Win32.Common;
+using SYTAREX.UI.OS;
 
 // ReSharper disable InconsistentNaming
 

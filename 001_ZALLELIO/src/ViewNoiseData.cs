@@ -1,0 +1,26 @@
+using System.Linq;
+using System.Windows.Forms;
+
+namespace ZALLELIO
+{
+    /// <summary>
+    /// The inspection view showing only the given columns of the table Controller.ReBindGrid binds
+    /// (by default the noise table's ID and Noise), without the caption strip; new rows still get
+    /// their GUID key, and DeleteRow removes from the bound table.
+    /// </summary>
+    public class ViewNoiseData : ViewInspectionData
+    {
+        public ViewNoiseData() : this("IndicationID", "Noise")
+        {
+        }
+
+        protected ViewNoiseData(params string[] columns)
+        {
+            Controls["panel3"].Visible = false;
+            foreach (DataGridViewColumn c in DataGrid.Columns)
+                c.Visible = columns.Contains(c.Name);
+            foreach (var name in columns.Where(n => !DataGrid.Columns.Contains(n)))
+                DataGrid.Columns.Add(new DataGridViewTextBoxColumn { Name = name, DataPropertyName = name, HeaderText = Model.FieldCaption(name) });
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using SYTAREX.Services;
+using SYTAREX.UI.Dialogs;
+using SYTAREX.UI.WebUpdate;
+using Xunit;
+
+namespace ZALLELIO.Tests
+{
+    public class UpdateAndErrorReportTests
+    {
+        // Runs Check for Update as Controller does against an update XML in the temp folder; gives the dialog's message.
+        static string CheckForUpdate(string latest)
+        {
+            string xml = Path.Combine(Path.GetTempPath(), "zallelio_update.xml");
+            File.WriteAllText(xml, $"<Update ProductName=\"ZALLELIO\" ProductVersion=\"{latest}\" URL=\"{new Uri(xml)}\"><Release Version=\"{latest}\"><Change>Fixes</Change></Release></Update>");
+            string told = null;
+            EventHandler close = (o, e) =>
+            {
+                var f = Application.OpenForms.OfType<frmWebUpdate>().FirstOrDefault();
+                if (f == null) return;
+                told = f.Controls.OfType<Label>().First().Text;
+                f.Close();
+            };
+            Application.Idle += close;
+            Assert.False(new sytarexWebUpdate("ZALLELIO", "1.2.0.0", xml, "-u", Utility.UpdateCompareLevel.Change).CheckForUpdate());
+            Application.Idle -= close;
+            return told;
+        }
+
+        [Fact]
+        public void CheckForUpdateTellsWhetherANewerVersionIsOut()
+        {
+            Assert.StartsWith("A new version of ZALLELIO is available.", CheckForUpdate("1.2.0.1"));
+            Assert.Equal("You have the latest version of ZALLELIO.", CheckForUpdate("1.2.0.0"));
+        }
+
+        [Fact]
+        public void ShowExceptionBuildsTheReportWithTheMessage()
+        {
+            // The send goes to a closed port on this machine instead of the support service.
+            var proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 9);
+            Form last = null;
+            EventHandler drive = (o, e) =>
+            {
+                var f = Application.OpenForms.Cast<Form>().Last();
+                if (f == last) return;
+                last = f;
+                if (f is ErrorMessage) ((Button)f.Controls.Find("cmdEMail", true)[0]).PerformClick();
+                else if (f is ErrorUserInput) f.AcceptButton.PerformClick();
+                else f.Close();
+            };
+            Clipboard.Clear();
+            Application.Idle += drive;
+            ErrorMessage.ShowException(new InvalidOperationException("Reading the workspace failed"));
+            Application.Idle -= drive;
+            WebRequest.DefaultWebProxy = proxy;
+            Assert.Contains("<b>System.InvalidOperationException</b> - Reading the workspace failed", Clipboard.GetText());
+        }
+    }
+}
