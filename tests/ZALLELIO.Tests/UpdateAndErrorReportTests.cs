@@ -26,8 +26,8 @@ namespace ZALLELIO.Tests
                 f.Close();
             };
             Application.Idle += close;
-            Assert.False(new sytarexWebUpdate("ZALLELIO", "1.2.0.0", xml, "-u", Utility.UpdateCompareLevel.Change).CheckForUpdate());
-            Application.Idle -= close;
+            try { Assert.False(new sytarexWebUpdate("ZALLELIO", "1.2.0.0", xml, "-u", Utility.UpdateCompareLevel.Change).CheckForUpdate()); }
+            finally { Application.Idle -= close; }
             return told;
         }
 
@@ -47,8 +47,8 @@ namespace ZALLELIO.Tests
             Form last = null;
             EventHandler drive = (o, e) =>
             {
-                var f = Application.OpenForms.Cast<Form>().Last();
-                if (f == last) return;
+                var f = Application.OpenForms.Cast<Form>().LastOrDefault();
+                if (f == null || f == last) return;
                 last = f;
                 if (f is ErrorMessage) ((Button)f.Controls.Find("cmdEMail", true)[0]).PerformClick();
                 else if (f is ErrorUserInput) f.AcceptButton.PerformClick();
@@ -56,9 +56,8 @@ namespace ZALLELIO.Tests
             };
             Clipboard.Clear();
             Application.Idle += drive;
-            ErrorMessage.ShowException(new InvalidOperationException("Reading the workspace failed"));
-            Application.Idle -= drive;
-            WebRequest.DefaultWebProxy = proxy;
+            try { ErrorMessage.ShowException(new InvalidOperationException("Reading the workspace failed")); }
+            finally { Application.Idle -= drive; WebRequest.DefaultWebProxy = proxy; }
             Assert.Contains("<b>System.InvalidOperationException</b> - Reading the workspace failed", Clipboard.GetText());
         }
     }

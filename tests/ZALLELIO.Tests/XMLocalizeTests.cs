@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using SYTAREX.Services;
 using XMLocalize;
 using Xunit;
 
@@ -34,6 +35,8 @@ namespace XMLocalize.Tests
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         readonly string dir = Path.Combine(Path.GetTempPath(), "xmloc" + Guid.NewGuid().ToString("N"));
         readonly frmMain main;
+        // Loading stores the file as the last one opened; the test host shares that setting.
+        readonly string lastOpen = sytarexRegistry.AppSetting.Load("LastOpenFile", "");
 
         public XMLocalizeTests()
         {
@@ -48,6 +51,7 @@ namespace XMLocalize.Tests
         public void Dispose()
         {
             main.Dispose();
+            sytarexRegistry.AppSetting.Save("LastOpenFile", lastOpen);
             Directory.Delete(dir, true);
         }
 
