@@ -331,14 +331,18 @@ namespace ZALLELIO {
             _dataInspection.ColumnChanged += new DataColumnChangeEventHandler(DataColumnChanged);
             _dataNoise.ColumnChanged += new DataColumnChangeEventHandler(DataColumnChanged);
             _dataMAPOD.ColumnChanged += new DataColumnChangeEventHandler(DataColumnChanged);
+            // Deleting an inspection or noise row changes the study as well.
+            _dataInspection.RowDeleted += (s, e) => _IsDirty = true;
+            _dataNoise.RowDeleted += (s, e) => _IsDirty = true;
             //
             _IsDirty = false;
         }
         /// <summary>
-        /// Any cell edit in any of the three tables marks the study as having unsaved changes.
+        /// Any cell edit in any of the three tables marks the study as having unsaved changes, except
+        /// the Filtered flag, which the filter sets and the file does not hold.
         /// </summary>
         private static void DataColumnChanged(object sender, DataColumnChangeEventArgs e) {
-            _IsDirty = true;
+            _IsDirty |= e.Column.ColumnName != "Filtered";
         }
         /// <summary>
         /// Returns the display caption for a column name, or the name itself when it has no

@@ -47,6 +47,12 @@ namespace ZALLELIO
         /// </summary>
         public Control CurrentEditor;
 
+        /// <summary>
+        /// Set while LoadParameters fills the controls, so their change handlers do not copy the
+        /// controls not yet filled back into Model.
+        /// </summary>
+        private bool _loadingParameters;
+
         public frmMain()
         {
             InitializeComponent();
@@ -265,11 +271,11 @@ namespace ZALLELIO
             // through Controller.
             Controller.InitProcessors();
 
-            // Pushes the designer defaults into Model and then reads them back, leaving both sides
+            // Pushes the method's defaults into Model and then reads them back, leaving both sides
             // matched.
+            UpdateUIState();
             SaveParameters();
             LoadParameters();
-            UpdateUIState();
         }
 
         /// <summary>
@@ -590,6 +596,9 @@ namespace ZALLELIO
         /// </summary>
         public void SaveParameters()
         {
+            if (_loadingParameters)
+                return;
+
             if (cmdMethodUT.Checked)
                 Model.Method = Methods.UT;
             else if (cmdHitMiss.Checked)
@@ -646,10 +655,13 @@ namespace ZALLELIO
         /// </summary>
         public void LoadParameters()
         {
-            // All three buttons are set from one Method value, so at most one ends up checked.
+            _loadingParameters = true;
+            // All three buttons are set from one Method value, so at most one ends up checked; the
+            // slider ranges and grid columns follow it before the values are set.
             cmdMethodUT.Checked = Model.Method == Methods.UT;
             cmdMethodET.Checked = Model.Method == Methods.ET;
             cmdHitMiss.Checked = Model.Method == Methods.HitMiss;
+            UpdateUIState();
 
             cmdActualLength.Checked = Model.DataType == DataTypes.ActualLength;
             cmdActualHeight.Checked = Model.DataType == DataTypes.ActualHeight;
@@ -679,6 +691,7 @@ namespace ZALLELIO
             // loaded values.
             valNumMAIterationsHardMax.Enabled = chkModelAssistedOnlyConvergedIterations.Checked;
             pnlModelAssisted.Visible = chkModelAssisted.Checked;
+            _loadingParameters = false;
         }
 
         /// <summary>
@@ -951,6 +964,8 @@ namespace ZALLELIO
         /// </summary>
         private void RefreshChart(object sender, EventArgs e)
         {
+            if (_loadingParameters)
+                return;
             if (chkChartDescriptions.Checked)
                 Model.ShowChartDescriptions = true;
             else

@@ -39,6 +39,8 @@ namespace ZALLELIO.Tests
                 Assert.Equal(new[] { "STATUSData", "STATUSDataNoise", "STATUSMAPODData" }, tables.Select(t => t.TableName));
                 Assert.All(tables, t => Assert.Empty(t.Rows));
                 Assert.Same(Model.DataNoise, tables[1]);
+                // The model starts with the threshold and saturation the panel shows.
+                Assert.Equal((40f, 100f), (Model.Threshold, Model.Saturation));
             }
         }
     }

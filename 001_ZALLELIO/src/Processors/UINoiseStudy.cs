@@ -217,6 +217,7 @@ namespace ZALLELIO.Processors
             this.radioNormal.AutoSize = true;
             this.radioNormal.Checked = true;
             this.radioNormal.Location = new System.Drawing.Point(0, 0);
+            this.radioNormal.Size = new System.Drawing.Size(70, 18);
             this.radioNormal.Name = "radioNormal";
             this.radioNormal.TabStop = true;
             this.radioNormal.Text = "Normal";
@@ -227,6 +228,7 @@ namespace ZALLELIO.Processors
             // 
             this.radioLogNormal.AutoSize = true;
             this.radioLogNormal.Location = new System.Drawing.Point(75, 0);
+            this.radioLogNormal.Size = new System.Drawing.Size(90, 18);
             this.radioLogNormal.Name = "radioLogNormal";
             this.radioLogNormal.Text = "Log-Normal";
             this.radioLogNormal.UseVisualStyleBackColor = true;
@@ -235,7 +237,8 @@ namespace ZALLELIO.Processors
             // radioWeibull
             // 
             this.radioWeibull.AutoSize = true;
-            this.radioWeibull.Location = new System.Drawing.Point(175, 0);
+            this.radioWeibull.Location = new System.Drawing.Point(170, 0);
+            this.radioWeibull.Size = new System.Drawing.Size(70, 18);
             this.radioWeibull.Name = "radioWeibull";
             this.radioWeibull.Text = "Weibull";
             this.radioWeibull.UseVisualStyleBackColor = true;

@@ -259,11 +259,11 @@ namespace ZALLELIO.Processors
             reportBuilder.TableCell("", "<B>Instrument Response</B>");
             // Five amplitudes the inspector enters into the instrument. The matching sizes on the
             // next row come from the printed equation.
-            reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[0]));
-            reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[1]));
-            reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[2]));
-            reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[3]));
-            reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[4]));
+            reportBuilder.TableCell("", "{0:0.00}", range[0]);
+            reportBuilder.TableCell("", "{0:0.00}", range[1]);
+            reportBuilder.TableCell("", "{0:0.00}", range[2]);
+            reportBuilder.TableCell("", "{0:0.00}", range[3]);
+            reportBuilder.TableCell("", "{0:0.00}", range[4]);
             reportBuilder.TableRow_();
             reportBuilder.TableRow("class='RowSection3'");
             reportBuilder.TableCell("", "<B>Measured "+Unit+"</B>");
@@ -549,11 +549,11 @@ namespace ZALLELIO.Processors
                         reportBuilder.TableRow_();
                         reportBuilder.TableRow("class='RowSection3'");
                         reportBuilder.TableCell("", "<B>Instrument Response</B>");
-                        reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[0]));
-                        reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[1]));
-                        reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[2]));
-                        reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[3]));
-                        reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[4]));
+                        reportBuilder.TableCell("", "{0:0.00}", range[0]);
+                        reportBuilder.TableCell("", "{0:0.00}", range[1]);
+                        reportBuilder.TableCell("", "{0:0.00}", range[2]);
+                        reportBuilder.TableCell("", "{0:0.00}", range[3]);
+                        reportBuilder.TableCell("", "{0:0.00}", range[4]);
                         reportBuilder.TableRow_();
                         reportBuilder.TableRow("class='RowSection3'");
                         reportBuilder.TableCell("", "<B>Measured " + Unit + "</B>");
@@ -756,7 +756,7 @@ namespace ZALLELIO.Processors
                         // response chart for the optimized Power fit minimizing the scaling factor
                         reportBuilder.TableCell(@"with='1%'");
                         reportBuilder.H2("Optimized Power Sizing Curve");
-                        reportBuilder.InitResponseChart(Amp, Inspsize, range_inter, NewoSizingCurveExp, "Instrument Response", "Measured "+Unit, Unit, "Power");
+                        reportBuilder.InitResponseChart(Amp, Inspsize, range_inter, oSizingCurveExp, "Instrument Response", "Measured "+Unit, Unit, "Power");
                         reportBuilder.ChartToHTML(570, 430);
                         if (ShowchartDescription)
                         {
@@ -797,11 +797,11 @@ namespace ZALLELIO.Processors
                         reportBuilder.TableRow_();
                         reportBuilder.TableRow("class='RowSection'");
                         reportBuilder.TableCell("", "<B>Instrument Response</B>");
-                        reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[0]));
-                        reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[1]));
-                        reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[2]));
-                        reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[3]));
-                        reportBuilder.TableCell("", "{0:0.00}", Convert.ToString(range[4]));
+                        reportBuilder.TableCell("", "{0:0.00}", range[0]);
+                        reportBuilder.TableCell("", "{0:0.00}", range[1]);
+                        reportBuilder.TableCell("", "{0:0.00}", range[2]);
+                        reportBuilder.TableCell("", "{0:0.00}", range[3]);
+                        reportBuilder.TableCell("", "{0:0.00}", range[4]);
                         reportBuilder.TableRow_();
                         reportBuilder.TableRow("class='RowSection'");
                         reportBuilder.TableCell("", "<B>Measured " + Unit + "</B>");

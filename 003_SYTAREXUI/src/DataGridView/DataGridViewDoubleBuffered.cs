@@ -1,19 +1,105 @@
+using System.Linq;
+using System.Windows.Forms;
+
 namespace SYTAREX.UI.DataGridView
 {
     /// <summary>A grid that paints through a back buffer, so scrolling large tables does not flicker.</summary>
     public class DataGridViewDoubleBuffered : System.Windows.Forms.DataGridView
     {
+        private static readonly bool Mono = System.Type.GetType("Mono.Runtime") != null;
+
+        // Values of the row added on entering the new row, while it is untouched.
+        private object[] _fresh;
+
         public DataGridViewDoubleBuffered()
         {
             DoubleBuffered = true;
         }
 
-        // Mono adds an item to the bound list as soon as the current cell enters the new row; on an empty
-        // list it re-enters and commits that item unfilled (a required GUID throws), so there it is not added.
-        protected override void OnUserAddedRow(System.Windows.Forms.DataGridViewRowEventArgs e)
+        private CurrencyManager List => (CurrencyManager)BindingContext[DataSource, DataMember];
+
+        // Mono writes an open edit back even when nothing was typed, on leaving the cell or the grid: that marks the data
+        // changed and, when the list has changed under the current cell (a reset, a removed item), overwrites the item that
+        // now has its row index; such an edit is dropped instead.
+        private void DropUntypedEdit()
         {
-            if (RowCount > 1 || System.Type.GetType("Mono.Runtime") == null)
+            if (Mono && IsCurrentCellInEditMode && EditingControl is IDataGridViewEditingControl ec && !ec.EditingControlValueChanged && CurrentCell.RowIndex != NewRowIndex)
+                CancelEdit();
+        }
+
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            DropUntypedEdit();
+            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+        }
+
+        // Mono commits the row a click leaves while already moving to the clicked one, and a commit that sorts the row
+        // elsewhere resets the rows under that move; so the row is committed first.
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            DropUntypedEdit();
+            if (Mono && DataSource != null && CurrentCell != null && CurrentCell.RowIndex != NewRowIndex && HitTest(e.X, e.Y).RowIndex != CurrentCell.RowIndex && EndEdit())
+                List.EndCurrentEdit();
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnLeave(System.EventArgs e)
+        {
+            DropUntypedEdit();
+            base.OnLeave(e);
+        }
+
+        // Mono raises no DefaultValuesNeeded, and once a cell of the item it adds on entering the new row is committed it
+        // moves on to a further new row, cancels the item and fails. So the row is added here (unless the move follows a
+        // change of the list, which the grid has not caught up with), committed at once, held in edit so that a sort moves
+        // it only when it is left, and dropped again if left untouched.
+        protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+        {
+            if (!Mono || DataSource == null)
                 base.OnUserAddedRow(e);
+            else if (List.Count == RowCount - 1)
+            {
+                int col = CurrentCell.ColumnIndex;
+                List.AddNew();
+                var item = List.Current;
+                OnDefaultValuesNeeded(new DataGridViewRowEventArgs(Rows[List.Position]));
+                List.EndCurrentEdit();
+                List.Refresh();
+                CurrentCell = Rows[List.List.IndexOf(item)].Cells[col];
+                (item as System.ComponentModel.IEditableObject)?.BeginEdit();
+                _fresh = Values(CurrentRow);
+            }
+        }
+
+        protected override void OnRowLeave(DataGridViewCellEventArgs e)
+        {
+            base.OnRowLeave(e);
+            if (_fresh != null && Values(Rows[e.RowIndex]).SequenceEqual(_fresh))
+            {
+                var list = List.List;
+                var item = Rows[e.RowIndex].DataBoundItem;
+                BeginInvoke((MethodInvoker)(() => { if (list.Contains(item)) list.Remove(item); }));
+            }
+            _fresh = null;
+        }
+
+        private static object[] Values(DataGridViewRow row) => row.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray();
+
+        protected override DataGridViewRowCollection CreateRowsInstance() => new RowCollection(this);
+
+        // Mono takes a bound row out of the grid only, so the grid loses step with the list; it is taken out of the list
+        // instead, which the grid then follows.
+        private class RowCollection : DataGridViewRowCollection
+        {
+            public RowCollection(System.Windows.Forms.DataGridView grid) : base(grid) { }
+
+            public override void Remove(DataGridViewRow row)
+            {
+                if (Mono && DataGridView.DataSource != null && !row.IsNewRow)
+                    ((DataGridViewDoubleBuffered)DataGridView).List.RemoveAt(row.Index);
+                else
+                    base.Remove(row);
+            }
         }
     }
 }
