@@ -5,8 +5,7 @@ using System.Windows.Forms;
 namespace SYTAREX.UI.Misc.LogView
 {
     /// <summary>
-    /// Read-only log of diagnostic text (MessageBroker.DiagLogEvent can feed AddText) with a Close
-    /// button that raises ClosePressed.
+    /// Read-only log of diagnostic text with a Close button that raises ClosePressed.
     /// </summary>
     public class DiagLogView : UserControl
     {
@@ -22,11 +21,6 @@ namespace SYTAREX.UI.Misc.LogView
             cmdClose.Click += (s, e) => { if (ClosePressed != null) ClosePressed(this, e); };
             Controls.Add(txtLog);
             Controls.Add(cmdClose);
-        }
-
-        public void AddText(string Text)
-        {
-            txtLog.AppendText(Text.Replace("\r\n", "\n").Replace("\n", Environment.NewLine));
         }
     }
 }
