@@ -14,10 +14,6 @@ namespace ZALLELIO.Tests
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
 
-        // As Controller.GetLicenseManager builds it.
-        static SoftLicense License() =>
-            new SoftLicense("ZALLELIO5", "<LICENSE_KEY>") { ProductName = "STATUS 5", AllowTrial = false };
-
         static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
 
         static frmActivate Activation(SoftLicense license, string serial)
@@ -30,16 +26,43 @@ namespace ZALLELIO.Tests
             return form;
         }
 
+        /// <summary>
+        /// The start's check opens the activation screen; cancelling it refuses the start.
+        /// </summary>
         [Fact]
-        public void CheckRefusesOnCleanMachine()
+        public void StartRefusesWhenActivationIsCancelled()
         {
-            Assert.Equal(SoftLicense.ActivationLevels.None, License().Active(false));
+            bool shown = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.OfType<frmActivate>().ToList())
+                {
+                    shown = true;
+                    Get<Button>(form, "cmdCancel").PerformClick();
+                }
+            };
+            timer.Start();
+            Assert.False(Controller.PerformLicenseCheck());
+            timer.Dispose();
+            Assert.True(shown);
         }
 
+        /// <summary>
+        /// A key written by hand into the registry does not pass the check.
+        /// </summary>
         [Fact]
-        public void DeactivateUnlicensedDoesNothing()
+        public void StoredKeyDoesNotPassTheCheck()
         {
-            Assert.False(License().DeActivate());
+            Controller.GetLicenseManager().SetSoftwareKey("ABCDE-FGHIJ-KLMNO-PQRST-UVWXY");
+            try
+            {
+                Assert.Equal(SoftLicense.ActivationLevels.None, Controller.GetLicenseManager().Active(true));
+            }
+            finally
+            {
+                Assert.True(Controller.GetLicenseManager().DeActivate());
+            }
         }
 
         [Fact]
@@ -57,8 +80,9 @@ namespace ZALLELIO.Tests
                 }
             };
             using (var server = new LicenseServer(0))
-            using (var form = Activation(new SoftLicense("ZALLELIO5", "") { ProductName = "STATUS 5", ServerUrl = server.Url }, "ABCDE-FGHIJ-KLMNO-PQRST-UVWXY"))
+            using (var form = Activation(Controller.GetLicenseManager(), "ABCDE-FGHIJ-KLMNO-PQRST-UVWXY"))
             {
+                form.srvSoftLicense.ServerUrl = server.Url;
                 timer.Start();
                 typeof(frmActivate).GetMethod("cmdActivateOnline_Click", Any).Invoke(form, new object[] { null, EventArgs.Empty });
                 timer.Dispose();
@@ -66,14 +90,13 @@ namespace ZALLELIO.Tests
             }
             Assert.Equal("Registrierung konnte nicht erfolgen", caption);
             Assert.StartsWith("Refused", text);
-            Assert.Equal("", License().SoftwareKey);
-            Assert.Equal(SoftLicense.ActivationLevels.None, License().Active(false));
+            Assert.Equal("", Controller.GetLicenseManager().SoftwareKey);
         }
 
         [Fact]
         public void InvalidSerialKeepsActivationDisabled()
         {
-            using (var form = Activation(License(), "ABCDE-12345"))
+            using (var form = Activation(Controller.GetLicenseManager(), "ABCDE-12345"))
             {
                 Assert.All(new[] { "cmdActivateOnline", "cmdActivateTelephone", "cmdActivateEMail" },
                     b => Assert.False(Get<Button>(form, b).Enabled));

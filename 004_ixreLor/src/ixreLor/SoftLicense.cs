@@ -47,14 +47,13 @@ public class SoftLicense
     public string ServerUrl { get; set; } = WebReference.ActivationService.DefaultUrl;
 
     /// <summary>
-    /// Without a key the activation screen is shown unless silent or the session is not interactive
-    /// (Mono reports none). A key stored by that screen counts from the next start, as it tells the user.
+    /// Without a valid key the activation screen is shown unless silent.
     /// </summary>
     public ActivationLevels Active(bool silent)
     {
         if (IsValidLicense(SoftwareKey))
             return ActivationLevels.Activated;
-        if (!silent && Environment.UserInteractive)
+        if (!silent)
         {
             using (var form = new frmActivate(this))
             {
@@ -96,11 +95,12 @@ public class SoftLicense
     }
 
     /// <summary>
-    /// A key can't be checked here; only the one the activation service issued and that was stored counts.
+    /// The key's check (its algorithm and the product secret) is not in the tree, so no key, stored or
+    /// typed, can be shown valid here.
     /// </summary>
     public bool IsValidLicense(string key)
     {
-        return SoftwareKey.Length > 0 && key == SoftwareKey;
+        return false;
     }
 }
 }
