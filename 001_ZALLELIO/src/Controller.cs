@@ -234,9 +234,8 @@ namespace ZALLELIO
                 rDataRow["Filtered"] = !filteredRows.Contains(rDataRow);
             string SortDirection = "ASC";
             // Reapplying the same sort toggles direction: the first time gives ASC, and a repeat
-            // gives DESC and clears _prevSort, so a third call returns to ASC. A grid that keeps its
-            // sorted column across the rebinding (Mono) toggles itself and asks for DESC.
-            if (Model.DataInspection.DefaultView.Sort == _prevSort || Model.DataInspection.DefaultView.Sort.EndsWith(" DESC"))
+            // gives DESC and clears _prevSort, so a third call returns to ASC.
+            if (Model.DataInspection.DefaultView.Sort == _prevSort)
             {
                 SortDirection = "DESC";
                 _prevSort = "";

@@ -48,8 +48,8 @@ namespace ZALLELIO
         public Control CurrentEditor;
 
         /// <summary>
-        /// Set while LoadParameters fills the controls, so their change handlers do not copy the
-        /// controls not yet filled back into Model.
+        /// Set while LoadParameters fills the controls, so that RefreshChart, run when the first of the
+        /// two chart check boxes is set, does not copy the other, not yet filled, over the loaded value.
         /// </summary>
         private bool _loadingParameters;
 
@@ -596,9 +596,6 @@ namespace ZALLELIO
         /// </summary>
         public void SaveParameters()
         {
-            if (_loadingParameters)
-                return;
-
             if (cmdMethodUT.Checked)
                 Model.Method = Methods.UT;
             else if (cmdHitMiss.Checked)
@@ -960,7 +957,7 @@ namespace ZALLELIO
 
         /// <summary>
         /// Shared CheckedChanged handler of the chart-description and output-data check boxes; it
-        /// copies both flags to Model and reruns the study.
+        /// copies both flags to Model and reruns the study, except while LoadParameters runs.
         /// </summary>
         private void RefreshChart(object sender, EventArgs e)
         {

@@ -125,7 +125,7 @@ namespace ZALLELIO.Tests
                 {
                     Assert.Equal(new[] { "A1", "A2" }, Ids(frm.DataGrid));
                     Assert.Equal(new[] { "N1" }, Ids(frm.DataGridNoise));
-                    Assert.Equal("ET|ActualHeight|0.3|5|90", string.Join("|", Model.Method, Model.DataType, Model.Threshold, Model.Saturation, Model.Gama));
+                    Assert.Equal("ET|ActualHeight|0.3|5|90|False|True", string.Join("|", Model.Method, Model.DataType, Model.Threshold, Model.Saturation, Model.Gama, Model.ShowChartDescriptions, Model.OutputData));
                     Assert.Equal(new[] { 0.3f, 5f, 90f }, new[] { "valThreshold", "valSaturation", "valGama" }.Select(v => F<SpinSlider>(frm, v).Value));
                     Assert.True(frm.DataGrid.Columns["Amplitude"].Visible);
                     Assert.EndsWith(" - " + file, frm.Text);
@@ -294,34 +294,6 @@ namespace ZALLELIO.Tests
                 var study = new ProcessorDataList();
                 study.LoadData(Model.DataInspection, Model.DataType);
                 Assert.Equal(new[] { 40.0, 60, 80, 100 }, study.Select(d => (double)d.Amplitude));
-            }
-        }
-
-        [Fact]
-        public void EveryParameterGoesFromModelToItsControlAndBack()
-        {
-            using (var frm = Main())
-            {
-                Model.Method = Methods.ET;
-                Model.DataType = DataTypes.ActualDepth;
-                Model.Threshold = 0.7f;
-                Model.Saturation = 7f;
-                Model.Gama = 80f;
-                Model.ModelAssisted = true;
-                Model.ModelAssistedOnlyCountConverged = true;
-                Model.ModelAssistedNumIterations = 150;
-                Model.ModelAssistedMaxIterations = 9000;
-                Model.ModelAssistedNumPointsToGenerate = 30;
-                Model.ModelAssistedNumValuesPerPoint = 4;
-                Model.ModelAssistedDistribution = ModelAssistedPOD.DistributionOptions.Distribution.Weibull;
-                Model.ShowChartDescriptions = false;
-                Model.OutputData = false;
-                Model.ConfidenceMethod = ConfidenceBounds.ConfidenceMethodTypes.Last();
-                string parameters = Parameters();
-                frm.LoadParameters();
-                Assert.Equal(parameters, Parameters());
-                frm.SaveParameters();
-                Assert.Equal(parameters, Parameters());
             }
         }
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace SYTAREX.UI.DataGridView
@@ -41,6 +42,18 @@ namespace SYTAREX.UI.DataGridView
             if (Mono && DataSource != null && CurrentCell != null && CurrentCell.RowIndex != NewRowIndex && HitTest(e.X, e.Y).RowIndex != CurrentCell.RowIndex && EndEdit())
                 List.EndCurrentEdit();
             base.OnMouseDown(e);
+        }
+
+        // Mono keeps the sorted column when the grid is bound to a new list, where .NET takes it from the list's first
+        // sort column; so when a rebinding puts another column first, a header click after it sorts ascending, as on .NET.
+        protected override void OnDataSourceChanged(System.EventArgs e)
+        {
+            if (Mono && SortedColumn != null)
+            {
+                SortedColumn.HeaderCell.SortGlyphDirection = SortOrder.None;
+                typeof(System.Windows.Forms.DataGridView).GetField("sortedColumn", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, null);
+            }
+            base.OnDataSourceChanged(e);
         }
 
         protected override void OnLeave(System.EventArgs e)
