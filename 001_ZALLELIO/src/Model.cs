@@ -331,7 +331,7 @@ namespace ZALLELIO {
             _dataInspection.ColumnChanged += new DataColumnChangeEventHandler(DataColumnChanged);
             _dataNoise.ColumnChanged += new DataColumnChangeEventHandler(DataColumnChanged);
             _dataMAPOD.ColumnChanged += new DataColumnChangeEventHandler(DataColumnChanged);
-            // Deleting an inspection or noise row changes the study as well.
+            // Deleting an inspection or noise row changes the study as well, so closing asks to save it.
             _dataInspection.RowDeleted += (s, e) => _IsDirty = true;
             _dataNoise.RowDeleted += (s, e) => _IsDirty = true;
             //
@@ -339,7 +339,8 @@ namespace ZALLELIO {
         }
         /// <summary>
         /// Any cell edit in any of the three tables marks the study as having unsaved changes, except
-        /// the Filtered flag, which the filter sets and the file does not hold.
+        /// the Filtered flag, which the file does not hold and every rebinding (Open and New among
+        /// them) sets on each row.
         /// </summary>
         private static void DataColumnChanged(object sender, DataColumnChangeEventArgs e) {
             _IsDirty |= e.Column.ColumnName != "Filtered";

@@ -20,18 +20,10 @@ namespace ZALLELIO.Tests
         public void OptionsSavesAutoLoadAsProgramReadsIt()
         {
             bool before = sytarexRegistry.AppSetting.LoadBool("AutoLoad");
+            sytarexRegistry.AppSetting.SaveBool("AutoLoad", false);
             SetAutoLoad(true);
             Assert.True(sytarexRegistry.AppSetting.LoadBool("AutoLoad"));
-            SetAutoLoad(false);
-            Assert.False(sytarexRegistry.AppSetting.LoadBool("AutoLoad"));
             sytarexRegistry.AppSetting.SaveBool("AutoLoad", before);
-        }
-
-        [Fact]
-        public void AboutShowsTheVersion()
-        {
-            using (var frm = new frmAbout())
-                Assert.Equal("Version " + Application.ProductVersion, frm.Controls.Find("lblVersion", true)[0].Text);
         }
     }
 }

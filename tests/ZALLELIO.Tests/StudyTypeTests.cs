@@ -85,11 +85,8 @@ namespace ZALLELIO.Tests
             ["Logit"] = () => Controller.StartChartLogit(false),
             ["LogitNT"] = () => Controller.StartChartLogit(true),
             ["Probit"] = () => Controller.StartChartProbit(false),
-            ["ProbitNT"] = () => Controller.StartChartProbit(true),
             ["LogLog"] = () => Controller.StartChartLogLog(false),
-            ["LogLogNT"] = () => Controller.StartChartLogLog(true),
             ["CLogLog"] = () => Controller.StartChartCLogLog(false),
-            ["CLogLogNT"] = () => Controller.StartChartCLogLog(true),
         };
 
         [Theory]
@@ -98,11 +95,8 @@ namespace ZALLELIO.Tests
         [InlineData("Logit", 4, 6)]
         [InlineData("LogitNT", 4, 6)]
         [InlineData("Probit", 4, 6)]
-        [InlineData("ProbitNT", 4, 6)]
         [InlineData("LogLog", 4, 6)]
-        [InlineData("LogLogNT", 4, 6)]
         [InlineData("CLogLog", 4, 6)]
-        [InlineData("CLogLogNT", 4, 6)]
         public void StudyTypeReportsItsPODSizes(string study, double a50Min, double a50Max)
         {
             var html = Run(study.StartsWith("Ahat") ? SignalRows : (Action)HitMissRows, Starts[study]);

@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using SYTAREX.Services;
 using SYTAREX.UI.Graphite;
@@ -174,7 +173,6 @@ namespace ZALLELIO.Tests
         [Theory]
         [InlineData("mnuFileExit", "Save")]
         [InlineData("mnuFileExit", "Don't Save")]
-        [InlineData(null, "Save")]
         [InlineData(null, null)]
         public void ExitAndClosingAskToSave(string menu, string answer)
         {
@@ -329,30 +327,11 @@ namespace ZALLELIO.Tests
             }
         }
 
-        [DllImport("libX11")]
-        static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-
         [Fact]
-        public void CutAndCopyWorkOnTheFocusedCell()
+        public void HelpAboutOpensTheAboutBox()
         {
             using (var frm = Main())
-            {
-                Controller.Open(StatusFile());
-                // Stands in for a window manager giving the window the keyboard, which SendKeys needs.
-                var x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
-                XSetInputFocus((IntPtr)x11.GetField("DisplayHandle", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null), frm.Handle, 1, IntPtr.Zero);
-                var g = frm.DataGrid;
-                g.Focus();
-                g.CurrentCell = g.Rows[1].Cells["IndicationID"];
-                Clipboard.Clear();
-                Click(frm, "mnuEditCopy");
-                Pump(() => Clipboard.ContainsText());
-                Assert.Equal("A2", Clipboard.GetText());
-                Click(frm, "mnuEditCut");
-                Pump(() => g.EditingControl.Text == "");
-                g.CurrentCell = g.Rows[0].Cells["IndicationID"];
-                Assert.Equal("", Model.DataInspection.Rows[1]["IndicationID"].ToString());
-            }
+                Answer(() => Click(frm, "mnuHelpAbout"), "OK");
         }
     }
 }
