@@ -107,6 +107,36 @@ namespace ZALLELIO.Tests
             Assert.Equal(study.EndsWith("NT"), p.ContainsKey("Number of Bins"));
         }
 
+        /// <summary>
+        /// In the Hit/Miss measure (threshold 0.5) a study takes the ticked Hit boxes as 1 and the
+        /// others as 0, as it takes 1/0 amplitudes at that threshold.
+        /// </summary>
+        [Fact]
+        public void HitMissMeasureTakesTheHitColumn()
+        {
+            Action ones = () =>
+            {
+                HitMissRows();
+                Model.Threshold = 0.5f;
+                foreach (System.Data.DataRow r in Model.DataInspection.Rows)
+                    r["Amplitude"] = (float)r["Amplitude"] > 40 ? 1f : 0f;
+            };
+            var amplitudes = Parameters(Run(ones, Starts["Logit"]));
+            var hits = Parameters(Run(() =>
+            {
+                ones();
+                Model.Method = Methods.HitMiss;
+                foreach (System.Data.DataRow r in Model.DataInspection.Rows)
+                {
+                    r["Hit"] = (float)r["Amplitude"] == 1f;
+                    r["Amplitude"] = DBNull.Value;
+                }
+            }, Starts["Logit"]));
+            Model.Method = Methods.UT;
+            Assert.InRange(hits["a50"], 4, 6);
+            Assert.Equal(amplitudes, hits);
+        }
+
         [Theory]
         [InlineData("AhatvsA", "UIAhatvsA", 14, "chkplots", "chkthopt", "chkShowStatisticalCharts")]
         [InlineData("Logit", "UILogit", 9, "chkthopt", "chkConv")]

@@ -96,15 +96,16 @@ namespace ZALLELIO.Processors
 
         public ProcessorDataItem(DataRow dr, DataTypes dataType)
         {
-            // All three of Amplitude, UCAmplitude, Y and UCY start from the same "Amplitude"
-            // column; the UC fields keep that value after BinData or LawnData change Y and
-            // Amplitude.
+            // All of Amplitude, UCAmplitude, Y and UCY start from the same "Amplitude" column, or
+            // in the Hit/Miss measure from the Hit column as 1 or 0; the UC fields keep that value
+            // after BinData or LawnData change Y and Amplitude.
+            float amplitude = Model.Method == Methods.HitMiss ? (dr.GetBool("Hit", false) ? 1f : 0f) : dr.GetFloat("Amplitude", 0.0f);
             Id = dr.GetString("IndicationID", "");
-            Amplitude = dr.GetFloat("Amplitude", 0.0f);
-            UCAmplitude = dr.GetFloat("Amplitude", 0.0f);
+            Amplitude = amplitude;
+            UCAmplitude = amplitude;
             Noise = dr.GetFloat("Noise", 0.0f);
-            Y = dr.GetFloat("Amplitude", 0.0f);
-            UCY = dr.GetFloat("Amplitude", 0.0f);
+            Y = amplitude;
+            UCY = amplitude;
             InspectionHeight = dr.GetFloat("AUTHeight", 0.0f);
             InspectionLength = dr.GetFloat("AUTLength", 0.0f);
             InspectionDepth = dr.GetFloat("AUTDepth", 0.0f);
