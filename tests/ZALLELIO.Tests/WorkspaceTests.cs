@@ -292,6 +292,9 @@ namespace ZALLELIO.Tests
                 var study = new ProcessorDataList();
                 study.LoadData(Model.DataInspection, Model.DataType);
                 Assert.Equal(new[] { 40.0, 60, 80, 100 }, study.Select(d => (double)d.Amplitude));
+                // A criterion's remove button filters again.
+                filter.RemoveCriteria(side);
+                Assert.Equal(8, Model.DataInspection.Rows.Cast<DataRow>().Count(r => false.Equals(r["Filtered"])));
             }
         }
 

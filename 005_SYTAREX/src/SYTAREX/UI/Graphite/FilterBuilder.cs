@@ -232,6 +232,7 @@ namespace SYTAREX.UI.Graphite
         public void RemoveCriteria(FilterBuilderItem filterBuilderItem) {
             this.Controls.Remove(filterBuilderItem);
             UpdateListState();
+            RaiseChanged();
         }
 
         private FilterBuilderItem _itemAddNew;
