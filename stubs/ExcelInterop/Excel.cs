@@ -31,7 +31,7 @@ namespace Microsoft.Office.Interop.Excel
         public Workbooks Workbooks { get; } = new Workbooks();
 
         // Excel would show its window; here, once the caller is done, each open workbook is saved to a
-        // temporary file and opened in the program the machine has for it.
+        // temporary file and opened in the program the machine has for it, if it has one.
         public bool Visible
         {
             get => _visible;
@@ -50,7 +50,14 @@ namespace Microsoft.Office.Interop.Excel
             {
                 string f = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
                 b.SaveAs(f);
-                Process.Start(f);
+                try
+                {
+                    Process.Start(f);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    // No program here shows it; the saved file stays.
+                }
             }
         }
 
