@@ -9,9 +9,9 @@ namespace ZALLELIO.Tests
     [Collection("MainForm")]
     public class RecommendModelTests
     {
-        static void AddRow(float size, float amplitude)
+        static System.Data.DataRow AddRow(float size, float amplitude)
         {
-            Model.DataInspection.Rows.Add(Guid.NewGuid().ToString(), "", null, null, amplitude, null, null, null, null, null, null, null, null, size);
+            return Model.DataInspection.Rows.Add(Guid.NewGuid().ToString(), "", null, null, amplitude, null, null, null, null, null, null, null, null, size);
         }
 
         static IEnumerable<Control> All(Control c)
@@ -25,12 +25,12 @@ namespace ZALLELIO.Tests
             Model.New();
             Model.Method = Methods.HitMiss;
             Model.DataType = DataTypes.ActualHeight;
-            Model.Threshold = 40f;
+            Model.Threshold = 0.5f;
             // Forty rows a size, the size placed where POD = 1 / (1 + exp(-1.2 (a - 5))) equals the
-            // share of hits, so only the logit curve in a fits every share exactly.
+            // share of ticked Hit boxes, so only the logit curve in a fits every share exactly.
             foreach (int hits in new[] { 1, 2, 4, 10, 20, 30, 36, 38, 39 })
                 for (int k = 0; k < 40; k++)
-                    AddRow((float)(5 + Math.Log(hits / (40.0 - hits)) / 1.2), k < hits ? 80f : 0f);
+                    AddRow((float)(5 + Math.Log(hits / (40.0 - hits)) / 1.2), 0f)["Hit"] = k < hits;
             using (var frm = new frmRecomendModel())
                 Assert.Equal("Recommended model: Logit (a)", frm.Controls.Find("lblRecommended", true)[0].Text);
         }

@@ -124,6 +124,8 @@ namespace ZALLELIO.Tests
                 {
                     Assert.Equal(new[] { "A1", "A2" }, Ids(frm.DataGrid));
                     Assert.Equal(new[] { "N1" }, Ids(frm.DataGridNoise));
+                    // The hidden noise grid does not take the keyboard from the rebinding.
+                    Assert.False(frm.DataGridNoise.IsCurrentCellInEditMode);
                     Assert.Equal("ET|ActualHeight|0.3|5|90|False|True", string.Join("|", Model.Method, Model.DataType, Model.Threshold, Model.Saturation, Model.Gama, Model.ShowChartDescriptions, Model.OutputData));
                     Assert.Equal(new[] { 0.3f, 5f, 90f }, new[] { "valThreshold", "valSaturation", "valGama" }.Select(v => F<SpinSlider>(frm, v).Value));
                     Assert.True(frm.DataGrid.Columns["Amplitude"].Visible);
@@ -221,7 +223,7 @@ namespace ZALLELIO.Tests
             using (var frm = Main())
             {
                 var g = frm.DataGrid;
-                g.CurrentCell = g.Rows[0].Cells["IndicationID"];
+                // With no cell chosen the paste starts at the first one.
                 Clipboard.SetText("A1\tOp\t12.5\nA2\tOp\t20\n");
                 Click(frm, "mnuEditPaste");
                 Clipboard.SetText("A3\tOp\t7\nA4\tOp\tlarge\n");
@@ -306,10 +308,11 @@ namespace ZALLELIO.Tests
                 Controller.Open(StatusFile());
                 var g = frm.DataGrid;
                 HeaderClick(g, "Amplitude");
-                // Clicks a cell and types into it (null leaves it as it is).
+                // Clicks a cell (a click gives the grid the focus) and types into it (null leaves it as it is).
                 Action<int, string, string> type = (row, column, text) =>
                 {
                     var r = g.GetCellDisplayRectangle(g.Columns[column].Index, row, false);
+                    g.Focus();
                     typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0) });
                     if (text == null) return;
                     if (!g.IsCurrentCellInEditMode) g.BeginEdit(true);

@@ -12,6 +12,9 @@ namespace SYTAREX.UI.DataGridView
         // Values of the row added on entering the new row, while it is untouched.
         private object[] _fresh;
 
+        // Set while the current cell moves in a grid that does not have the focus (Mono).
+        private bool _unfocused;
+
         public DataGridViewDoubleBuffered()
         {
             DoubleBuffered = true;
@@ -30,8 +33,24 @@ namespace SYTAREX.UI.DataGridView
 
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
+            bool unfocused = _unfocused;
+            _unfocused = Mono && !ContainsFocus;
             DropUntypedEdit();
-            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            try
+            {
+                return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            }
+            finally
+            {
+                _unfocused = unfocused;
+            }
+        }
+
+        // Mono begins an edit on every move of the current cell, also in a grid without the focus (on each rebinding, a hidden
+        // one too), and its editing control takes the keyboard; .NET does so in the focused grid only.
+        public override bool BeginEdit(bool selectAll)
+        {
+            return !_unfocused && base.BeginEdit(selectAll);
         }
 
         // Mono commits the row a click leaves while already moving to the clicked one, and a commit that sorts the row
@@ -41,6 +60,10 @@ namespace SYTAREX.UI.DataGridView
             DropUntypedEdit();
             if (Mono && DataSource != null && CurrentCell != null && CurrentCell.RowIndex != NewRowIndex && HitTest(e.X, e.Y).RowIndex != CurrentCell.RowIndex && EndEdit())
                 List.EndCurrentEdit();
+            // A click on the new row while it is current already (after binding an empty list) is no move, on which Mono
+            // would enter it; it is entered here.
+            else if (Mono && DataSource != null && CurrentCell?.RowIndex == NewRowIndex && HitTest(e.X, e.Y).RowIndex == NewRowIndex)
+                OnUserAddedRow(new DataGridViewRowEventArgs(CurrentRow));
             base.OnMouseDown(e);
         }
 
@@ -54,6 +77,9 @@ namespace SYTAREX.UI.DataGridView
                 typeof(System.Windows.Forms.DataGridView).GetField("sortedColumn", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, null);
             }
             base.OnDataSourceChanged(e);
+            // With an empty list Mono leaves no current cell, where .NET has the new row's first one (Paste starts there).
+            if (Mono && CurrentCell == null && RowCount > 0)
+                CurrentCell = Rows[0].Cells[Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).First().Index];
         }
 
         protected override void OnLeave(System.EventArgs e)
@@ -63,14 +89,15 @@ namespace SYTAREX.UI.DataGridView
         }
 
         // Mono raises no DefaultValuesNeeded, and once a cell of the item it adds on entering the new row is committed it
-        // moves on to a further new row, cancels the item and fails. So the row is added here (unless the move follows a
-        // change of the list, which the grid has not caught up with), committed at once, held in edit so that a sort moves
-        // it only when it is left, and dropped again if left untouched.
+        // moves on to a further new row, cancels the item and fails. So the row is added here when the user enters it (unless
+        // the move follows a change of the list, which the grid has not caught up with), committed at once, held in edit so
+        // that a sort moves it only when it is left, and dropped again if left untouched. The refresh takes the focus away
+        // with the editing control, so the grid takes it back for the typing to go on.
         protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
         {
             if (!Mono || DataSource == null)
                 base.OnUserAddedRow(e);
-            else if (List.Count == RowCount - 1)
+            else if (List.Count == RowCount - 1 && !_unfocused)
             {
                 int col = CurrentCell.ColumnIndex;
                 List.AddNew();
@@ -78,6 +105,7 @@ namespace SYTAREX.UI.DataGridView
                 OnDefaultValuesNeeded(new DataGridViewRowEventArgs(Rows[List.Position]));
                 List.EndCurrentEdit();
                 List.Refresh();
+                Focus();
                 CurrentCell = Rows[List.List.IndexOf(item)].Cells[col];
                 (item as System.ComponentModel.IEditableObject)?.BeginEdit();
                 _fresh = Values(CurrentRow);
