@@ -165,6 +165,22 @@ namespace XMLocalize.Tests
         }
 
         [Fact]
+        public void TableEdit_KeptOnReturnToTree_AndSaved()
+        {
+            string file = Write("two.xml", TwoLocales);
+            main.LoadXMLoc(file);
+            TreeView tree = Get<TreeView>(main, "treeLocale");
+            tree.SelectedNode = Node("1002");
+            Call(main, "cmdViewTable_Click");
+            Get<DataGridView>(main, "gridStrings").Rows[1].Cells["Localized"].Value = "Enregistrer";
+
+            Call(main, "cmdViewTree_Click");
+            tree.SelectedNode = Node("1001");
+            Call(main, "cmdFileSave_Click");
+            Assert.Contains("<String ID=\"1002\" Value=\"Enregistrer\" />", File.ReadAllText(file));
+        }
+
+        [Fact]
         public void ImportUpdate_TakesNewTranslation()
         {
             main.LoadXMLoc(Write("two.xml", TwoLocales));

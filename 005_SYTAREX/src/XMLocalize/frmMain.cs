@@ -851,13 +851,19 @@ namespace XMLocalize
                 case ViewModes.Tree:
                     viewTree.BringToFront();
                     viewTree.Dock = DockStyle.Fill;
+                    // The string panel is reloaded from its node, so it shows the table's edits,
+                    // the one still being typed in the grid too.
+                    gridStrings.EndEdit();
+                    if (tnodeCurrent != null)
+                        StringLoad();
                     break;
 
                 case ViewModes.Table:
                     viewTable.BringToFront();
                     viewTable.Dock = DockStyle.Fill;
                     // The grid is rebuilt on every switch to table view, so it shows tree edits
-                    // made since the last switch.
+                    // made since the last switch, the open panel's too.
+                    UpdateCurrentNode();
                     LoadGrid();
                     break;
             }
