@@ -211,7 +211,15 @@ namespace XMLocalize
 
 			var objBox = (StringBox) sender;
 
-			objBox.LString = GoogleTranslator.Translate(objStringBoxDefault.LString, objBox.Locale, "English");
+			try
+			{
+				objBox.LString = GoogleTranslator.Translate(objStringBoxDefault.LString, objBox.Locale, "English");
+			}
+			catch (System.Net.WebException ex)
+			{
+				// The service can't be reached: the text stays as it was.
+				MessageBox.Show(ex.Message, "Translate", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 		}
 
 		/// <summary>

@@ -387,27 +387,35 @@ namespace XMLocalize
 
             // In tree mode the string editor translates the current string for its locales; in
             // table mode only the selected row is translated, into the chosen locale.
-            if (_viewMode == ViewModes.Tree)
+            try
             {
-                // Translate from tree mode
-                strings.TranslateAll();
-            }
-            else
-            {
-                // Translate a single row
-                if (gridStrings.SelectedRows.Count == 0)
+                if (_viewMode == ViewModes.Tree)
                 {
-                    // With no row selected, the status is cleared and nothing changes.
-                    Status();
-                    return;
+                    // Translate from tree mode
+                    strings.TranslateAll();
                 }
-                DataGridViewRow row = gridStrings.SelectedRows[0];
-                LocaleTableItem item = row.DataBoundItem as LocaleTableItem;
-                // The target language is the Localized column header, which LoadGrid sets to the
-                // chosen locale; the source language is always English.
-                item.LocalizedString = SYTAREX.GoogleTranslator.Translate(item.Default, gridStrings.Columns["Localized"].HeaderText, "English");
+                else
+                {
+                    // Translate a single row
+                    if (gridStrings.SelectedRows.Count == 0)
+                    {
+                        // With no row selected, the status is cleared and nothing changes.
+                        Status();
+                        return;
+                    }
+                    DataGridViewRow row = gridStrings.SelectedRows[0];
+                    LocaleTableItem item = row.DataBoundItem as LocaleTableItem;
+                    // The target language is the Localized column header, which LoadGrid sets to the
+                    // chosen locale; the source language is always English.
+                    item.LocalizedString = SYTAREX.GoogleTranslator.Translate(item.Default, gridStrings.Columns["Localized"].HeaderText, "English");
+                }
+                _blnChanged = true;
             }
-            _blnChanged = true;
+            catch (System.Net.WebException ex)
+            {
+                // The service can't be reached: the texts stay as they were.
+                MessageBox.Show(ex.Message, "Translate", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
 
             Status();
         }
