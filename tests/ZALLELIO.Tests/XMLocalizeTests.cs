@@ -203,5 +203,13 @@ namespace XMLocalize.Tests
             Assert.EndsWith(good, main.Text);
             Assert.Equal("Open", Node("1001").Text);
         }
+
+        [Fact]
+        public void OptionsOK_KeepsChoices_AndEnablesMainWindowAgain()
+        {
+            WithDialogs(() => Call(main, "cmdFileOptions_Click"), f => { ((CheckBox)f.Controls.Find("chkAutoTranslate", true)[0]).Checked = true; Click(f, "cmdOK"); });
+            Assert.True(((frmOptions)typeof(frmMain).Assembly.GetType("XMLocalize.Program").GetField("srvOptions").GetValue(null)).AutoTranslate);
+            Assert.True(main.Enabled);
+        }
     }
 }

@@ -115,9 +115,9 @@ namespace XMLocalize
 			// there.
 			objMain.listLocales = listLocales;
 
-			// Hide keeps the instance and its check box state alive for the AutoTranslate,
-			// CopyNewStrings and AutoOpen getters.
-			Hide();
+			// Ending the dialog this way hides it (Mono enables the owner again, which Hide alone does not) and keeps
+			// the instance and its check box state alive for the AutoTranslate, CopyNewStrings and AutoOpen getters.
+			DialogResult = DialogResult.OK;
 		}
 		private void cmdCancel_Click(object sender, System.EventArgs e)
 		{
