@@ -94,6 +94,23 @@ namespace ZALLELIO.Tests
         static void HeaderClick(DataGridView g, string column) => typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
             .Invoke(g, new object[] { new DataGridViewCellMouseEventArgs(g.Columns[column].Index, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
 
+        // Clicks a cell (a click gives the grid the focus).
+        static void ClickCell(DataGridView g, int row, string column)
+        {
+            var r = g.GetCellDisplayRectangle(g.Columns[column].Index, row, false);
+            g.Focus();
+            typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0) });
+        }
+
+        // Types into the current cell: a key begins the edit where none is open.
+        static void Type(DataGridView g, string text)
+        {
+            if (!g.IsCurrentCellInEditMode) g.BeginEdit(true);
+            g.EditingControl.Text = text;
+        }
+
+        static void Key(DataGridView g, Keys key) => typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g, new object[] { new KeyEventArgs(key) });
+
         static void Pump(Func<bool> done)
         {
             for (var end = DateTime.Now.AddSeconds(5); !done() && DateTime.Now < end; )
@@ -308,15 +325,11 @@ namespace ZALLELIO.Tests
                 Controller.Open(StatusFile());
                 var g = frm.DataGrid;
                 HeaderClick(g, "Amplitude");
-                // Clicks a cell (a click gives the grid the focus) and types into it (null leaves it as it is).
+                // Clicks a cell and types into it (null leaves it as it is).
                 Action<int, string, string> type = (row, column, text) =>
                 {
-                    var r = g.GetCellDisplayRectangle(g.Columns[column].Index, row, false);
-                    g.Focus();
-                    typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0) });
-                    if (text == null) return;
-                    if (!g.IsCurrentCellInEditMode) g.BeginEdit(true);
-                    g.EditingControl.Text = text;
+                    ClickCell(g, row, column);
+                    if (text != null) Type(g, text);
                 };
                 type(0, "Amplitude", "9");
                 type(1, "IndicationID", null);
@@ -330,6 +343,30 @@ namespace ZALLELIO.Tests
                 Assert.Equal(new[] { "A1|9|False", "A2|3|False", "A3|7.5|False" }, Model.DataInspection.Rows.Cast<DataRow>().Select(r => string.Join("|", r["IndicationID"], r["Amplitude"], r["Filtered"])));
                 Assert.True(Guid.TryParse((string)Model.DataInspection.Rows[2]["GUID"], out _));
                 Assert.True(Model.IsDirty);
+            }
+        }
+
+        [Fact]
+        public void NoiseValuesTypedWithDownOrEnterBecomeRowsAndNoBlankOne()
+        {
+            using (var frm = Main())
+            {
+                Click(frm, "cmdDataNoise");
+                var g = frm.DataGridNoise;
+                // A click on the new row's Noise cell while its ID cell is current, then keys only; then a click on the
+                // new row that the last key entered.
+                ClickCell(g, g.NewRowIndex, "Noise");
+                foreach (var (text, key) in new[] { ("12.1", Keys.Down), ("9.8", Keys.Down), ("11.4", Keys.Return) })
+                {
+                    Type(g, text);
+                    Key(g, key);
+                }
+                ClickCell(g, g.NewRowIndex, "Noise");
+                Type(g, "2.1");
+                Key(g, Keys.Return);
+                Application.DoEvents();
+                Assert.Equal(new object[] { 12.1f, 9.8f, 11.4f, 2.1f }, Model.DataNoise.Rows.Cast<DataRow>().Select(r => r["Noise"]));
+                Assert.Equal(g.NewRowIndex, g.CurrentCellAddress.Y);
             }
         }
 

@@ -15,6 +15,10 @@ namespace SYTAREX.UI.DataGridView
         // Set while the current cell moves in a grid that does not have the focus (Mono).
         private bool _unfocused;
 
+        // The row the current cell moves to, and whether a click moves it, while it moves.
+        private int _toRow;
+        private bool _click;
+
         public DataGridViewDoubleBuffered()
         {
             DoubleBuffered = true;
@@ -33,8 +37,11 @@ namespace SYTAREX.UI.DataGridView
 
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
-            bool unfocused = _unfocused;
+            bool unfocused = _unfocused, click = _click;
+            int toRow = _toRow;
             _unfocused = Mono && !ContainsFocus;
+            _click = throughMouseClick;
+            _toRow = rowIndex;
             DropUntypedEdit();
             try
             {
@@ -43,13 +50,18 @@ namespace SYTAREX.UI.DataGridView
             finally
             {
                 _unfocused = unfocused;
+                _click = click;
+                _toRow = toRow;
             }
         }
 
         // Mono begins an edit on every move of the current cell, also in a grid without the focus (on each rebinding, a hidden
         // one too), and its editing control takes the keyboard; .NET does so in the focused grid only.
+        // An edit begun in the new row (by a key) adds its row first.
         public override bool BeginEdit(bool selectAll)
         {
+            if (Mono && DataSource != null && CurrentCell?.RowIndex == NewRowIndex)
+                AddRow();
             return !_unfocused && base.BeginEdit(selectAll);
         }
 
@@ -60,10 +72,15 @@ namespace SYTAREX.UI.DataGridView
             DropUntypedEdit();
             if (Mono && DataSource != null && CurrentCell != null && CurrentCell.RowIndex != NewRowIndex && HitTest(e.X, e.Y).RowIndex != CurrentCell.RowIndex && EndEdit())
                 List.EndCurrentEdit();
-            // A click on the new row while it is current already (after binding an empty list) is no move, on which Mono
-            // would enter it; it is entered here.
+            // A click on the new row while it is current already (after binding an empty list, or a key move into it) is no
+            // move, on which Mono would enter it; it is entered here, and the edit it begins is left to the click (the grid takes
+            // back the focus that ending it takes away).
             else if (Mono && DataSource != null && CurrentCell?.RowIndex == NewRowIndex && HitTest(e.X, e.Y).RowIndex == NewRowIndex)
-                OnUserAddedRow(new DataGridViewRowEventArgs(CurrentRow));
+            {
+                AddRow();
+                DropUntypedEdit();
+                Focus();
+            }
             base.OnMouseDown(e);
         }
 
@@ -89,15 +106,22 @@ namespace SYTAREX.UI.DataGridView
         }
 
         // Mono raises no DefaultValuesNeeded, and once a cell of the item it adds on entering the new row is committed it
-        // moves on to a further new row, cancels the item and fails. So the row is added here when the user enters it (unless
-        // the move follows a change of the list, which the grid has not caught up with), committed at once, held in edit so
-        // that a sort moves it only when it is left, and dropped again if left untouched. The refresh takes the focus away
-        // with the editing control, so the grid takes it back for the typing to go on.
+        // moves on to a further new row, cancels the item and fails. So the row is added here when the user clicks into the
+        // new row or types there (unless the move follows a change of the list, which the grid has not caught up with), as
+        // .NET adds it on the first edit: a row entered by a key move stays empty, and no blank row is left in the list.
+        // It is committed at once, held in edit so that a sort moves it only when it is left, and dropped again if left
+        // untouched. The refresh takes the focus away with the editing control, so the grid takes it back for the typing.
         protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
         {
             if (!Mono || DataSource == null)
                 base.OnUserAddedRow(e);
-            else if (List.Count == RowCount - 1 && !_unfocused)
+            else if (_click)
+                AddRow();
+        }
+
+        private void AddRow()
+        {
+            if (List.Count == RowCount - 1 && !_unfocused)
             {
                 int col = CurrentCell.ColumnIndex;
                 List.AddNew();
@@ -115,6 +139,9 @@ namespace SYTAREX.UI.DataGridView
         protected override void OnRowLeave(DataGridViewCellEventArgs e)
         {
             base.OnRowLeave(e);
+            // Mono raises RowLeave on a move to another cell of the same row too.
+            if (_toRow == e.RowIndex)
+                return;
             if (_fresh != null && Values(Rows[e.RowIndex]).SequenceEqual(_fresh))
             {
                 var list = List.List;
