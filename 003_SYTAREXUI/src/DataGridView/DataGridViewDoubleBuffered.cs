@@ -57,18 +57,22 @@ namespace SYTAREX.UI.DataGridView
 
         // Mono begins an edit on every move of the current cell, also in a grid without the focus (on each rebinding, a hidden
         // one too), and its editing control takes the keyboard; .NET does so in the focused grid only.
-        // An edit begun in the new row (by a key) adds its row first.
+        // An edit begun in the new row by a key adds its row first (a check box cell toggles itself after this call, so its
+        // row is left to the click).
         public override bool BeginEdit(bool selectAll)
         {
-            if (Mono && DataSource != null && CurrentCell?.RowIndex == NewRowIndex)
+            if (Mono && DataSource != null && CurrentCell?.RowIndex == NewRowIndex && CurrentCell.EditType != null)
                 AddRow();
             return !_unfocused && base.BeginEdit(selectAll);
         }
 
-        // Mono commits the row a click leaves while already moving to the clicked one, and a commit that sorts the row
-        // elsewhere resets the rows under that move; so the row is committed first.
+        // Mono gives the grid no focus on a click while its container still has it as its active control (after the focus
+        // went to a control outside), so the grid takes it. Mono commits the row a click leaves while already moving to the
+        // clicked one, and a commit that sorts the row elsewhere resets the rows under that move; so the row is committed first.
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            if (Mono && !ContainsFocus)
+                Focus();
             DropUntypedEdit();
             if (Mono && DataSource != null && CurrentCell != null && CurrentCell.RowIndex != NewRowIndex && HitTest(e.X, e.Y).RowIndex != CurrentCell.RowIndex && EndEdit())
                 List.EndCurrentEdit();
