@@ -111,8 +111,8 @@ namespace SYTAREX.UI.DataGridView
 
         // Mono raises no DefaultValuesNeeded, and once a cell of the item it adds on entering the new row is committed it
         // moves on to a further new row, cancels the item and fails. So the row is added here when the user clicks into the
-        // new row or types there (unless the move follows a change of the list, which the grid has not caught up with), as
-        // .NET adds it on the first edit: a row entered by a key move stays empty, and no blank row is left in the list.
+        // new row or types there (unless the move follows a change of the list, which the grid has not caught up with); a
+        // new row entered by a key move stays out of the list until a key is typed there, so it leaves no blank row behind.
         // It is committed at once, held in edit so that a sort moves it only when it is left, and dropped again if left
         // untouched. The refresh takes the focus away with the editing control, so the grid takes it back for the typing.
         protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
