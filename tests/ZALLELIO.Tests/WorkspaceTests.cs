@@ -347,6 +347,26 @@ namespace ZALLELIO.Tests
         }
 
         [Fact]
+        public void ValuesTypedUnderASortWithDownStayInTheirRows()
+        {
+            using (var frm = Main())
+            {
+                foreach (var a in new[] { 20f, 10f, 30f })
+                    Model.DataInspection.Rows.Add(Guid.NewGuid().ToString(), "A" + a, null, null, a);
+                Controller.ReBindGrid();
+                var g = frm.DataGrid;
+                HeaderClick(g, "Amplitude");
+                // A10 sorts to the end, and the move goes on to the row that comes second then (A30).
+                ClickCell(g, 0, "Amplitude");
+                Type(g, "50");
+                Key(g, Keys.Down);
+                Type(g, "5");
+                Key(g, Keys.Down);
+                Assert.Equal(new[] { "A20|20", "A10|50", "A30|5" }, Model.DataInspection.Rows.Cast<DataRow>().Select(r => string.Join("|", r["IndicationID"], r["Amplitude"])));
+            }
+        }
+
+        [Fact]
         public void NoiseValuesTypedWithDownOrEnterBecomeRowsAndNoBlankOne()
         {
             using (var frm = Main())

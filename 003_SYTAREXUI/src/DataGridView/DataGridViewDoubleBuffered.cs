@@ -19,6 +19,9 @@ namespace SYTAREX.UI.DataGridView
         private int _toRow;
         private bool _click;
 
+        // Set while the grid handles a key.
+        private bool _key;
+
         public DataGridViewDoubleBuffered()
         {
             DoubleBuffered = true;
@@ -43,6 +46,13 @@ namespace SYTAREX.UI.DataGridView
             _click = throughMouseClick;
             _toRow = rowIndex;
             DropUntypedEdit();
+            // A key move out of a row commits it first, as a click does (OnMouseDown); a sort may move it, and the move goes on
+            // to the same row index.
+            if (Mono && _key && DataSource != null && CurrentCell != null && rowIndex >= 0 && rowIndex != CurrentCell.RowIndex && CurrentCell.RowIndex != NewRowIndex && EndEdit())
+            {
+                List.EndCurrentEdit();
+                rowIndex = System.Math.Min(rowIndex, RowCount - 1);
+            }
             try
             {
                 return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
@@ -63,7 +73,27 @@ namespace SYTAREX.UI.DataGridView
         {
             if (Mono && DataSource != null && CurrentCell?.RowIndex == NewRowIndex && CurrentCell.EditType != null)
                 AddRow();
-            return !_unfocused && base.BeginEdit(selectAll);
+            if (_unfocused || !base.BeginEdit(selectAll))
+                return false;
+            // Mono does not hold the bound item in edit, so each value written sorts its row at once, and the reset of the rows
+            // under the open edit writes that value into the row that comes in its place, again and again. As on .NET, the
+            // item is held in edit until its row is left.
+            if (Mono && DataSource != null)
+                (CurrentRow.DataBoundItem as System.ComponentModel.IEditableObject)?.BeginEdit();
+            return true;
+        }
+
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            _key = true;
+            try
+            {
+                return base.ProcessDataGridViewKey(e);
+            }
+            finally
+            {
+                _key = false;
+            }
         }
 
         // Mono gives the grid no focus on a click while its container still has it as its active control (after the focus
