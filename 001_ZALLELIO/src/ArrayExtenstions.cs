@@ -171,7 +171,7 @@ namespace ZALLELIO
 			var currIndices = new int[nVals.Length];
 
 			// current values (a single Cartesian item composition)
-			var currVals = allVals.Select(x => x.First()).ToArray();
+			var currVals = allVals.Select(x => x.FirstOrDefault()).ToArray();
 
 			int nLim = nDim - 1;
 			for (int i = 0; i < nItems; i++)
