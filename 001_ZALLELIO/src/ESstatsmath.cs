@@ -120,7 +120,7 @@ public class ESstatsmath {
 
     public static double NormalCDF(double x, double mu, double sigma) {
 
-        return 0.5 * (1 + Errorfunct((x - mu) / (sigma * Math.Sqrt(2))));
+        return NormalCDF((x - mu) / sigma);
 
     }
 
@@ -435,7 +435,7 @@ public class ESstatsmath {
             bt = Math.Exp(LnGamma(a + b) - LnGamma(a) - LnGamma(b) + a * Math.Log(x, Math.Exp(1)) + b * Math.Log(1 - x, Math.Exp(1)));
         }
         if (x < (a + 1.0) / (a + b + 2.0)) {
-            result = bt * BetaContinuedFraction(a, b, x) / 2.0;
+            result = bt * BetaContinuedFraction(a, b, x) / a;
             return result;
         } else {
             result = 1.0 - bt * BetaContinuedFraction(b, a, 1.0 - x) / b;
@@ -2073,7 +2073,11 @@ public class ESstatsmath {
                 i++;
             }
         } else {
-            while (xtemp[i] <= xmax) {
+            double xlow = xmax;
+            xmax = xmin;
+            xmin = xlow;
+            xtemp[0] = xmin;
+            while (b < 0 && xtemp[i] <= xmax) {
                 xtemp.Add(xtemp[i] - b);
                 i++;
             }
@@ -2090,7 +2094,7 @@ public class ESstatsmath {
         }
         // Appends xmax when the stepped edges do not land on it exactly, so the last interval may
         // be shorter than b.
-        if (xned[xned.Count - 1] != xmax) {
+        if (xned.Count == 0 || xned[xned.Count - 1] != xmax) {
             xned.Add(xmax);
         }
 
