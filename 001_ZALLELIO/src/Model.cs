@@ -229,17 +229,16 @@ namespace ZALLELIO {
         public static DataColumn DataTypeColumn {
             get {
                 switch (_dataType) {
-                    // ActualDepth reads AUTPosition here, not AUTDepth, and Depth reads
-                    // DTPosition; FieldCaption shows AUT columns as "Inspected" and DT columns as
-                    // "Actual".
+                    // ActualDepth reads AUTDepth here, and Depth reads DTDepth; FieldCaption shows
+                    // AUT columns as "Inspected" and DT columns as "Actual".
                     case DataTypes.ActualDepth:
-                        return DataInspection.Columns["AUTPosition"];
+                        return DataInspection.Columns["AUTDepth"];
                     case DataTypes.ActualHeight:
                         return DataInspection.Columns["AUTHeight"];
                     case DataTypes.ActualLength:
                         return DataInspection.Columns["AUTLength"];
                     case DataTypes.Depth:
-                        return DataInspection.Columns["DTPosition"];
+                        return DataInspection.Columns["DTDepth"];
                     case DataTypes.Height:
                         return DataInspection.Columns["DTHeight"];
                     case DataTypes.Length:
@@ -488,6 +487,7 @@ namespace ZALLELIO {
             New();
 
             StreamReader sr = new StreamReader(fileName);
+            try {
             string recordLine;
             while ((recordLine = sr.ReadLine()) != null) {
                 // Plain comma split with no quoting; each line must have at least three fields or
@@ -504,8 +504,10 @@ namespace ZALLELIO {
                 dr["Filtered"] = false;
                 _dataInspection.Rows.Add(dr);
             }
-            // The reader is closed only on success; an exception leaves the file open.
-            sr.Close();
+            } finally {
+                // The reader is closed whether or not the import succeeds.
+                sr.Close();
+            }
         }
         // Import a STATUS Excel Document
         private static bool IsSTATUSWorkbook(Microsoft.Office.Interop.Excel.Workbook exWorkbook)
@@ -612,7 +614,9 @@ namespace ZALLELIO {
 
             Microsoft.Office.Interop.Excel.Application exApp =
                 new Microsoft.Office.Interop.Excel.Application();
-            Microsoft.Office.Interop.Excel.Workbook exWorkbook =
+            Microsoft.Office.Interop.Excel.Workbook exWorkbook = null;
+            try {
+            exWorkbook =
                 exApp.Workbooks.Open(fileName, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                     Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                     Type.Missing, Type.Missing, Type.Missing);
@@ -635,11 +639,15 @@ namespace ZALLELIO {
                 frmImportExcel.ImportExcel(exWorkbook);
             }
 
+            } finally {
             // The workbook is closed without saving and Excel is quit so no hidden instance is
-            // left; an exception before here skips this cleanup.
-            exWorkbook.Close(false, Type.Missing, Type.Missing);
+            // left, even when an exception is thrown above.
+            if (exWorkbook != null) {
+                exWorkbook.Close(false, Type.Missing, Type.Missing);
+            }
             exApp.Workbooks.Close();
             exApp.Quit();
+            }
         }
 
         private static void ImportSTATUS5Excel(Microsoft.Office.Interop.Excel.Workbook exWorkbook)
@@ -688,6 +696,7 @@ namespace ZALLELIO {
         public static void ExportXLS(string FileName, List<string> Columns) {
             
             Microsoft.Office.Interop.Excel.Application xlexApp = new Microsoft.Office.Interop.Excel.Application();
+            try {
             Microsoft.Office.Interop.Excel.Workbook xlexWorkbook = xlexApp.Workbooks.Add(Type.Missing);
             // A new workbook may come with several sheets; all but the first are removed so the
             // output has the single sheet that IsSTATUS5Workbook looks for.
@@ -724,7 +733,9 @@ namespace ZALLELIO {
                 Type.Missing, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing,
                 Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             xlexWorkbook.Close(Type.Missing, Type.Missing, Type.Missing);
-            xlexApp.Quit();
+            } finally {
+                xlexApp.Quit();
+            }
         }
     }
 }
