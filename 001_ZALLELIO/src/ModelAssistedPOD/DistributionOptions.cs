@@ -32,7 +32,7 @@ namespace ZALLELIO.ModelAssistedPOD
                 Distribution distribution = defaultDist;
                 // TryParse leaves its output at default(Distribution), which is Uniform, on
                 // failure, so the fallback must be reassigned from the return value.
-                Enum.TryParse(s, out distribution);
+                if (!Enum.TryParse(s, out distribution)) distribution = defaultDist;
                 return distribution;
             }
             return defaultDist;
