@@ -254,8 +254,8 @@ namespace ZALLELIO.ModelAssistedPOD
 
             if (modelResults.Any())
             {
-                // The kept data set is the one with the highest AIC.
-                var top = modelResults.MaxBy(x => x.Item2.AIC);
+                // The kept data set is the one with the lowest AIC.
+                var top = modelResults.MinBy(x => x.Item2.AIC);
                 results.DataList = top.Item1.ProcessorData;
                 results.ModelResults = modelResults.Select(tup => tup.Item2).ToList();
             }
