@@ -32,7 +32,16 @@ namespace ZALLELIO.ModelAssistedPOD
         public double NextDouble()
         {
             // Uses the generator of the calling thread, not the one that built this instance,
-            // which could still be null on a different thread.
+            // creating it first if this thread has none yet.
+            if (_local == null)
+            {
+                int seed;
+                lock (_global)
+                {
+                    seed = _global.Next();
+                }
+                _local = new Random(seed);
+            }
             return _local.NextDouble();
         }
         public int NextInt()
