@@ -240,9 +240,8 @@ namespace ZALLELIO.Processors
             var Calc_CL = calcs.BuildConfidence(dparams);
 
             zhatmin = Calc_alogZhat(results._PODCL_intervals[0]);
-            // Index 99 is no longer the last of the 1000 intervals, so zhatmax comes from a size
-            // near one tenth of the range.
-            zhatmax = Calc_alogZhat(results._PODCL_intervals[99]);
+            // zhatmax comes from the last, largest size of the intervals.
+            zhatmax = Calc_alogZhat(results._PODCL_intervals[results._PODCL_intervals.Length - 1]);
             // Confidence points whose size falls outside the interval range, or at zero or below,
             // are dropped.
             Action<double, double> calcAddPodCL = (a, zhat) =>
