@@ -135,11 +135,14 @@ namespace ZALLELIO.Processors
         }
 
         /// <summary>
-        /// UCAmplitude, UCY and Id are not copied, so a clone keeps them at their defaults (0 and
-        /// null) and loses the untransformed values.
+        /// UCAmplitude, UCY and Id are copied along with the other fields, so a clone keeps the
+        /// untransformed values.
         /// </summary>
         protected virtual void CopyTo(ProcessorDataItem item)
         {
+            item.Id = Id;
+            item.UCAmplitude = UCAmplitude;
+            item.UCY = UCY;
             item.Amplitude = Amplitude;
             item.Noise = Noise;
             item.X = X;
