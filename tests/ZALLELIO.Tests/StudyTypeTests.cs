@@ -108,6 +108,21 @@ namespace ZALLELIO.Tests
         }
 
         /// <summary>
+        /// With every response between threshold and saturation the â vs a fit is a plain linear
+        /// regression, so its AIC is n ln(2π RSS/n) + n + 2·3.
+        /// </summary>
+        [Fact]
+        public void AhatvsAReportsTheAICOfItsRegression()
+        {
+            double[] a = Enumerable.Range(0, 30).Select(i => 12 + i * 0.3).ToArray();
+            double[] y = a.Select((x, i) => (double)(float)(5 + 4 * x + 3 * ESstatsmath.Normsinv(((i * 7) % 30 + 0.5) / 30))).ToArray();
+            var html = Run(() => { for (int i = 0; i < 30; i++) AddRow(a[i], y[i]); }, Starts["AhatvsA"], ConfidenceMethods.Wald, "UIAhatvsA", "chkShowStatisticalCharts");
+            double b1 = ESstatsmath.LregressionSlope(a, y), b0 = ESstatsmath.LregressionIntercept(a, y);
+            double rss = a.Select((x, i) => Math.Pow(y[i] - b0 - b1 * x, 2)).Sum();
+            Assert.Equal(30 * Math.Log(2 * Math.PI * rss / 30) + 30 + 6, double.Parse(Regex.Match(html, @"AIC = ([-\d.]+)").Groups[1].Value), 0.02);
+        }
+
+        /// <summary>
         /// In the Hit/Miss measure (threshold 0.5) a study takes the ticked Hit boxes as 1 and the
         /// others as 0, as it takes 1/0 amplitudes at that threshold.
         /// </summary>

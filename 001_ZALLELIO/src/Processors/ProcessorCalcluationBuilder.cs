@@ -43,10 +43,10 @@ namespace ZALLELIO.Processors
                 var delta = Theta[2];
                 // Standardised residual for one point; threshold-censored points use its CDF,
                 // saturated ones its upper tail.
-                var zhat = (yC - Theta[0] + Theta[1] * x) / delta;
+                var zhat = (yC - Theta[0] - Theta[1] * x) / delta;
                 var cdf = ESstatsmath.NormalCDF(zhat);
 
-                if (y < dataOptions.DataThreshold)
+                if (y <= dataOptions.DataThreshold)
                 {   //hit              
 
                     return cdf;
@@ -82,7 +82,7 @@ namespace ZALLELIO.Processors
 
                     var a = Math.Sqrt(2.0 / Math.PI);
 
-                    Den = -a / t + a / t3 - 3.0 * a / t3 + 2.0 * Math.Exp(t2 / 2.0);
+                    Den = -a / t + a / t3 - 3.0 * a / (t3 * t2);
                     return a / Den;
 
                 }
@@ -132,8 +132,7 @@ namespace ZALLELIO.Processors
                 var phiOverPhi = phiOverPHI(a1d);
                 var phiOverOne = phiOverOneMinusPHI(a1d);
 
-                // Threshold-censored branch; uses <= here while Likelihood above uses <, so a y
-                // exactly at threshold is treated differently by the two callbacks.
+                // Threshold-censored branch, for y at or below the threshold as in Likelihood above.
                 if (y <= gamma)
                 {
 
@@ -211,7 +210,7 @@ namespace ZALLELIO.Processors
                 newIter.H_Upper = -(newIter.H_Upper);
 
 
-                newIter.DeltaTheta = -(newIter.H_Upper.Inverse()) * newIter.U;
+                newIter.DeltaTheta = (newIter.H_Upper.Inverse()) * newIter.U;
 
             });
 
@@ -297,7 +296,7 @@ namespace ZALLELIO.Processors
             {
                 //all data are not to be transformed, delata is for the data type on which the calculations happen
                 var delta = Theta[2];
-                var zhat = (yC - Theta[0] + Theta[1] * x) / delta;
+                var zhat = (yC - Theta[0] - Theta[1] * x) / delta;
 
 
 
@@ -318,15 +317,14 @@ namespace ZALLELIO.Processors
                 }
             });
 
-            // Inverse Mills ratio with the same asymptotic fallback as in AhatVSADirect, but the
-            // fallback here fires only on NaN, not on infinity.
+            // Inverse Mills ratio with the same asymptotic fallback as in AhatVSADirect.
             Func<double, double> calcA = (Func<double, double>)(t =>
             {
                 var Num = Math.Exp(-t * t / 2.0);
                 var Den = 1 + SpecialFunctions.Erf(t / Math.Sqrt(2));
                 var _A = Math.Sqrt(2 / Math.PI) * Num / Den;
 
-                if ((double.IsNaN(_A)))
+                if ((double.IsNaN(_A) || double.IsInfinity(_A)))
                 {
 
 
@@ -335,7 +333,7 @@ namespace ZALLELIO.Processors
 
                     var a = Math.Sqrt(2.0 / Math.PI);
 
-                    Den = -a / t + a / t3 - 3.0 * a / t3 + 2.0 * Math.Exp(t2 / 2.0);
+                    Den = -a / t + a / t3 - 3.0 * a / (t3 * t2);
                     return a / Den;
 
                 }
@@ -416,7 +414,7 @@ namespace ZALLELIO.Processors
                         newIter.H_Upper[1, 2] -= (((yC) * x));
                         newIter.H_Upper[2, 2] -= ((-(1.0 / (delta * delta))) - (yC) * (yC));
 
-                        newIter.Likelihood *= Normal.CDF(0, 1, _at) * delta;
+                        newIter.Likelihood *= Normal.PDF(0, 1, _at) * delta;
 
 
                     }
@@ -524,7 +522,7 @@ namespace ZALLELIO.Processors
                     h[0, 2] =-B0;
                     h[1, 0] = 0;
                     h[1, 1] = delta;
-                    h[1, 2] = B1;
+                    h[1, 2] = -B1;
                     h[2, 0] = 0;
                     h[2, 1] = 0;
                     h[2, 2] = -1;
