@@ -133,8 +133,8 @@ namespace ZALLELIO.Processors
         }
 
         /// <summary>
-        /// Runs one threshold and returns its result. _allData is set only when empty, so later
-        /// calls replace only its Result and keep the options from the first build.
+        /// Runs one threshold and returns its result. _allData is replaced with this run's data
+        /// and Result, so a later report uses the options of this threshold.
         /// </summary>
         public override ProcessorResults DoExecuteCalculation2(double Threshold)
         {
@@ -143,7 +143,7 @@ namespace ZALLELIO.Processors
 
             ProcessorResults result = builder.CalcCCC(data.DisplayOptions, data.DataOptions, data.SourceData, data.Calculations);
 
-            if (_allData == null) _allData = data;
+            _allData = data;
 
             _allData.Result = result;
 
