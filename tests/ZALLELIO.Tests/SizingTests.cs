@@ -11,7 +11,7 @@ namespace ZALLELIO.Tests
     public class SizingTests
     {
         // Measured = 1.1 × actual plus noise of sd 0.2; the instrument response is 10 × actual.
-        static string Run(Action start, params string[] unchecks)
+        static string Run(Action start, int rows, params string[] unchecks)
         {
             Directory.CreateDirectory(Controller.TempPath());
             using (var frm = new frmMain())
@@ -21,7 +21,7 @@ namespace ZALLELIO.Tests
                 Controller.ShowNoProcessor();
                 Model.New();
                 Model.DataType = DataTypes.ActualHeight;
-                for (int i = 0; i < 30; i++)
+                for (int i = 0; i < rows; i++)
                 {
                     double a = 1 + i * 0.3, m = 1.1 * a + 0.2 * ESstatsmath.Normsinv(((i * 7) % 30 + 0.5) / 30);
                     Model.DataInspection.Rows.Add(Guid.NewGuid().ToString(), "", null, null, (float)(10 * a), null, null, null, null, (float)m, null, null, null, (float)a);
@@ -44,17 +44,31 @@ namespace ZALLELIO.Tests
         [Fact]
         public void SizingAccuracyFindsTheSlopeOfMeasuredOnActual()
         {
-            var html = Run(Controller.StartChartSizingAccuracy);
+            var html = Run(Controller.StartChartSizingAccuracy, 30);
             Assert.InRange(Cell(html, "Regression Slope"), 1.08, 1.12);
             Assert.InRange(Cell(html, "Regression Intercept"), -0.1, 0.1);
             Assert.True(Cell(html, "R<sup>2</sup>") > 0.99);
+            Assert.Equal(4, Regex.Matches(html, "\\.PNG\"").Count);
+            Assert.DoesNotMatch(@"</TD>\s*</TD>", html);
+        }
+
+        [Fact]
+        public void SizingAccuracyReportsFewerThanElevenRowsLeftByTheFilter()
+        {
+            var html = Run(() =>
+            {
+                Model.DataInspection.Rows[0]["Filtered"] = true;
+                Model.DataInspection.Rows[1]["Filtered"] = true;
+                Controller.StartChartSizingAccuracy();
+            }, 12);
+            Assert.InRange(Cell(html, "Regression Slope"), 0.9, 1.3);
             Assert.Equal(4, Regex.Matches(html, "\\.PNG\"").Count);
         }
 
         [Fact]
         public void SizingOptimizationShowsTheCheckedFits()
         {
-            var html = Run(Controller.StartChartSizingOptimization, "chkpoly", "chkexp");
+            var html = Run(Controller.StartChartSizingOptimization, 30, "chkpoly", "chkexp");
             Assert.Contains("Optimized Linear Sizing Curve", html);
             Assert.Contains("Optimized Sizing Curves Comparison", html);
             Assert.DoesNotContain("Polynomial Least Squares", html);

@@ -105,6 +105,7 @@ namespace ZALLELIO.Tests
             Assert.InRange(p["a90"], p["a50"], 15);
             Assert.InRange(p["a90/95"], p["a90"], 20);
             Assert.Equal(study.EndsWith("NT"), p.ContainsKey("Number of Bins"));
+            Assert.DoesNotMatch(@"</TD>\s*</TD>", html);
         }
 
         /// <summary>

@@ -141,7 +141,6 @@ namespace ZALLELIO.Processors
 
             reportBuilder.TableCell_();
             reportBuilder.TableCell("width=`100%`", "&nbsp;");
-            reportBuilder.TableCell_();
             reportBuilder.TableCell("with='1%'");
             AddPlotDescription(reportBuilder, data, "POD Curve - Log Scale ");
             // This uses the same data and branch as the linear chart, drawn on a logarithmic size
@@ -231,7 +230,6 @@ namespace ZALLELIO.Processors
                         "The above table lists important POD parameters and results. a50 and a90 are flaw sizes with 50% and 90% probability of detection. a9095 is the flaw size with 90% detection probability and 95% confidence. This parameter will be changed as the confidence is changed by the user. Ex. a9080 is the flaw size with 90% chance of detection and 80% confidence. In cases that these sizes are not within the size range of the graph (size range of the imported data) their values won't be available. β<sub>0</sub> and β<sub>1</sub> are the optimized POD model parameters which are calculated based on maximizing the likelihood of the model.  μ and σ are the optimized mean and standard deviation which are calculated based on β<sub>0</sub>, β<sub>1</sub> and δ.");
             reportBuilder.TableCell_();
             reportBuilder.TableCell("width=`100%`", "&nbsp;");
-            reportBuilder.TableCell_();
             reportBuilder.TableCell("with='1%'");
 
             reportBuilder.TableCell_();
@@ -297,7 +295,6 @@ namespace ZALLELIO.Processors
                     "The above graph illustrates the effect of selected threshold values on the POD curve. Each Color in the graph represents a specific threshold value as listed in the graph's legend. In case the number of POD curves is less than the number of threshold values listed in the legend, or some colors are not present in the graph, it means that either the change of threshold value did not change the shape of the POD curve, or no POD curve was available for the selected threshold value. These cases can be confirmed by using the threshold values as input in the General Parameters that will be presented in the first graph.");
             reportBuilder.TableCell_();
             reportBuilder.TableCell("width=`100%`", "&nbsp;");
-            reportBuilder.TableCell_();
 
             reportBuilder.TableCell("with='1%'");
             AddPlotDescription2(reportBuilder, data, "a50", a_vs + "Threshold Optimization Plot", datatype);
@@ -340,7 +337,6 @@ namespace ZALLELIO.Processors
             }
             reportBuilder.TableCell_();
             reportBuilder.TableCell("width=`100%`", "&nbsp;");
-            reportBuilder.TableCell_();
 
             reportBuilder.TableCell("with='1%'");
             // The heading label follows the chosen confidence, for example a90/95.
@@ -395,7 +391,6 @@ namespace ZALLELIO.Processors
                     "</B> (as presented in POD summary table) which results in maximization of the likelihood. Convergene of the β<sub>0</sub> is a proof of Model Convergence.");
             reportBuilder.TableCell_();
             reportBuilder.TableCell("width=`100%`", "&nbsp;");
-            reportBuilder.TableCell_();
 
             reportBuilder.TableCell("with='1%'");
             AddPlotDescription(reportBuilder, data, "- β<sub>1</sub> Convergence Plot");
@@ -429,7 +424,6 @@ namespace ZALLELIO.Processors
                         "</B> (as presented in POD summary table) which results in maximization of the likelihood. Convergene of the δ is a proof of Model Convergence.");
                 reportBuilder.TableCell_();
                 reportBuilder.TableCell("width=`100%`", "&nbsp;");
-                reportBuilder.TableCell_();
                 reportBuilder.TableCell("with='1%'");
             }
 
@@ -498,7 +492,6 @@ namespace ZALLELIO.Processors
                     "This graph illustrates the changes of likelihood values vs. calculation iteration numbers. This plot indicates that the value of likelihood is converged to an optimum, maximized value as a result of optimization of the POD parameter models. AIC value is other model parameter which is calculated based on the maximum likelihood value and indicates the model quality fits to the imported data. Lower AIC values indicate a better model fit.  AIC values for different models and their fit quality are presented in the Recommend Model option.");
             reportBuilder.TableCell_();
             reportBuilder.TableCell("width=`100%`", "&nbsp;");
-            reportBuilder.TableCell_();
 
             reportBuilder.TableCell("with='1%'");
 
@@ -574,7 +567,6 @@ namespace ZALLELIO.Processors
             // amplitude, arranged two per row.
             addRegressionPlot(a_data, ahat_data, "a", @"â");
             reportBuilder.TableCell("width=`100%`", "&nbsp;");
-            reportBuilder.TableCell_();
 
             // lnAmp vs a chart
             addRegressionPlot(a_data, lnahat_data, @"a", @"ln(â)");
@@ -584,7 +576,6 @@ namespace ZALLELIO.Processors
             reportBuilder.TableRow();
             addRegressionPlot(lna_data, ahat_data, @"ln(a)", @"â");
             reportBuilder.TableCell("width=`100%`", "&nbsp;");
-            reportBuilder.TableCell_();
 
             // lnAmp vs ln(a) chart
             addRegressionPlot(lna_data, lnahat_data, @"ln(a)", @"ln(â)");

@@ -77,10 +77,9 @@ namespace ZALLELIO.Processors
 
                double r_squared = ESstatsmath.R_Squered(inspectionSize, actualSize); //COD
 
-               // Uses the standard error at the eleventh point only, so this throws
-               // IndexOutOfRangeException when there are fewer than 11 data points. Gama is a
+               // Uses the standard error at the mean of inspectionSize. Gama is a
                // percentage: 95 becomes 0.95 before the inverse normal.
-               double confidenceBand = ESstatsmath.Normsinv(Model.Gama / 100.0f) * ESstatsmath.estimatestandarderror(inspectionSize, actualSize, inspectionSize[10]);
+               double confidenceBand = ESstatsmath.Normsinv(Model.Gama / 100.0f) * ESstatsmath.estimatestandarderror(inspectionSize, actualSize, inspectionSizeMean);
 
                //Get Parameters for Sizing Accuracy Scatter Plot
                double[] regressionLineValue = new double[actualSize.Length];
@@ -192,8 +191,6 @@ namespace ZALLELIO.Processors
                // The 100% spacer cell pushes the two 1%-wide cells to the outer edges.
                reportBuilder.TableCell("width=`100%`", "&nbsp;"); // empty cell
 
-               reportBuilder.TableCell_();
-
                reportBuilder.TableCell("width=`1%`");
                reportBuilder.H2("Sizing Accuracy Scatter Plot");
                reportBuilder.InitSizingAccuracyBands(inspectionSize, actualSize, "Actual " + datatype, "Measured " + datatype, boundary1, boundary2);
@@ -290,8 +287,6 @@ namespace ZALLELIO.Processors
                reportBuilder.TableCell_();
 
                reportBuilder.TableCell("width=`100%`", "&nbsp;"); // empty cell
-
-               reportBuilder.TableCell_();
 
                reportBuilder.TableCell("width=`1%`");
                reportBuilder.H2("Sizing Accuracy Scatter Summary Table (" + datatype + ")");

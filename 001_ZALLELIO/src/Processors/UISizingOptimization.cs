@@ -200,7 +200,6 @@ namespace ZALLELIO.Processors
             reportBuilder.TableCell_();
             
             reportBuilder.TableCell(@"width=`100%`", "&nbsp;");
-            reportBuilder.TableCell_();
             reportBuilder.TableCell(@"with='1%'");
             reportBuilder.H2("Sizing Accuracy Curve Based on Linear Sizing Curve");
 
@@ -226,7 +225,6 @@ namespace ZALLELIO.Processors
             }
             reportBuilder.TableCell_();
             reportBuilder.TableCell(@"width=`100%`", "&nbsp;");
-            reportBuilder.TableCell_();
             reportBuilder.TableCell(@"with='1%'");
             reportBuilder.H2("Optimized Sizing Accuracy Curve Based on Optimized Linear Sizing Curve");
 
@@ -282,7 +280,6 @@ namespace ZALLELIO.Processors
 
             reportBuilder.TableCell_();
                 reportBuilder.TableCell(@"width=`100%`", "&nbsp;");
-            reportBuilder.TableCell_();
             reportBuilder.TableCell(@"with='1%'");
          
 
@@ -487,7 +484,6 @@ namespace ZALLELIO.Processors
                         }
                         reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"width=`100%`", "&nbsp;");
-                        reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"with='1%'");
 
                         reportBuilder.H2("Sizing Accuracy Curve Based on Polynomial Sizing Curve");
@@ -517,7 +513,6 @@ namespace ZALLELIO.Processors
 
                         reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"width=`100%`", "&nbsp;");
-                        reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"with='1%'");
 
                         reportBuilder.H2("Optimized Sizing Accuracy Curve Based on the Optimized Polynomial Sizing Curve");
@@ -573,7 +568,6 @@ namespace ZALLELIO.Processors
 
                         reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"width=`100%`", "&nbsp;");
-                        reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"with='1%'");
 
 
@@ -735,7 +729,6 @@ namespace ZALLELIO.Processors
 
                         reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"width=`100%`", "&nbsp;");
-                        reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"with='1%'");
 
                         reportBuilder.H2("Sizing Accuracy Curve Based on Power Sizing Curve");
@@ -765,7 +758,6 @@ namespace ZALLELIO.Processors
 
                         reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"width=`100%`", "&nbsp;");
-                        reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"with='1%'");
 
 
@@ -820,7 +812,6 @@ namespace ZALLELIO.Processors
 
                         reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"width=`100%`", "&nbsp;");
-                        reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"with='1%'");
 
                         reportBuilder.TableCell_();
@@ -846,7 +837,6 @@ namespace ZALLELIO.Processors
                         }
                         reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"width=`100%`", "&nbsp;");
-                        reportBuilder.TableCell_();
                         reportBuilder.TableCell(@"with='1%'");
 
                         reportBuilder.H2("Optimized Sizing Curves Residual from Ideal");
