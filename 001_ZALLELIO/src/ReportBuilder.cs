@@ -1075,7 +1075,7 @@ namespace ZALLELIO
             // The peak is rounded in the same way as on the normal chart. For example, 0.4 gives
             // 0, so the axis runs from 0 to 1.
             double newmax = Convert.ToInt32(Weibulldist.Max());
-            array.AxisY.Title = "Log-Normal PDF";
+            array.AxisY.Title = "Weibull PDF";
             array.AxisY.TitleFont = new Font("Microsoft Sans Serif", 10f, FontStyle.Bold, GraphicsUnit.Point, 0);
             array.AxisY.Minimum = 0;
             array.AxisY.Maximum = newmax + 1;
@@ -1087,7 +1087,7 @@ namespace ZALLELIO
             array.AxisY.MajorTickMark.TickMarkStyle = TickMarkStyle.OutsideArea;
 
             Series Weibulldis = new Series();
-            Weibulldis.Name = "Log-Normal PDF";
+            Weibulldis.Name = "Weibull PDF";
             Weibulldis.ChartArea = "ChartArea1";
             Weibulldis.ChartType = SeriesChartType.Line;
             Weibulldis.BorderWidth = 3;
@@ -3017,6 +3017,7 @@ namespace ZALLELIO
             // written to any file.
             var bmp = new Bitmap(570, 430);
             this._chart.DrawToBitmap(bmp, new Rectangle(0, 0, 570, 430));
+            bmp.Dispose();
             var filenameSmall = Utility.FormatTempFileName(string.Empty, "PNG", Controller.TempPath());
             // The size set just above decides the size of the saved image, so the resize must come
             // before each save.
