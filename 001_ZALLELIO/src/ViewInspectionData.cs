@@ -169,6 +169,7 @@ namespace ZALLELIO
             };
             Rectangle headerBounds = new Rectangle(e.RowBounds.Left, e.RowBounds.Top, dg.RowHeadersWidth - 3, e.RowBounds.Height);
             e.Graphics.DrawString(rowIdx, this.Font, SystemBrushes.ControlText, headerBounds, centerFormat);
+            centerFormat.Dispose();
             
         }
 
@@ -300,7 +301,7 @@ namespace ZALLELIO
 
                 // Lines are split on '\n' only; a trailing newline gives a last empty line, which
                 // is skipped below.
-                string[] lines = data.Split('\n');
+                string[] lines = data.Replace("\r\n", "\n").Split('\n');
 
                 Dictionary<int, string> affectedRows = new Dictionary<int, string>();
 
