@@ -141,6 +141,7 @@ namespace ZALLELIO
 
         void cboSheet_SelectedIndexChanged(object sender, EventArgs e)
         {
+            _gridToSheet.Clear();
             Worksheet sheet = CurrentSheet;
             if (sheet == null)
             {
@@ -149,7 +150,12 @@ namespace ZALLELIO
             }
 
             var range = sheet.UsedRange;
-            object[,] titles = (object[,])range.Value[XlRangeValueDataType.xlRangeValueDefault];
+            object rangeValue = range.Value[XlRangeValueDataType.xlRangeValueDefault];
+            object[,] titles = rangeValue as object[,];
+            if (titles == null && rangeValue != null)
+            {
+                titles = new object[,] { { rangeValue } };
+            }
             if (titles == null)
             {
                 // Empty sheet
@@ -364,8 +370,11 @@ namespace ZALLELIO
                     item.Visible = false;
                 }
 
-                item.Left = SheetDG.GetCellDisplayRectangle(i, 0, false).Left;
-                item.Width = SheetDG.GetCellDisplayRectangle(i, 0, false).Width;
+                if (i < SheetDG.ColumnCount && SheetDG.RowCount > 0)
+                {
+                    item.Left = SheetDG.GetCellDisplayRectangle(i, 0, false).Left;
+                    item.Width = SheetDG.GetCellDisplayRectangle(i, 0, false).Width;
+                }
 
                 // Copied per iteration because a lambda would otherwise capture the shared loop
                 // variable i and every item would drag the last index.
@@ -459,7 +468,12 @@ namespace ZALLELIO
             {
                 return;
             }
-            int sheetCol = int.Parse((string)e.Data.GetData(typeof(string)));
+            int sheetCol;
+            if (!int.TryParse(e.Data.GetData(typeof(string)) as string, out sheetCol) || SheetData == null
+                || sheetCol < 0 || sheetCol > SheetData.GetUpperBound(1) - SheetData.GetLowerBound(1))
+            {
+                return;
+            }
             _gridToSheet[hit.ColumnIndex] = sheetCol;
             RefreshAll();
         }
