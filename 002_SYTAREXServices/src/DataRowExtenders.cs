@@ -281,7 +281,7 @@ namespace SYTAREX.Services
             first = true;
             foreach (DataColumn col in Row.Table.Columns)
             {
-                // DBNull becomes NULL. Numeric columns are written unquoted via GetString.
+                // DBNull becomes NULL. Numeric columns are written unquoted in invariant culture.
                 // DateTime columns are quoted as yyyy-MM-dd HH:mm, so seconds are dropped.
                 // Everything else, bool and Guid included, is quoted with any single quotes
                 // doubled.
@@ -295,7 +295,7 @@ namespace SYTAREX.Services
                     sb.Append("NULL");
 
                 else if (col.IsNumeric())
-                    sb.Append(Row.GetString(col.ColumnName));
+                    sb.Append(Convert.ToString(Row[col.ColumnName], System.Globalization.CultureInfo.InvariantCulture));
 
                 else if (col.IsDate())
                     sb.Append(string.Format("'{0:yyyy-MM-dd HH:mm}'", Row.GetDateTime(col.ColumnName)));
@@ -423,7 +423,15 @@ namespace SYTAREX.Services
 
         public static System.Drawing.Color GetColor(this DataRowView dr, string ColumnName, System.Drawing.Color Default)
         {
-            return SafeDataCaster.ToColor(dr[ColumnName], Default);
+            if (dr.DataView.Table.Columns.Contains(ColumnName))
+            {
+                return SafeDataCaster.ToColor(dr[ColumnName], Default);
+            }
+            else
+            {
+                Debug.Print("ERROR Getting column value.\r\n      Column '{0}' does not exist on {1}", ColumnName, dr.DataView.Table.TableName);
+                return Default;
+            }
         }
 
         /// <summary>
@@ -538,9 +546,10 @@ namespace SYTAREX.Services
         public static byte[] DataTableToCompressedByteArray(DataTable table)
         {
             // can't write schema unless the table is in a dataset, so temporarily create a dataset and add the table
+            DataSet ds = null;
             if (table.DataSet == null)
             {
-                DataSet ds = new DataSet();
+                ds = new DataSet();
                 ds.Tables.Add(table);
             }
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
@@ -552,6 +561,8 @@ namespace SYTAREX.Services
             // with several tables, its siblings are stored too, while
             // DataTableFromCompressedByteArray returns only the first.
             table.DataSet.WriteXml(zip, XmlWriteMode.WriteSchema);
+            if (ds != null)
+                ds.Tables.Remove(table);
             zip.Close();
             // convert to byte array and return
             byte[] data = ms.ToArray();
