@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SYTAREX;
 
 public struct Date
@@ -346,13 +347,13 @@ public struct Date
         else
             try
             {
-                // Padding with eight zeros lets a short number still yield three substrings;
-                // 202403 becomes "20240300000000", giving year 2024, month 3 and day 0.
-                string ss = value.ToString() + "00000000";
+                // Padding on the left to eight digits keeps years below 1000 in place;
+                // 10101 becomes "00010101", giving year 1, month 1 and day 1.
+                string ss = value.ToString("00000000");
                 int anno = int.Parse(ss.Substring(0, 4));
                 int mese = int.Parse(ss.Substring(4, 2));
                 int giorno = int.Parse(ss.Substring(6, 2));
-                // A day of 0 from padding is raised to 1, so 202403 reads as 1 March 2024.
+                // A day of 0 is raised to 1, so 20240300 reads as 1 March 2024.
                 if (giorno < 1) giorno = 1;
                 return new DateTime(anno, mese, giorno);
             }
@@ -382,7 +383,7 @@ public struct Date
 
     public string ToString(IFormatProvider Format)
     {
-        return DateTime.ToString();
+        return DateTime.ToString(Format);
     }
 
     public override string ToString()
@@ -407,7 +408,7 @@ public struct Date
     public string ToSQLString()
     {
         // Month/day/year without leading zeros, so 5 March 2024 gives 3/5/2024.
-        return DateTime.ToString("M/d/yyyy");
+        return DateTime.ToString("M/d/yyyy", CultureInfo.InvariantCulture);
     }
     #endregion
 
