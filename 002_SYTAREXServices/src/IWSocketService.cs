@@ -169,6 +169,7 @@ namespace SYTAREX.Services
             // Receive is armed only after the send wait, so this relies on the reply not being
             // lost before BeginReceive is posted.
             Wait();
+            _RecieveMode = RecieveModes.ASync;
             Receive(IWProcessResponse);
         }
 
@@ -214,7 +215,8 @@ namespace SYTAREX.Services
             _RecieveMode = RecieveModes.Sync;
             _recVariables = null;
             Send(null, Data);
-            Send(null, Data);
+            Wait();
+            IWReceive();
             while (_recVariables == null)
             {
                 Wait();
@@ -243,9 +245,9 @@ namespace SYTAREX.Services
                     {
                         if (syncer != null && syncer.InvokeRequired)
                         {
-                            // Invoke passes the whole delegate, so every handler in the list runs
-                            // on the UI thread for this one entry.
-                            syncer.Invoke(Event, new object[] { Variables });
+                            // Invoke passes only this handler, so it alone runs on the UI thread
+                            // for this entry.
+                            syncer.Invoke(handler, new object[] { Variables });
                         }
                         else
                         {
@@ -275,8 +277,7 @@ namespace SYTAREX.Services
             Wait();
             //  wait for the response to finish
             IWReceive();
-            // _recTable stays null when the XML part is empty, so an empty table reply keeps this
-            // loop waiting.
+            // An empty XML part yields an empty table, which also ends this loop.
             while (_recTable == null)
             {
                 Wait();
@@ -309,7 +310,7 @@ namespace SYTAREX.Services
                     {
                         if (syncer != null && syncer.InvokeRequired)
                         {
-                            syncer.Invoke(Event, new object[] { dt });
+                            syncer.Invoke(handler, new object[] { dt });
                         }
                         else
                         {
@@ -347,9 +348,17 @@ namespace SYTAREX.Services
                 {
                     IWDictionary Variables = new IWDictionary();
                     // Pairs are split on ',' and '=', e.g. "A = 1, B = x" gives {A:"1", B:"x"}; a
-                    // value containing a comma, or a pair with no '=', throws.
+                    // piece with no '=' is joined back onto the previous value.
                     string[] Variable = Data.Split(',');
+                    List<string> pairs = new List<string>();
                     foreach (string var in Variable)
+                    {
+                        if (var.IndexOf("=") >= 0)
+                            pairs.Add(var);
+                        else if (pairs.Count > 0)
+                            pairs[pairs.Count - 1] += "," + var;
+                    }
+                    foreach (string var in pairs)
                     {
                         string variable = var.Substring(0, var.IndexOf("=")).Trim();
                         string value = var.Substring(var.IndexOf("=") + 1).Trim();
@@ -374,7 +383,7 @@ namespace SYTAREX.Services
                 else if (Command == "xmltable")
                 {
                     if (_RecieveMode == RecieveModes.Sync)
-                        _recTable = ParseIWXMLTable(Data);
+                        _recTable = ParseIWXMLTable(Data) ?? new DataTable();
                     else
                     {
                         if (IWGetTableReceived != null)
@@ -389,7 +398,7 @@ namespace SYTAREX.Services
                         // a slow UI handler does not hold up the next read.
                         _waitHandle.Set();
                         IWReceive();
-                        SafeRaiseMessageReceived(IWMessageReceived, Command);
+                        SafeRaiseMessageReceived(IWMessageReceived, Data.Length > 0 ? Command + " " + Data : Command);
                     }
                 }
             }
@@ -411,7 +420,7 @@ namespace SYTAREX.Services
                     {
                         if (syncer != null && syncer.InvokeRequired)
                         {
-                            syncer.Invoke(Event, new object[] { Message });
+                            syncer.Invoke(handler, new object[] { Message });
                         }
                         else
                         {
@@ -429,13 +438,14 @@ namespace SYTAREX.Services
         /// <summary>
         /// "{XML" replies are tagged "xmltable" with Data from the first '&lt;'; "{Cmd rest}" gives
         /// a lowercased Cmd and trimmed rest; anything else becomes the command with empty Data. An
-        /// empty message throws on Message[0].
+        /// empty message returns false.
         /// </summary>
         private bool ParseIWMessage(string Message, out string Command, out string Data)
         {
             Command = "";
             Data = "";
             Message = Message.Trim();
+            if (Message.Length == 0) return false;
             Debug.Print(String.Format("\r\nIW Message : {0}", Message));
             if (Message.StartsWith("{XML"))
             {
