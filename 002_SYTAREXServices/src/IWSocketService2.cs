@@ -97,6 +97,7 @@ namespace SYTAREX.Services
             try
             {
                 if (IsConnected()) return true;
+                if (_socket != null) _socket.Close();
                 InitSocket();
                 // A new socket is created before each connect, because a socket that was closed or
                 // shut down cannot connect again.
@@ -183,10 +184,10 @@ namespace SYTAREX.Services
                     string s = Encoding.ASCII.GetString(state.Buffer, 0, bytesRead);
                     state.Message.Append(s);
 
-                    // A read that stops short of the 32 KB buffer size is taken as a complete
-                    // reply; only replies that reach 32 KB in total wait for another read before
-                    // being processed.
-                    if (state.Message.Length < StateObject.BufferSize)
+                    // A read that stops short of the 32 KB buffer size is taken as the end of a
+                    // reply; only a read that fills the buffer waits for another read before the
+                    // reply is processed.
+                    if (bytesRead < StateObject.BufferSize)
                     {
                         IWProcessResponse(state.Message.ToString());
 
@@ -221,6 +222,9 @@ namespace SYTAREX.Services
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                // Keep listening on the current socket so later replies are still read.
+                StateObject failed = ar.AsyncState as StateObject;
+                if (failed != null && failed.Socket == _socket && IsConnected()) BeginReceive();
             }
         }
 
@@ -235,6 +239,7 @@ namespace SYTAREX.Services
             // Clears any pending split-XML state so that the reply to this command is parsed as a
             // new message.
             _strLastCommand = "";
+            _strLastMessage = "";
             
 
             System.Diagnostics.Debug.Print("IW :: {0}", Message);
@@ -251,10 +256,20 @@ namespace SYTAREX.Services
 
             StateObject state = new StateObject(_socket);
             state.Buffer = Encoding.ASCII.GetBytes(Message);
-            _socket.BeginSend(state.Buffer, 0, state.Buffer.Length, 0,null,state);
-            // The wait handle is reset only after BeginSend has been called, so a reply processed
-            // before this line could have its Set undone.
+            // The wait handle is reset before BeginSend is called, so a reply processed after the
+            // send keeps its Set.
             _waitHandle.Reset();
+            _socket.BeginSend(state.Buffer, 0, state.Buffer.Length, 0, ar =>
+            {
+                try
+                {
+                    state.Socket.EndSend(ar);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine(e.ToString());
+                }
+            }, state);
 
         }
 
@@ -271,7 +286,6 @@ namespace SYTAREX.Services
         public void IWExecute(string Command)
         {
             
-            // Execute is formatted with a comma after /nr here but without one in IWExecuteASync.
             string strCmd = string.Format("{{Execute /nr, {0}}}", Command);
             Send(strCmd);
         }
@@ -279,7 +293,7 @@ namespace SYTAREX.Services
         public string IWExecuteASync(string Command)
         {
 
-            string strCmd = string.Format("{{Execute /nr {0}}}", Command);
+            string strCmd = string.Format("{{Execute /nr, {0}}}", Command);
             SendAsync(strCmd);
             return "";
         }
@@ -335,6 +349,7 @@ namespace SYTAREX.Services
             // The handler is stored and used for every later asynchronous "value" reply, ahead of
             // the IWGetVariblesReceived event, until it is replaced.
             _IWGetVariblesReceivedHandler = IWGetVariblesReceivedHandler;
+            _RecieveMode = RecieveModes.ASync;
             string strCmd = string.Format("{{get {0}}}", string.Join(",", Variables));
             Send(strCmd);
         }
@@ -342,6 +357,7 @@ namespace SYTAREX.Services
         public void IWGetVariablesASync(params string[] Variables)
         {
             string strCmd = string.Format("{{get {0}}}", string.Join(",", Variables));
+            _RecieveMode = RecieveModes.ASync;
             Send(strCmd);
         }
 
@@ -350,7 +366,7 @@ namespace SYTAREX.Services
             string strCmd = string.Format("{{get {0}}}", string.Join(",", Variables));
             // Switches the shared receive mode to Sync, so the next "value" reply fills
             // _recVariables instead of raising events; the mode stays Sync until IWGetTableASync
-            // sets it back.
+            // or IWGetVariablesASync sets it back.
             _RecieveMode = RecieveModes.Sync;
 
             // Cleared before sending so that only a reply arriving after this call ends the loop;
@@ -393,7 +409,7 @@ namespace SYTAREX.Services
                     try
                     {
                         if ((SynchronizeInvcoke != null) && (SynchronizeInvcoke.InvokeRequired))
-                            SynchronizeInvcoke.Invoke(Event, new object[] { Variables });
+                            SynchronizeInvcoke.Invoke(invoker, new object[] { Variables });
                         else
                             invoker(Variables);
                     }
@@ -447,7 +463,7 @@ namespace SYTAREX.Services
                     try
                     {
                         if ((SynchronizeInvcoke != null) && (SynchronizeInvcoke.InvokeRequired))
-                            SynchronizeInvcoke.Invoke(Event, new object[] { dt });
+                            SynchronizeInvcoke.Invoke(invoker, new object[] { dt });
                         else
                             invoker(dt);
                     }
@@ -494,16 +510,24 @@ namespace SYTAREX.Services
                     IWDictionary dict = new IWDictionary();
 
 
-                    // Splitting on every comma means a value that itself contains a comma is cut
-                    // apart, and a part with no "=" makes Substring throw; the callback catches
-                    // and logs the exception, so no reply is processed and no new receive is
-                    // started.
+                    // Splitting on every comma cuts apart a value that itself contains a comma,
+                    // so a part with no "=" is joined back onto the value before it; parts before
+                    // the first "=" are skipped.
+                    string Variable = null;
+                    string Value = null;
                     foreach (string strSet in Data.Split(','))
                     {
-                        string Variable = strSet.Substring(0, strSet.IndexOf("=")).Trim();
-                        string Value = strSet.Substring(strSet.IndexOf("=") + 1).Trim();
-                        dict.Add(Variable, Value);
+                        int intEq = strSet.IndexOf("=");
+                        if (intEq < 0)
+                        {
+                            if (Variable != null) Value += "," + strSet;
+                            continue;
+                        }
+                        if (Variable != null) dict.Add(Variable, Value.Trim());
+                        Variable = strSet.Substring(0, intEq).Trim();
+                        Value = strSet.Substring(intEq + 1);
                     }
+                    if (Variable != null) dict.Add(Variable, Value.Trim());
 
                     if (_RecieveMode == RecieveModes.Sync)
                     {
@@ -539,7 +563,10 @@ namespace SYTAREX.Services
                             // waiting IWGetTable loop keeps waiting; an empty but well-formed
                             // reply returns an empty table and ends the wait.
                             if (_recTable == null)
+                            {
                                 _strLastMessage = Data;
+                                _strLastCommand = "xmltable";
+                            }
                             else
                             {
                                 _strLastCommand = "";
@@ -579,9 +606,9 @@ namespace SYTAREX.Services
 
                     if (IWMessageReceived != null)
                     {
-                        // Messages that are neither value nor table replies pass on only their
-                        // command word; the data part is not raised.
-                        SafeRaiseMessageReceived(IWMessageReceived, Command);
+                        // Messages that are neither value nor table replies pass on their
+                        // command word followed by any data part.
+                        SafeRaiseMessageReceived(IWMessageReceived, Data.Length > 0 ? Command + " " + Data : Command);
                     }
 
                     break;
@@ -618,7 +645,7 @@ namespace SYTAREX.Services
                     try
                     {
                         if ((SynchronizeInvcoke != null) && (SynchronizeInvcoke.InvokeRequired))
-                            SynchronizeInvcoke.Invoke(Event, new object[] { Message });
+                            SynchronizeInvcoke.Invoke(invoker, new object[] { Message });
                         else
                             invoker(Message);
                     }
@@ -705,7 +732,7 @@ namespace SYTAREX.Services
                             lst.Add(child.InnerText);
                         }
                         // A repeated Name throws in both Columns.Add and dict.Add, which is caught
-                        // below and gives null.
+                        // below and gives the table read so far.
                         dict.Add(e.GetAttribute("Name"), lst);
 
                     }
@@ -713,7 +740,7 @@ namespace SYTAREX.Services
                 }
 
                 // Get Rows
-                int intMaxRows = dict[dt.Columns[0].ColumnName].Count;
+                int intMaxRows = dt.Columns.Count > 0 ? dict[dt.Columns[0].ColumnName].Count : 0;
                 for (int i = 0; i < intMaxRows; i++)
                 {
                     DataRow dr = dt.NewRow();
@@ -742,7 +769,7 @@ namespace SYTAREX.Services
             catch(Exception ex)
             {
                 System.Diagnostics.Debug.Print("\r\n\r\n\r\nParse Table:\r\n{0}\r\n\r\n{1}", ex.Message, Data);
-                return null;
+                return ex is XmlException ? null : dt;
             }
 
 
