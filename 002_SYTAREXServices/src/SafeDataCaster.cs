@@ -218,7 +218,7 @@ namespace SYTAREX.Services
             }
             catch
             {
-                return false;
+                return Default;
             }
         }
 
@@ -295,13 +295,13 @@ namespace SYTAREX.Services
         }
 
         /// <summary>
-        /// Padding with eight zeros ensures there are always eight characters to slice: digits 1–4
-        /// are the year, 5–6 the month and 7–8 the day. A value such as 5 pads to "500000000",
-        /// giving month 0, and the DateTime constructor throws.
+        /// Padding on the left to eight digits ensures there are always eight characters to slice:
+        /// digits 1–4 are the year, 5–6 the month and 7–8 the day. A value such as 5 pads to
+        /// "00000005", giving year 0, and the DateTime constructor throws.
         /// </summary>
         public static DateTime DateFromValue(int value)
         {
-            string ValueGo = value + "00000000";
+            string ValueGo = value.ToString("00000000");
             int Year = int.Parse(ValueGo.Substring(0, 4));
             int Month = int.Parse(ValueGo.Substring(4, 2));
             int Day = int.Parse(ValueGo.Substring(6, 2));
