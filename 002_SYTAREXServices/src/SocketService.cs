@@ -65,7 +65,7 @@ namespace SYTAREX.Services
                     {
                         if (syncer != null && syncer.InvokeRequired)
                         {
-                            syncer.Invoke(Event, new object[] { this, Args });
+                            syncer.Invoke(handler, new object[] { this, Args });
                         }
                         else
                         {
@@ -193,6 +193,7 @@ namespace SYTAREX.Services
                     if (_sentCallback != null)
                         _sentCallback();
                 }
+                _waitHandle.Set();
             }
             catch (Exception e)
             {
@@ -254,6 +255,8 @@ namespace SYTAREX.Services
                         _waitHandle.Set();
                     }
                 }
+                else
+                    _waitHandle.Set();
             }
             catch (Exception e)
             {
