@@ -26,7 +26,7 @@ namespace SYTAREX.Services
 
         public string Load(string Name)
         {
-            return this.Load(Name, "Settings");
+            return this.Load(Name, "");
         }
         public string Load(string Name, string DefaultValue)
         {
@@ -122,9 +122,10 @@ namespace SYTAREX.Services
                 this.LoadSize(theForm);
             }
 
-            // This runs last because the screen check uses the final Bounds after position and
-            // size are set.
+            // This runs after position and size are set because the screen check uses the final
+            // Bounds.
             this.MakeFormVisible(theForm);
+            theForm.WindowState = (FormWindowState)SafeDataCaster.ToInt(sytarexRegistry.LoadSetting("WindowState", ((int)theForm.WindowState).ToString(), RegKey), 0);
         }
 
         public void LoadSize(Form theForm, string FormName = "")
