@@ -4,7 +4,7 @@
  * GetSmallIcon and GetLargeIcon cut a name down to its last extension and return the cached icon.
  * On a miss they call GetFileIcon with the use-file-attributes flag, so no file has to exist, and
  * store the result. TempURLIconSmall skips the caches, saves a small icon as a PNG in the temp
- * folder and returns an HTML img tag. Dispose releases the container and every cached icon.
+ * folder and returns an HTML img tag. Dispose releases the container.
  */
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -82,6 +82,9 @@ namespace SYTAREX.UI.Components
 	        /// </summary>
 	        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
 		    static extern IntPtr ShellExecute(int hwnd, string lpOperation, string lpFile, string lpParameters, string lpDirectory, int nShowCmd);
+
+	        [DllImport("user32.dll")]
+		    static extern bool DestroyIcon(IntPtr hIcon);
 	
 
         #endregion
@@ -112,14 +115,12 @@ namespace SYTAREX.UI.Components
 	}
 
 	/// <summary>
-	/// Disposes the component container when disposing, then the icons in both static caches on
-	/// every call.
+	/// Disposes the component container when disposing; the static caches are shared and are
+	/// left alone.
 	/// </summary>
 	protected override void Dispose(bool disposing) {
 		base.Dispose(disposing);
 		if(disposing && components!=null) components.Dispose();
-		foreach(var icon in _smallIcons.Values) icon.Dispose();
-		foreach(var icon in _largeIcons.Values) icon.Dispose();
 	}
 
 
@@ -161,9 +162,11 @@ namespace SYTAREX.UI.Components
 	/// SystemImageList.a.txt.png in the temp folder and that file is reused afterwards.
 	/// </summary>
 	public static string TempURLIconSmall(string fileName) {
-		Bitmap bmp = InternalGetSmallIcon(fileName).ToBitmap();
 		string path = string.Format(@"{0}SystemImageList.{1}.png", Path.GetTempPath(), fileName);
-		if(!File.Exists(path)) bmp.Save(path, ImageFormat.Png);
+		if(!File.Exists(path)) {
+			using(Icon icon = InternalGetSmallIcon(fileName))
+			using(Bitmap bmp = icon.ToBitmap()) bmp.Save(path, ImageFormat.Png);
+		}
 		return string.Format("<img src=\"{0}\"/>", path);
 	}
 	/// <summary>
@@ -211,7 +214,9 @@ namespace SYTAREX.UI.Components
 			IntPtr result=SHGetFileInfo(path, fileAttributes, out shfi, Marshal.SizeOf(shfi), flags);
 			// Zero means the shell found nothing, and the caller receives null.
 			if (result.ToInt32()==0) return null;
-			return Icon.FromHandle(shfi.hIcon);
+			Icon icon = (Icon)Icon.FromHandle(shfi.hIcon).Clone();
+			DestroyIcon(shfi.hIcon);
+			return icon;
 		} catch {return null; }
 	}
     }
