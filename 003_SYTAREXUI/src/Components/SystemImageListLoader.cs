@@ -79,6 +79,9 @@ namespace SYTAREX.UI.Components
 	        /// </summary>
 	        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
 		    static extern IntPtr ShellExecute(int hwnd, string lpOperation, string lpFile, string lpParameters, string lpDirectory, int nShowCmd);
+
+	        [DllImport("user32.dll")]
+		    static extern bool DestroyIcon(IntPtr hIcon);
 	
         #endregion
 
@@ -109,16 +112,17 @@ namespace SYTAREX.UI.Components
         public string ImageKey(string FileType) {
             FileInfo fi = new FileInfo(FileType);
             string key = fi.Extension.ToLower();
-            if (!_imgList.Images.ContainsKey(key)) {
+            string listKey = key.Length == 0 ? "." : key;
+            if (!_imgList.Images.ContainsKey(listKey)) {
                 // The size is compared exactly: 16x16 gets small icons, and any other size, such
                 // as 32x32 or 24x24, gets large ones that the ImageList rescales to its ImageSize.
                 if (_imgList.ImageSize == new Size(16, 16)) {
-                    _imgList.Images.Add(key, SystemImageListLoader.GetSmallIcon(key));
+                    _imgList.Images.Add(listKey, SystemImageListLoader.GetSmallIcon(key));
                 } else {
-                    _imgList.Images.Add(key, SystemImageListLoader.GetLargeIcon(key));
+                    _imgList.Images.Add(listKey, SystemImageListLoader.GetLargeIcon(key));
                 }
             }
-            return key;
+            return listKey;
         }
 
         /// <summary>
@@ -179,7 +183,8 @@ namespace SYTAREX.UI.Components
                 return null;
             }
 
-            Icon icon = Icon.FromHandle(shfi.hIcon);
+            Icon icon = (Icon)Icon.FromHandle(shfi.hIcon).Clone();
+            DestroyIcon(shfi.hIcon);
 
             return icon;
         }
