@@ -204,11 +204,11 @@ namespace SYTAREX.UI.Dialogs
                             // Call Email Support
                             try
                             {
-                                // Only WebException is handled here; other exceptions from the
-                                // send leave this handler.
+                                // Any exception from the send is handled here and shows a
+                                // message.
                                 EMailSupport(u.txtSteps.Text, u.txtName.Text, u.txtEMail.Text, u.txtPhone.Text);
                             }
-                            catch (System.Net.WebException)
+                            catch (Exception)
                             {
                                 MessageBox.Show("Unable to send email to support");
                             }
