@@ -268,6 +268,7 @@ namespace SYTAREX.UI
                         // Stretches the whole image into 250×50 without keeping its aspect ratio,
                         // so a 1000×100 file ends up a quarter as wide and half as tall.
                         graph.DrawImage(original, new Rectangle(0, 0, 250, 50), new Rectangle(0, 0, original.Width, original.Height), GraphicsUnit.Pixel);
+                        original.Dispose();
                         _stream = new System.IO.MemoryStream();
                         _bmpSignature.Save(_stream, System.Drawing.Imaging.ImageFormat.Png);
 
@@ -284,6 +285,7 @@ namespace SYTAREX.UI
 
             _bmpSignature = new Bitmap(250, 50);
             _stream = null;
+            Invalidate();
         }
 
 
