@@ -297,12 +297,19 @@ namespace SYTAREX.UI.Graphite
         /// </summary>
         public void ClearCriteria(bool Disposing = false)
         {
+            List<FilterBuilderItem> removedItems = new List<FilterBuilderItem>();
             foreach (FilterBuilderItem Item in this.Controls)
             {
                 Item._filterBuilder = null;
+                removedItems.Add(Item);
             }
 
             this.Controls.Clear();
+
+            foreach (FilterBuilderItem Item in removedItems)
+            {
+                Item.Dispose();
+            }
 
             if (!Disposing)
             {

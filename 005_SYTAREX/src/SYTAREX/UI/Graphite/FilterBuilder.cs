@@ -270,7 +270,12 @@ namespace SYTAREX.UI.Graphite
                 // back into this builder.
                 UsedItem._filterBuilder = null;
             }
+            FilterBuilderItem[] removedItems = new FilterBuilderItem[this.Controls.Count];
+            this.Controls.CopyTo(removedItems, 0);
             this.Controls.Clear();
+            foreach (FilterBuilderItem UsedItem in removedItems) {
+                UsedItem.Dispose();
+            }
             if (!Disposing) {
                 _itemAddNew = new FilterBuilderItem(this, null);
                 this.Controls.Add(_itemAddNew);
