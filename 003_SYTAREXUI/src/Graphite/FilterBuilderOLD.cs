@@ -248,8 +248,8 @@ namespace SYTAREX.UI.Graphite
         }
 
         /// <summary>
-        /// Every new row gets a remove button, and a single existing row is given one too once a
-        /// second row joins it.
+        /// Every row added beside another gets a remove button, and a single existing row is given
+        /// one too once a second row joins it.
         /// </summary>
         private FilterItem AddFilterItem()
         {
@@ -262,7 +262,7 @@ namespace SYTAREX.UI.Graphite
             }
 
             _LastFilterItem = new FilterItem(this);
-            _LastFilterItem.ShowRemove = true;
+            _LastFilterItem.ShowRemove = panelFields.Controls.Count > 0;
             _LastFilterItem.UpdateCriteria();
             _LastFilterItem.Dock = DockStyle.Top;
             panelFields.Controls.Add(_LastFilterItem);
@@ -345,6 +345,8 @@ namespace SYTAREX.UI.Graphite
         {
             panelFields.SuspendLayout();
             panelFields.Controls.Remove(Item);
+            if (_LastFilterItem == Item)
+                _LastFilterItem = null;
             Item.Terminate();
             Item.Dispose();
             OnChanged();
@@ -361,8 +363,10 @@ namespace SYTAREX.UI.Graphite
         private void panelHeader_Paint(object sender, PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            LinearGradientBrush l = new LinearGradientBrush(new Point(0, 0), new Point(0, panelHeader.Height), Color.FromArgb(249, 249, 249), Color.FromArgb(200, 200, 200));
-            e.Graphics.FillRectangle(l, panelHeader.ClientRectangle);
+            using (LinearGradientBrush l = new LinearGradientBrush(new Point(0, 0), new Point(0, panelHeader.Height), Color.FromArgb(249, 249, 249), Color.FromArgb(200, 200, 200)))
+            {
+                e.Graphics.FillRectangle(l, panelHeader.ClientRectangle);
+            }
             e.Graphics.DrawLine(Pens.DarkGray, 0, 0, this.Width, 0);
 
             using (Font f = new Font("Arial", 8.25f, FontStyle.Bold))
@@ -450,12 +454,14 @@ namespace SYTAREX.UI.Graphite
             XmlNodeList nodes = node.SelectNodes("Field");
 
             FilterItem Item;
+            FilterItem LastItem = LastFilterItem();
             foreach (XmlElement Field in nodes)
             {
                 Item = AddFilterItem();
                 Item.XmlLoad(Field);
                 Item.SendToBack();
             }
+            _LastFilterItem = LastItem;
 
             this.ResumeLayout();
         }
