@@ -78,7 +78,7 @@ namespace SYTAREX.UI.Graphite
             FieldTypes Type;
             if (Column.DataType == typeof(DateTime)) Type = FieldTypes.DateInt;
             else if (Column.ColumnName.ToLower().Contains("date") &&
-                (Column.DataType == typeof(System.Int32) || Column.DataType == typeof(Int16) || Column.DataType == typeof(System.Int32)))
+                (Column.DataType == typeof(System.Int32) || Column.DataType == typeof(Int16) || Column.DataType == typeof(long)))
                 Type = FieldTypes.DateType;
             else if (Column.DataType == typeof(bool)) Type = FieldTypes.Bool;
             else if (Column.DataType == typeof(Int32) || Column.DataType == typeof(Int16) || Column.DataType == typeof(System.Int32) || Column.DataType == typeof(long) || Column.DataType == typeof(Single) || Column.DataType == typeof(Double))

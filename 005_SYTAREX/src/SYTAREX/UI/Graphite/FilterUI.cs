@@ -71,7 +71,7 @@ namespace SYTAREX.UI.Graphite
             }
 
             else if ((Column.ColumnName.ToLower().Contains("date")) && (
-                (Column.DataType == typeof(Int16)) || (Column.DataType == typeof(short)) || (Column.DataType == typeof(int))))
+                (Column.DataType == typeof(Int16)) || (Column.DataType == typeof(long)) || (Column.DataType == typeof(int))))
             {
                 t = FieldTypes.DateType;
             }
