@@ -179,6 +179,7 @@ namespace SYTAREX.UI.Graphite
                 if (node != null)
                 {
                     XmlElement OP = (XmlElement)node.SelectSingleNode("Operator[@Name='" + cboOperator.Text + "']");
+                    if (OP == null) return "";
                     // List operators split value 1 on semicolons, skip blank items, and join one
                     // Criteria fragment per item with ListOp. For example, with Criteria {0}='{1}'
                     // and ListOp OR, the value "a; ;b" on field Qty gives (Qty='a' OR Qty='b').
@@ -548,8 +549,10 @@ namespace SYTAREX.UI.Graphite
 
         private void FilterItem_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawLine(new Pen(Color.FromArgb(248, 248, 248)), 0, 0, Width, 0);
-            e.Graphics.DrawLine(new Pen(Color.FromArgb(168, 168, 168)), 0, Height - 1, Width, Height - 1);
+            using (Pen PenTop = new Pen(Color.FromArgb(248, 248, 248)))
+                e.Graphics.DrawLine(PenTop, 0, 0, Width, 0);
+            using (Pen PenBottom = new Pen(Color.FromArgb(168, 168, 168)))
+                e.Graphics.DrawLine(PenBottom, 0, Height - 1, Width, Height - 1);
 
             int Offset = 0;
             // The glyph image holds two 16-pixel frames stacked vertically, and the lower frame is
@@ -561,12 +564,14 @@ namespace SYTAREX.UI.Graphite
                 if (RectRemove.Contains(_ptMouseDown) && RectRemove.Contains(_ptMouseLocation))
                     Offset = 1;
                 else Offset = 0;
-                e.Graphics.DrawImage(SYTAREX.UI.Properties.Resources.FitlerRemove, LocationRemove(), new Rectangle(0, 16 * Offset, 16, 16), GraphicsUnit.Pixel);
+                using (Bitmap ImgRemove = SYTAREX.UI.Properties.Resources.FitlerRemove)
+                    e.Graphics.DrawImage(ImgRemove, LocationRemove(), new Rectangle(0, 16 * Offset, 16, 16), GraphicsUnit.Pixel);
             }
             else
             {
                 e.Graphics.DrawString("Select field to add criteria", this.Font, Brushes.DimGray, 130, 5);
-                e.Graphics.DrawString("3", new Font("Marlett", 10f), Brushes.DimGray, 120, 5);
+                using (Font GlyphFont = new Font("Marlett", 10f))
+                    e.Graphics.DrawString("3", GlyphFont, Brushes.DimGray, 120, 5);
             }
 
         }
