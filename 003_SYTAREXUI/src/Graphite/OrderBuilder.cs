@@ -137,9 +137,9 @@ namespace SYTAREX.UI.Graphite
         {
             base.OnPaint(e);
 
-            e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(232, 232, 232)), ClientRectangle);
+            using (SolidBrush b = new SolidBrush(Color.FromArgb(232, 232, 232))) e.Graphics.FillRectangle(b, ClientRectangle);
 
-            e.Graphics.DrawRectangle(new Pen(Color.FromArgb(168, 168, 168)), 0, 0, Width - 1, Height - 1);
+            using (Pen p = new Pen(Color.FromArgb(168, 168, 168))) e.Graphics.DrawRectangle(p, 0, 0, Width - 1, Height - 1);
 
             int x = 3;
             if (Text.Length > 0)
@@ -167,7 +167,7 @@ namespace SYTAREX.UI.Graphite
             if (_colFields.Count > _colItems.Count || _colFields.Count == 0)
             {
                 _rectAdd = new Rectangle(x, 3, 17, 17);
-                e.Graphics.DrawImage(Resources.OrderBuilderAdd, _rectAdd, new Rectangle(0, 0, 17, 17), GraphicsUnit.Pixel);
+                using (Image add = Resources.OrderBuilderAdd) e.Graphics.DrawImage(add, _rectAdd, new Rectangle(0, 0, 17, 17), GraphicsUnit.Pixel);
             }
             else
             {
@@ -182,7 +182,7 @@ namespace SYTAREX.UI.Graphite
             {
                 using (Font f = new Font("Tahoma", 8))
                 {
-                    e.Graphics.DrawString("3", new Font("Marlett", 10), Brushes.DimGray, _rectAdd.Right, _rectAdd.Top + 2);
+                    using (Font m = new Font("Marlett", 10)) e.Graphics.DrawString("3", m, Brushes.DimGray, _rectAdd.Right, _rectAdd.Top + 2);
                     e.Graphics.DrawString("Click the add to add a field to sort", f, Brushes.DimGray, _rectAdd.Right + 9, _rectAdd.Top + 2);
                 }
             }
@@ -364,18 +364,19 @@ namespace SYTAREX.UI.Graphite
                     // Chip width is the caption width plus 24 px for the arrow and end caps, e.g.
                     // 50 px of text gives 74 px.
                     rect = new Rectangle(X, 3, (int)s.Width + 24, 20);
-                    Bitmap bmp = Resources.OrderBuilderCombo;
-
-                    // Three-slice draw: source column 6 is stretched across the middle, then the 7
-                    // px left cap and 12 px right cap from source x 8 are drawn over it.
-                    g.DrawImage(bmp, new Rectangle(X + 7, rect.Top, rect.Width - 7 - 12, 17), new Rectangle(6, 0, 1, 17), GraphicsUnit.Pixel);
-                    g.DrawImage(bmp, rect.Left, rect.Top, new Rectangle(0, 0, 7, 17), GraphicsUnit.Pixel);
-                    g.DrawImage(bmp, new Rectangle(rect.Right - 12, rect.Top, 12, 17), new Rectangle(8, 0, 12, 17), GraphicsUnit.Pixel);
+                    using (Bitmap bmp = Resources.OrderBuilderCombo)
+                    {
+                        // Three-slice draw: source column 6 is stretched across the middle, then
+                        // the 7 px left cap and 12 px right cap from source x 8 are drawn over it.
+                        g.DrawImage(bmp, new Rectangle(X + 7, rect.Top, rect.Width - 7 - 12, 17), new Rectangle(6, 0, 1, 17), GraphicsUnit.Pixel);
+                        g.DrawImage(bmp, rect.Left, rect.Top, new Rectangle(0, 0, 7, 17), GraphicsUnit.Pixel);
+                        g.DrawImage(bmp, new Rectangle(rect.Right - 12, rect.Top, 12, 17), new Rectangle(8, 0, 12, 17), GraphicsUnit.Pixel);
+                    }
 
                     if (DESC)
-                        g.DrawImage(Resources.SortArrowDESC, rect.Left + 6, rect.Top + 5);
+                        using (Bitmap arrow = Resources.SortArrowDESC) g.DrawImage(arrow, rect.Left + 6, rect.Top + 5);
                     else
-                        g.DrawImage(Resources.SortArrowAsc, rect.Left + 6, rect.Top + 4);
+                        using (Bitmap arrow = Resources.SortArrowAsc) g.DrawImage(arrow, rect.Left + 6, rect.Top + 4);
 
                     g.DrawString(Field.Caption, f, Brushes.Black, rect.Left + 16, rect.Top + 1);
 
