@@ -129,20 +129,20 @@ namespace SYTAREX.UI.Graphite
             if (Checked)
             {
                 if (_mouseDown)
-                    g.DrawImage(Resources.CheckBoxCheckedDown, r.Right, r.Top);
+                    using (Image img = Resources.CheckBoxCheckedDown) g.DrawImage(img, r.Right, r.Top);
                 else if (_mouseOver)
-                    g.DrawImage(Resources.CheckBoxCheckedOver, r.Right, r.Top);
+                    using (Image img = Resources.CheckBoxCheckedOver) g.DrawImage(img, r.Right, r.Top);
                 else
-                    g.DrawImage(Resources.CheckBoxChecked, r.Right, r.Top);
+                    using (Image img = Resources.CheckBoxChecked) g.DrawImage(img, r.Right, r.Top);
             }
             else
             {
                 if (_mouseDown)
-                    g.DrawImage(Resources.CheckBoxUnCheckedDown, r.Right, r.Top);
+                    using (Image img = Resources.CheckBoxUnCheckedDown) g.DrawImage(img, r.Right, r.Top);
                 else if (_mouseOver)
-                    g.DrawImage(Resources.CheckBoxUnCheckedOver, r.Right, r.Top);
+                    using (Image img = Resources.CheckBoxUnCheckedOver) g.DrawImage(img, r.Right, r.Top);
                 else
-                    g.DrawImage(Resources.CheckBoxUnChecked, r.Right, r.Top);
+                    using (Image img = Resources.CheckBoxUnChecked) g.DrawImage(img, r.Right, r.Top);
             }
         }
 
@@ -221,6 +221,12 @@ namespace SYTAREX.UI.Graphite
 
         protected override void OnLeave(EventArgs e)
         {
+            SetMouseOver(false);
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
             SetMouseOver(false);
         }
 
