@@ -34,6 +34,12 @@ namespace SYTAREX.UI.Graphite
             menu.ShowImageMargin = false;
             menu.ShowItemToolTips = false;
         }
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && menu != null)
+                menu.Dispose();
+            base.Dispose(disposing);
+        }
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
@@ -64,7 +70,11 @@ namespace SYTAREX.UI.Graphite
         [EditorBrowsable(EditorBrowsableState.Always)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         [Bindable(true)]
-        public override string Text { get; set; }
+        public override string Text
+        {
+            get { return base.Text; }
+            set { base.Text = value; this.Invalidate(); }
+        }
 
         [System.ComponentModel.Category("Data"), System.ComponentModel.Description("Specifies the value.")]
         public string Value
@@ -183,7 +193,7 @@ namespace SYTAREX.UI.Graphite
         public bool ShowUnits
         {
             get { return _blnShowUnits; }
-            set { _blnShowUnits = value; }
+            set { _blnShowUnits = value; this.Invalidate(); }
         }
 
         public enum SpinComboDisplayModes{
@@ -272,6 +282,7 @@ namespace SYTAREX.UI.Graphite
 
 
             }
+            bmp.Dispose();
         }
         private Rectangle RectSpinner
         {
@@ -308,10 +319,9 @@ namespace SYTAREX.UI.Graphite
             // Picking the item already shown changes nothing and raises no Changed event.
             if (tsi.Text == Value)
                 return;
-            Value = tsi.Text;
-            // Value is set first, so when ValueTag finds the same item again, its Value setter
-            // returns early without another repaint.
+            // ValueTag is set first, then Value, so the picked item's text is what is shown.
             ValueTag = tsi.Tag;
+            Value = tsi.Text;
             this.Invalidate();
             if (Changed != null)
                 Changed(this, new EventArgs());
