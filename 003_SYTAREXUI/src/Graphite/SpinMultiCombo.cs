@@ -92,6 +92,7 @@ namespace SYTAREX.UI.Graphite
                 }
 
             }
+            Skin.Dispose();
         }
 
         Rectangle RectSpinner
@@ -111,7 +112,15 @@ namespace SYTAREX.UI.Graphite
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Visible)]
         [System.ComponentModel.Bindable(true)]
-        public override string Text { get; set; }
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                base.Text = value;
+                Invalidate();
+            }
+        }
 
         [System.ComponentModel.Description("Specifies the value.")]
         [System.ComponentModel.Category("Data")]
@@ -173,7 +182,7 @@ namespace SYTAREX.UI.Graphite
                 foreach (object o in value)
                 {
                     newValues.Add(o);
-                    newStringValues.Add(o.ToString());
+                    newStringValues.Add(Convert.ToString(o));
                     if (!_valueTags.Contains(o))
                         bln = true;
                 }
@@ -185,8 +194,8 @@ namespace SYTAREX.UI.Graphite
 
                 foreach(ToolStripMenuItem tsmi in MenuItems)
                 {
-                    // Every menu item must have a non-null Tag here, or ToString throws.
-                    if (newStringValues.Contains(tsmi.Tag.ToString()))
+                    // Items without a Tag keep their selection from the current Values.
+                    if (tsmi.Tag == null ? _values.Contains(tsmi.Text) : newStringValues.Contains(tsmi.Tag.ToString()))
                     {
                         bValues.Add(tsmi.Text);
                     }
@@ -259,6 +268,13 @@ namespace SYTAREX.UI.Graphite
         }
         ContextMenuStrip menu = new ContextMenuStrip();
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && menu != null)
+                menu.Dispose();
+            base.Dispose(disposing);
+        }
+
         public ToolStripItemCollection MenuItems
         {
             get
@@ -319,6 +335,7 @@ namespace SYTAREX.UI.Graphite
             set
             {
                 _blnShowUnits = value;
+                Invalidate();
             }
         }
 
@@ -354,8 +371,8 @@ namespace SYTAREX.UI.Graphite
                 foreach(ToolStripMenuItem item in this.MenuItems)
                 {
                     // Tags are stored as objects but compared here as strings, so a match on item
-                    // text usually decides the check. Tags must be non-null.
-                    item.Checked = _values.Contains(item.Text) || _valueTags.Contains(item.Tag.ToString());
+                    // text usually decides the check. Items without a Tag are matched by text only.
+                    item.Checked = _values.Contains(item.Text) || (item.Tag != null && _valueTags.Contains(item.Tag.ToString()));
                 }
 
                 // The menu opens under the value box, converted to screen coordinates.
