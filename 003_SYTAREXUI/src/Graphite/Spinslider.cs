@@ -85,6 +85,12 @@ namespace SYTAREX.UI.Graphite
             {
                 _bmpArrorUpDown.Dispose();
             }
+            if (disposing)
+            {
+                _imgHandle.Dispose();
+                _imgHandleHilight.Dispose();
+                _timerClick.Dispose();
+            }
         }
 
         #endregion
@@ -454,7 +460,7 @@ namespace SYTAREX.UI.Graphite
             {
                 if (UnitSystem == UnitsSystems.Imperial)
                 {
-                    _fltScaleFactor = 25.4f;
+                    _fltScaleFactor = 0.5555556f;
                     this.Format = "0.0";
                     _fltIncrement = 0.1f;
                     _strUnits = "°F";
@@ -813,6 +819,10 @@ namespace SYTAREX.UI.Graphite
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
+            if (_Mode == SpinSliderDisplayModes.Readout || _Mode == SpinSliderDisplayModes.SmallReadout)
+            {
+                return;
+            }
             // Delta / 120 is integer division, so a wheel delta smaller than one notch (120) gives
             // no step. Two notches (240) give two increments.
             float newval = _fltValue + _fltIncrement * (e.Delta / 120) * _fltScaleFactor;
@@ -1025,6 +1035,7 @@ namespace SYTAREX.UI.Graphite
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
             _ptMouse = e.Location;
             Invalidate();
             if ((e.Button & MouseButtons.Left) == MouseButtons.Left && Enabled)
@@ -1065,7 +1076,7 @@ namespace SYTAREX.UI.Graphite
                 {
                     // Only a press that starts on the track lets OnMouseMove drag the value.
                     _blnInDrawSlider = false;
-                    if (RectSlider.Contains(e.Location))
+                    if (_Mode == SpinSliderDisplayModes.Edit && RectSlider.Contains(e.Location))
                     {
                         _blnInDrawSlider = true;
                         if (SliderMouseDown != null)
@@ -1082,12 +1093,12 @@ namespace SYTAREX.UI.Graphite
                         {
 
                             float newval = _fltValue;
-                            // One spin step is the larger of TicSpace and Increment. Both are in
-                            // display units, so they are multiplied into stored units. For
+                            // One spin step is the larger of TicSpace and Increment. Increment is
+                            // in display units, so it is multiplied into stored units. For
                             // example, in imperial Height, 0.1 IN * 25.4 = 2.54 mm.
                             if (_fltTicSpace > _fltIncrement)
                             {
-                                newval -= _fltTicSpace * _fltScaleFactor;
+                                newval -= _fltTicSpace;
                             }
                             else
                             {
@@ -1108,7 +1119,7 @@ namespace SYTAREX.UI.Graphite
                             float newval = _fltValue;
                             if (_fltTicSpace > _fltIncrement)
                             {
-                                newval += _fltTicSpace * _fltScaleFactor;
+                                newval += _fltTicSpace;
                             }
                             else
                             {
@@ -1135,6 +1146,7 @@ namespace SYTAREX.UI.Graphite
             // once more after release.
             _argsMouseDown = null;
             _timerClick.Enabled = false;
+            base.OnMouseUp(e);
             if (Enabled)
             {
                 if (_Mode != SpinSliderDisplayModes.Readout && _Mode != SpinSliderDisplayModes.SmallReadout)
@@ -1220,12 +1232,13 @@ namespace SYTAREX.UI.Graphite
         private void txtEditBox_KeyPress(object sender, KeyPressEventArgs e)
         {
             TextBox txt = (TextBox)sender;
-            // Allows digits, apostrophe and double quote as feet and inch marks, 'm' and 'c' for
-            // metric suffixes, minus, point, and control keys such as Backspace. Everything else
-            // is swallowed.
+            // Allows digits, apostrophe and double quote as feet and inch marks, 'm', 'c' and 'd'
+            // in either case for metric suffixes, minus, point, and control keys such as
+            // Backspace. Everything else is swallowed.
             if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar)
             && e.KeyChar != (char)39 && e.KeyChar != (char)34
-            && e.KeyChar != 'm' && e.KeyChar != 'c' && e.KeyChar != '-' && e.KeyChar != '.')
+            && char.ToLowerInvariant(e.KeyChar) != 'm' && char.ToLowerInvariant(e.KeyChar) != 'c'
+            && char.ToLowerInvariant(e.KeyChar) != 'd' && e.KeyChar != '-' && e.KeyChar != '.')
             {
                 e.Handled = true;
             }
@@ -1409,6 +1422,7 @@ namespace SYTAREX.UI.Graphite
             else if (e.KeyCode == Keys.Escape)
             {
                 // Escape only hides the box. The typed text is not processed at this point.
+                IsTextValueProcessed = true;
                 _txtEditBox.Visible = false;
             }
         }
@@ -1436,15 +1450,18 @@ namespace SYTAREX.UI.Graphite
                     // to 2, giving 5.0. Math.Round works on a double here, so an exact .5 goes to
                     // the even neighbour.
                     _fltValue = Convert.ToSingle(Math.Round(((_fltValue - _fltMin) / _fltTicSpace)) * _fltTicSpace) + _fltMin;
+                    if (_fltValue > _fltMax)
+                    {
+                        _fltValue = _fltMax;
+                    }
                 }
             }
 
             if (Validate != null)
             {
-                // OldValue receives the snapped candidate and NewValue receives the unsnapped
-                // request. The value held before this call exists only in OldVal, and a cancel
-                // restores it.
-                ValidationEventArgs args = new ValidationEventArgs(_fltValue, NewValue);
+                // OldValue receives the value held before this call and NewValue receives the
+                // snapped candidate. A cancel restores the old value.
+                ValidationEventArgs args = new ValidationEventArgs(OldVal, _fltValue);
                 Validate(this, args);
                 if (args.Cancel)
                 {
@@ -1454,9 +1471,12 @@ namespace SYTAREX.UI.Graphite
 
 
             // Refresh paints at once rather than queueing a paint, so the handle follows the mouse
-            // during a drag. Changed is then raised on every call, even when a handler cancelled.
+            // during a drag. Changed is then raised only when the value actually changed.
             this.Refresh();
-            RaiseChanged();
+            if (_fltValue != OldVal)
+            {
+                RaiseChanged();
+            }
         }
 
         protected void RaiseChanged()
