@@ -68,6 +68,7 @@ namespace SYTAREX.UI.HTML
 
         public void HTMLStart(string Title, string Styles)
         {
+            mintIndent = 0;
             strHTML = new StringBuilder("");
             this.Title = Title;
             this.HTML();
@@ -623,10 +624,12 @@ namespace SYTAREX.UI.HTML
 
         public void Save(string FileName)
         {
-            StreamWriter Writer = new StreamWriter(FileName, false, Encoding.UTF8);
-            Writer.Write(strHTML.ToString());
-            Writer.Flush();
-            Writer.Close();
+            using (StreamWriter Writer = new StreamWriter(FileName, false, Encoding.UTF8))
+            {
+                Writer.Write(strHTML.ToString());
+                Writer.Flush();
+                Writer.Close();
+            }
         }
 
         public string GetHTML()

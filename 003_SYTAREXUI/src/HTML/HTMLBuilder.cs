@@ -89,7 +89,8 @@ namespace SYTAREX.UI.HTML
         // *** <HTML>
         public void HTMLStart(string Title, string Styles)
         {
-            // Resets internal buffer
+            // Resets internal Indent and buffer
+            mintIndent = 0;
             strHTML = new StringBuilder("");
 
             this.Title = Title;
@@ -668,10 +669,12 @@ namespace SYTAREX.UI.HTML
 
         public void Save(string FileName)
         {
-            StreamWriter gbr = new StreamWriter(FileName, false, Encoding.UTF8);
-            gbr.Write(strHTML.ToString());
-            gbr.Flush();
-            gbr.Close();
+            using (StreamWriter gbr = new StreamWriter(FileName, false, Encoding.UTF8))
+            {
+                gbr.Write(strHTML.ToString());
+                gbr.Flush();
+                gbr.Close();
+            }
         }
 
         /// <summary>
@@ -885,7 +888,7 @@ namespace SYTAREX.UI.HTML
                                      (column.DataType == typeof(int) || column.DataType == typeof(short) || column.DataType == typeof(int) || column.DataType == typeof(long)))
                                 TableCell(cellAttributes + tableCellStyle, dr[column.ColumnName].ToDateTime().ToString(_strDateFormat));
                             else if (IsNumeric(value))
-                                TableCell(cellAttributes + tableCellStyle, $"{double.Parse(value):###,###,###,##0.##}");
+                                TableCell(cellAttributes + tableCellStyle, $"{double.Parse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture):###,###,###,##0.##}");
                             else
                             {
                                 value = HtmlText(dr[column.ColumnName]);
