@@ -118,7 +118,10 @@ namespace SYTAREX.UI.Misc
 					format.FormatFlags = StringFormatFlags.NoWrap;
 					// When disabled, the text uses a fixed DarkSlateGray instead of ForeColor.
 					if(Enabled)
-						e.Graphics.DrawString(Text,Font,new SolidBrush(ForeColor),r,format);
+					{
+						using(SolidBrush brush = new SolidBrush(ForeColor))
+							e.Graphics.DrawString(Text,Font,brush,r,format);
+					}
 					else
 						e.Graphics.DrawString(Text,Font,Brushes.DarkSlateGray,r,format);
 				}
@@ -155,7 +158,7 @@ namespace SYTAREX.UI.Misc
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown (e);
-			if(_ReadOnly)
+			if(!_ReadOnly)
 					_blnMouseDown = true;
 			Invalidate();
 		}
