@@ -226,6 +226,8 @@ namespace SYTAREX.UI.Misc
             file.Close();
 
             CheckImageCompression();
+
+            ResetSize();
         }
 
         public void FileSave(string FileName)
@@ -241,7 +243,7 @@ namespace SYTAREX.UI.Misc
 
         private static ImageFormat GetImageFormat(string FileName)
         {
-            if (FileName.LastIndexOf(".") == 0)
+            if (FileName.LastIndexOf(".") <= 0)
                 return ImageFormat.Bmp;
 
             // Example: photo.JPG gives .jpg and so Jpeg; unknown extensions fall back to Bmp.
@@ -331,7 +333,7 @@ namespace SYTAREX.UI.Misc
             // the new PNG is under 80% of the old length. Example: a raw size of 20000 gives a
             // threshold of 8000; 10000 stored bytes trigger a re-encode, which replaces them only
             // if it comes out below 8000 bytes.
-            if (_stream.Length > (RAWSize * 0.4f))
+            if (RAWSize > 0 && _stream.Length > (RAWSize * 0.4f))
             {
                 // try to fix
 
@@ -374,11 +376,11 @@ namespace SYTAREX.UI.Misc
         public void RotateFlip(RotateFlipType y)
         {
             // Needs a decoded bitmap, so Image must have been read beforehand; the cached bitmap
-            // is rotated in place and the stored bytes are rewritten from it as JPEG, while _rect
+            // is rotated in place and the stored bytes are rewritten from it as PNG, while _rect
             // is left unchanged.
             this._decompressed.RotateFlip(y);
             this._stream = new MemoryStream();
-            this._decompressed.Save(this._stream, ImageFormat.Jpeg);
+            this._decompressed.Save(this._stream, ImageFormat.Png);
         }
 
         #endregion Convenience Properties
