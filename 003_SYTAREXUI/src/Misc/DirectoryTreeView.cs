@@ -456,7 +456,16 @@ namespace SYTAREX.UI.Misc
             UseWaitCursor = true;
             // The wait cursor stays on while the folder list is read and sorted and the child
             // nodes are built.
-            DirectoryInfo[] dirSubDirs = dirParent.GetDirectories();
+            DirectoryInfo[] dirSubDirs;
+            try
+            {
+                dirSubDirs = dirParent.GetDirectories();
+            }
+            catch
+            {
+                UseWaitCursor = false;
+                return false;
+            }
             IComparer dirSorter = new DirTreeSorter();
             Array.Sort(dirSubDirs, dirSorter);
 
@@ -504,13 +513,13 @@ namespace SYTAREX.UI.Misc
 
                 // A matched prefix is cut off so the rest is relative to that node; a later My
                 // Documents match overrides a Desktop match.
-                if (Path.StartsWith((string)_nodeDesktop.Tag, StringComparison.InvariantCultureIgnoreCase))
+                if (Path.StartsWith((string)_nodeDesktop.Tag, StringComparison.InvariantCultureIgnoreCase) && (Path.Length == ((string)_nodeDesktop.Tag).Length || Path[((string)_nodeDesktop.Tag).Length] == '\\'))
                 {
                     NewPath = _nodeDesktop;
                     Path = Path.Substring((_nodeDesktop.Tag as string).Length);
                 }
 
-                if (Path.StartsWith((string)_nodeDocuments.Tag, StringComparison.InvariantCultureIgnoreCase))
+                if (Path.StartsWith((string)_nodeDocuments.Tag, StringComparison.InvariantCultureIgnoreCase) && (Path.Length == ((string)_nodeDocuments.Tag).Length || Path[((string)_nodeDocuments.Tag).Length] == '\\'))
                 {
                     NewPath = _nodeDocuments;
                     Path = Path.Substring((_nodeDocuments.Tag as string).Length);
