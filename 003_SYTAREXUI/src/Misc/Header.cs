@@ -55,6 +55,8 @@ namespace SYTAREX.UI.Misc
             else
                 if (this.BorderStyle == BorderStyle.None)
                     e.Graphics.DrawBox(this.ClientRectangle, this.BackColor, _backColor2, Color.Empty);
+                else
+                    base.OnPaintBackground(e);
         }
     }
 }
