@@ -76,16 +76,17 @@ namespace SYTAREX.UI.Misc
         /// <summary>
         /// The panel is moved out of view before the capture. If no Form encloses it, it stays
         /// there and never covers anything. Otherwise it takes the captured bitmap's size and is
-        /// placed at the origin, covering the client area.
+        /// placed at the form's client origin, covering the client area.
         /// </summary>
         public void Show()
         {
             Location = new System.Drawing.Point(-Width - 20, -Height - 20);
             var f = GetParentForm();
             if (f == null) return;
+            if (_background != null) _background.Dispose();
             _background = f.CopyFormClientArea();
             Size = _background.Size;
-            Location = new System.Drawing.Point(0, 0);
+            Location = Parent.PointToClient(f.PointToScreen(new System.Drawing.Point(0, 0)));
         }
         /// <summary>
         /// Walks up the Parent chain, so the panel may sit inside nested containers. It returns
@@ -118,6 +119,7 @@ namespace SYTAREX.UI.Misc
                 e.Graphics.DrawImage(_background,
                     new Rectangle(0, 0, Width, Height),
                     0, 0, _background.Width, _background.Height, GraphicsUnit.Pixel, attr);
+                attr.Dispose();
                 e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 
                 var rc = new Rectangle(0, 0, _sizeMessage.Width, _sizeMessage.Height);
