@@ -53,6 +53,7 @@ namespace SYTAREX.UI.Misc
             _parent.Move += parentChanged;
             _parent.Resize += parentChanged;
             _parent.FormClosed += parentChanged;
+            _parent.Disposed += (object o, System.EventArgs e) => { _visible = false; _child.Dispose(); };
             _parent.ClientSizeChanged += parentChanged;
             _parent.LocationChanged += parentChanged;
             _parent.SizeChanged += parentChanged;
