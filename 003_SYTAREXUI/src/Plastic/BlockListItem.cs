@@ -76,8 +76,8 @@ namespace SYTAREX.UI.Plastic
             }
             else
             {
-                LinearGradientBrush brBackground = new LinearGradientBrush(rectBlock, Parent._colorBlockTop, Parent._colorBlockBottom, 90.0f);
-                g.FillPath(brBackground, roundRect);
+                using (LinearGradientBrush brBackground = new LinearGradientBrush(rectBlock, Parent._colorBlockTop, Parent._colorBlockBottom, 90.0f))
+                    g.FillPath(brBackground, roundRect);
             }
 
             // Clipping keeps a wide image or long text inside the rounded corners; every exit from
@@ -94,8 +94,9 @@ namespace SYTAREX.UI.Plastic
             }
 
             using (Font fontTableItem = new Font(Parent.Font, FontStyle.Bold))
+            using (SolidBrush brTitle = new SolidBrush(Color.FromArgb(20, 20, 20)))
             {
-                g.DrawString(_Title, fontTableItem, new SolidBrush(Color.FromArgb(20, 20, 20)), rectText.X, rectText.Y);
+                g.DrawString(_Title, fontTableItem, brTitle, rectText.X, rectText.Y);
                 SizeF sizeText = g.MeasureString(_Title, fontTableItem);
                 // The description starts below the measured height of the bold title, so a larger
                 // font pushes it down rather than overlapping.
@@ -105,8 +106,9 @@ namespace SYTAREX.UI.Plastic
             g.ResetClip();
 
             // Draw Border
-            Pen borderPen = new Pen(Parent._colorBlockBorder, 1f);
-            g.DrawPath(borderPen, roundRect);
+            using (Pen borderPen = new Pen(Parent._colorBlockBorder, 1f))
+                g.DrawPath(borderPen, roundRect);
+            roundRect.Dispose();
         }
     }
 }
