@@ -21,12 +21,12 @@ namespace SYTAREX.UI.Plastic
         }
         protected override void Dispose(bool disposing)
         {
-            // The base is disposed first; the bitmap is released afterwards only when disposing is
-            // true.
+            // The base is disposed first; the control's own default bitmap is released afterwards
+            // only when disposing is true.
             base.Dispose(disposing);
             if (disposing)
             {
-                if (_bmpCustomDraw != null)
+                if (_bmpCustomDraw != null && _blnOwnsImage)
                 {
                     _bmpCustomDraw.Dispose();
                 }
@@ -47,6 +47,7 @@ namespace SYTAREX.UI.Plastic
 
         }
         private Bitmap _bmpCustomDraw = Resources.CustomButton;
+        private bool _blnOwnsImage = true;
         [CategoryAttribute("Appearance"), DescriptionAttribute("The image that will appear on the tool button.")]
         public Bitmap ButtonImage
         {
@@ -54,7 +55,11 @@ namespace SYTAREX.UI.Plastic
             set
             {
                 _bmpCustomDraw = value;
-                AutoSizeToolbutton();
+                _blnOwnsImage = false;
+                if (_bmpCustomDraw != null)
+                {
+                    AutoSizeToolbutton();
+                }
                 this.Invalidate();
             }
         }
@@ -144,6 +149,10 @@ namespace SYTAREX.UI.Plastic
                 new Rectangle(0, 0, bmp.Width, intHeight),
                 new Rectangle(0, intHeight * (int)ImageState, bmp.Width, intHeight),
                 GraphicsUnit.Pixel);
+            if (bmp != _bmpCustomDraw)
+            {
+                bmp.Dispose();
+            }
         }
         protected override void OnMouseEnter(EventArgs e)
         {
