@@ -51,21 +51,6 @@ namespace SYTAREX.UI.Plastic
             this.InitializeComponent();
         }
     
-        /// <summary>
-        /// The glyph bitmap is disposed together with the button, so a bitmap shared with other
-        /// controls is disposed as well.
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            base.Dispose(disposing);
-            if (disposing)
-            {
-                if (_ButtonGlyph != null)
-                {
-                    _ButtonGlyph.Dispose();
-                }
-            }
-        }
         private void InitializeComponent()
         {
             this.SuspendLayout();
@@ -92,7 +77,11 @@ namespace SYTAREX.UI.Plastic
         [CategoryAttribute("Appearance"), DescriptionAttribute("The caption or title that will appear on the description button in bold.")]
         public string Caption {
             get { return _strCaption; }
-            set { _strCaption = value; this.Invalidate(); }
+            set { _strCaption = value;
+                if(this.AutoSize){
+                    this.AutoSizeButton();
+                }
+                this.Invalidate(); }
         }
         private string _strCaption = "Caption";
         [CategoryAttribute("Appearance"), DescriptionAttribute("The caption that will appear on the tool button.")]
@@ -132,7 +121,7 @@ namespace SYTAREX.UI.Plastic
         public bool ShowBackground
         {
             get { return _blnShowBackground; }
-            set { _blnShowBackground = value; }
+            set { _blnShowBackground = value; this.Invalidate(); }
         }
         private bool _blnMouseDown;
         private bool _blnMouseOver;
@@ -148,12 +137,15 @@ namespace SYTAREX.UI.Plastic
             Bitmap bmp = Resources.DButtonBG;
             if (_HilightStyle == DescriptionButtonHilightStyle.HilightBlue)
             {
+                bmp.Dispose();
                 bmp = Resources.DButtonBlueBG;
             }
             else if (_HilightStyle == DescriptionButtonHilightStyle.HilightGrey)
             {
+                bmp.Dispose();
                 bmp = Resources.DButtonGreyBG;
             }
+            bmp.Dispose();
 
             // For the Right layout this is the x offset of the text; for the Bottom layout the
             // same variable is reused as the y offset of the caption.
@@ -330,8 +322,10 @@ namespace SYTAREX.UI.Plastic
             int tTop = 4;
             if (_strCaption.Length > 0)
             {
-                Font ft = new Font(Font.Name, Font.Size, FontStyle.Bold);
-                tTop = (int)(dc.MeasureString(_strCaption, ft ).Height + 6 );
+                using (Font ft = new Font(Font.Name, Font.Size, FontStyle.Bold))
+                {
+                    tTop = (int)(dc.MeasureString(_strCaption, ft ).Height + 6 );
+                }
             }
             return tTop;
         }
@@ -384,7 +378,7 @@ namespace SYTAREX.UI.Plastic
                 using (StringFormat sf = new StringFormat())
                 {
                     sf.Trimming = StringTrimming.Word;
-                    int left = 4;
+                    int left = intGlyphOffset;
                     if (_ButtonGlyph != null)
                     {
                         left += _ButtonGlyph.Width + 4 + PAD_GLYPH_CAPTION;
