@@ -86,19 +86,19 @@ namespace SYTAREX.UI.Plastic
         {
             ToolButton prevTool = null;
             ToolButton tool = null;
-            SortedList<int,ToolButton>oL = new SortedList<int, ToolButton>() ;
+            List<ToolButton> oL = new List<ToolButton>() ;
             foreach (Control c in this.Controls)
             {
                 // Right-anchored buttons are left where they are.
                 if (c is ToolButton && (c.Anchor & AnchorStyles.Right) != AnchorStyles.Right)
             {
                    tool = (ToolButton)c;
-                   // Buttons are keyed by Left, so two buttons with the same Left value make Add
-                   // throw.
-                   oL.Add(tool.Left,tool) ;
+                   // Buttons are collected here and ordered by Left below.
+                   oL.Add(tool) ;
                 }
             }
-              foreach (ToolButton t  in oL.Values)
+              oL.Sort(delegate(ToolButton a, ToolButton b) { return a.Left.CompareTo(b.Left); });
+              foreach (ToolButton t  in oL)
             {
               if (prevTool == null)
               {
@@ -120,7 +120,7 @@ namespace SYTAREX.UI.Plastic
             Graphics g = e.Graphics;
             if (_blnLookPlastic)
             {
-                Bitmap bmpDock = Resources.PlasticDockBG;
+                using (Bitmap bmpDock = Resources.PlasticDockBG)
                 // A 1x88 slice of the background image is stretched over the whole dock.
                 g.DrawImage(bmpDock, new Rectangle(0, 0, this.Width, this.Height), new Rectangle(0, 0, 1, 88), GraphicsUnit.Pixel);
                 g.DrawLine(Pens.SlateGray, 0, 0, this.Width, 0);
@@ -129,8 +129,8 @@ namespace SYTAREX.UI.Plastic
             else
             {
                Rectangle r = new Rectangle(0, 0, Width, Height);
-               // The gradient brush is created on every paint and never disposed.
-               Brush b = new LinearGradientBrush(r, _colorFrom, _colorTo, LinearGradientMode.Vertical);
+               // The gradient brush is created on every paint and disposed after use.
+               using (Brush b = new LinearGradientBrush(r, _colorFrom, _colorTo, LinearGradientMode.Vertical))
                e.Graphics.FillRectangle(b, r);
                 if (_blnShowSeperator)
                 {
@@ -148,6 +148,7 @@ namespace SYTAREX.UI.Plastic
                }
             }
             }catch{}
+            base.OnPaint(e);
         }
     }
 }
