@@ -60,6 +60,11 @@ namespace SYTAREX.UI.Plastic
             {
                 base.Dispose(disposing);
                 this._listView.ItemChecked -= new ItemCheckedEventHandler(this.ListItemChecked);
+                if (disposing)
+                {
+                    if (_dropDown != null) _dropDown.Dispose();
+                    _listView.Dispose();
+                }
             }
 
             private void InitializeComponent()
@@ -174,7 +179,7 @@ namespace SYTAREX.UI.Plastic
 
                 e.Graphics.DrawImage(
                     Properties.Resources.ComboButtonBackground,
-                    new Rectangle(3, 0, Width - 16, 21), new Rectangle(6, Y, 2, 21), GraphicsUnit.Pixel);
+                    new Rectangle(3, 0, Width - 18, 21), new Rectangle(6, Y, 2, 21), GraphicsUnit.Pixel);
 
                 Rectangle rectText = this.ClientRectangle;
                 rectText.Inflate(-2, -2);
@@ -231,6 +236,7 @@ namespace SYTAREX.UI.Plastic
                     _dropDown.Close();
                     return;
                 }
+                if (ReadOnly) return;
                 ShowDropDown();
             }
         }
@@ -281,6 +287,11 @@ namespace SYTAREX.UI.Plastic
 
             protected override void Dispose(bool disposing)
             {
+                if (disposing)
+                {
+                    this._dropDown.ItemClicked -= new ItemClickedHandler(this.GalleryItemClicked);
+                    this._dropDown.Dispose();
+                }
                 base.Dispose(disposing);
             }
 
@@ -334,6 +345,7 @@ namespace SYTAREX.UI.Plastic
             /// </summary>
             private void ShowDropDown()
             {
+                BeforeDropDown();
                 Screen s = sytarexScreen.GetControlScreen(this);
                 if (_dropDown.List.Height > s.Bounds.Height)
                     _dropDown.List.Height = s.Bounds.Height;
@@ -373,7 +385,7 @@ namespace SYTAREX.UI.Plastic
 
                 e.Graphics.DrawImage(
                    Properties.Resources.ComboButtonBackground,
-                   new Rectangle(3, 0, Width - 16, 21), new Rectangle(6, Y, 2, 21), GraphicsUnit.Pixel);
+                   new Rectangle(3, 0, Width - 18, 21), new Rectangle(6, Y, 2, 21), GraphicsUnit.Pixel);
 
                 Rectangle rectText = this.ClientRectangle;
                 // The vertical inset of 4 puts the caption text near the 15 px baseline that the
@@ -418,6 +430,7 @@ namespace SYTAREX.UI.Plastic
 
             protected override void OnClick(EventArgs e)
             {
+                if (ReadOnly) return;
                 ShowDropDown();
             }
         }
@@ -575,11 +588,13 @@ namespace SYTAREX.UI.Plastic
 
                         if (_imgImage != null)
                             sizeDesc = g.MeasureString(_strDesciption, strong,
-                                Client.Width - _sizeImagePad.Width - _imgImage.Width);
+                                Client.Width - _sizeImagePad.Width * 2 - _imgImage.Width - 4);
                         else
                             sizeDesc = g.MeasureString(_strDesciption, strong, Client.Width);
 
                         h2 = (int)(sizeCaption.Height + sizeDesc.Height) + 6;
+                        g.Dispose();
+                        lbl.Dispose();
                     }
                 }
                 Client.Height = h2 > h1 ? h2 : h1;
@@ -608,7 +623,8 @@ namespace SYTAREX.UI.Plastic
                 }
                 else
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(BackColor), rect);
+                    using (SolidBrush backBrush = new SolidBrush(BackColor))
+                        e.Graphics.FillRectangle(backBrush, rect);
                 }
 
                 int x = 0;
@@ -640,7 +656,8 @@ namespace SYTAREX.UI.Plastic
                 }
 
                 if (SeperatorColor != Color.Empty)
-                    e.Graphics.DrawLine(new Pen(SeperatorColor), rect.X, rect.Bottom - 1, rect.Right, rect.Bottom - 1);
+                    using (Pen pen = new Pen(SeperatorColor))
+                        e.Graphics.DrawLine(pen, rect.X, rect.Bottom - 1, rect.Right, rect.Bottom - 1);
             }
 
             public void Dispose()
@@ -825,6 +842,7 @@ namespace SYTAREX.UI.Plastic
                     else
                     {
                         this.scrollBar.Enabled = false;
+                        this.scrollBar.Value = 0;
                     }
                 }
                 else
@@ -891,9 +909,10 @@ namespace SYTAREX.UI.Plastic
 
             protected override void OnMouseMove(MouseEventArgs e)
             {
-                // The early exit compares an unscrolled Client rectangle with mouse coordinates.
-                // The loop below subtracts the scroll offset.
-                if (_itemSelected != null && _itemSelected.Client.Contains(e.Location))
+                base.OnMouseMove(e);
+                // The early exit adds the scroll offset to the mouse position before comparing
+                // with Client. The loop below subtracts the scroll offset.
+                if (_itemSelected != null && _itemSelected.Client.Contains(e.X, e.Y + this.scrollBar.Value))
                     return;
 
                 Rectangle rect = new Rectangle(0, 0, Width, 32);
