@@ -65,6 +65,8 @@ namespace SYTAREX.UI.Plastic
             Font oFnt = null;
             for (int indx = 0; indx < aryFontNames.Length; indx++)
             {
+                if (oFnt != null)
+                    oFnt.Dispose();
                 oFnt = new Font(aryFontNames[indx], 10, FontStyle.Bold);
                 // A Font built for a family that is not installed gets a substituted family, so
                 // its Name differs from the requested one. For example, if the first family is
