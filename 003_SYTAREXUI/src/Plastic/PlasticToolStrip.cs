@@ -72,6 +72,7 @@ namespace SYTAREX.UI.Plastic
             Font oFnt = null;
             for (int indx = 0; indx < aryFontNames.Length; indx++)
             {
+                if (oFnt != null) oFnt.Dispose();
                 oFnt = new Font(aryFontNames[indx], 10);
                 if (oFnt.Name == aryFontNames[indx])
                 {
