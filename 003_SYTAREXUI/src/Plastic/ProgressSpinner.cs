@@ -47,8 +47,9 @@ namespace SYTAREX.UI.Plastic
             if (Image != null)
             {
                 // Frees the previous animation before the new one is assigned.
-                Image.Dispose();
+                var oldImage = Image;
                 Image = null;
+                oldImage.Dispose();
             }
 
             //configure the image and animation
