@@ -69,6 +69,7 @@ namespace SYTAREX.UI.Plastic
             insersect.Intersect(path);
 
             _g.Clip = insersect;
+            insersect.Dispose();
         }
 
         public UseClipping(Graphics g, Region region)
@@ -81,11 +82,13 @@ namespace SYTAREX.UI.Plastic
             intersect.Intersect(region);
 
             _g.Clip = intersect;
+            intersect.Dispose();
         }
 
         public void Dispose()
         {
             _g.Clip = _old;
+            _old.Dispose();
         }
     }
 }
