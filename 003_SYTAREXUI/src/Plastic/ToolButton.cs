@@ -291,15 +291,18 @@ namespace SYTAREX.UI.Plastic {
         public ContextMenuStrip DropDownMenu {
             get { return _DropDownMenu; }
             set {
+                if (_DropDownMenu != null) {
+                    _DropDownMenu.Closed -= new ToolStripDropDownClosedEventHandler(DropDownClosed);
+                }
                 _DropDownMenu = value;
                 ShowArrow = (_DropDownMenu != null);
                 _blnPopupVisible = false;
 
                 if (_DropDownMenu != null) {
-                    // Each assignment adds another Closed handler. Assigning the same menu twice
-                    // makes DropDownClosed run twice.
+                    // Each assignment adds a Closed handler; the previous menu's handler is
+                    // removed first.
                     _DropDownMenu.Closed += new ToolStripDropDownClosedEventHandler(DropDownClosed);
-                } else {
+                } else if (_DropDownControl == null) {
                     _Popup = null;
                 }
 
@@ -385,7 +388,7 @@ namespace SYTAREX.UI.Plastic {
 
             } else if (_TextAlignment == TextAlignments.Right) {
                 // Right alignment places the text flush right. The glyph is still drawn at x = 4.
-                xText = (int)(this.Width - szText.Width);
+                xText = (int)(this.Width - szText.Width) - (_bmpButtonGlyph == null ? 0 : imageWidth + PAD_GLYPH_CAPTION);
             }
             /////Draw Image
             if (_bmpButtonGlyph != null) {
@@ -410,6 +413,7 @@ namespace SYTAREX.UI.Plastic {
             if (this._blnShowArrow) {
                 Bitmap img_arrow = Resources.PlasticToolButtonDropArrow;
                 dc.DrawImage(img_arrow, ArrowX, 9);
+                img_arrow.Dispose();
 
                 if (_DropArrowBehaviour == ToolButtonDropStyle.OnArrow) {
                     dc.DrawLine(Pens.LightGray, ArrowX - 4, 2, ArrowX - 4, Height - 3);
@@ -549,7 +553,7 @@ namespace SYTAREX.UI.Plastic {
         }
 
         public void Leave() {
-            base.OnMouseLeave(null);
+            this.OnMouseLeave(null);
         }
 
         /// <summary>
