@@ -30,10 +30,17 @@ namespace SYTAREX.UI.Plastic {
         public event EventHandler CaptionChanged;
 
         /// <summary>
-        /// Hides the inherited Load event. It is raised only from the constructor, when no handler
-        /// can be attached yet.
+        /// Hides the inherited Load event. It is raised from the constructor, when no handler can
+        /// be attached yet, and again when the control loads.
         /// </summary>
         public new event EventHandler Load;
+
+        protected override void OnLoad(EventArgs e) {
+            base.OnLoad(e);
+            if (Load != null) {
+                Load(this, e);
+            }
+        }
 
         #region Private Variables
 
@@ -140,10 +147,14 @@ namespace SYTAREX.UI.Plastic {
                         // The shadow is the same text offset by one pixel down and right in white,
                         // drawn first so the dark text paints over it.
                         RectangleF textRectShadow = new RectangleF(rectCaption.X + 1, rectCaption.Y + 1, rectCaption.Width, rectCaption.Height);
-                        e.Graphics.DrawString(_strText, Font, new SolidBrush(Color.White), textRectShadow, format);
+                        using (SolidBrush shadowBrush = new SolidBrush(Color.White)) {
+                            e.Graphics.DrawString(_strText, Font, shadowBrush, textRectShadow, format);
+                        }
                     }
 
-                    e.Graphics.DrawString(_strText, Font, new SolidBrush(Color.FromArgb(64, 64, 64)), rectCaption, format);
+                    using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(64, 64, 64))) {
+                        e.Graphics.DrawString(_strText, Font, textBrush, rectCaption, format);
+                    }
                 }
 
                 if (_blnShowOptionButton) {
@@ -159,21 +170,28 @@ namespace SYTAREX.UI.Plastic {
                 // on top, darker grey at the bottom, and a gradient line on the right.
                 e.Graphics.DrawLine(Pens.White, 0, 0, 0, Height);
 
-                e.Graphics.DrawLine(
-                    new Pen(Color.FromArgb(182, 186, 191)), 0, 0, Width, 0);
+                using (Pen topPen = new Pen(Color.FromArgb(182, 186, 191))) {
+                    e.Graphics.DrawLine(topPen, 0, 0, Width, 0);
+                }
 
-                e.Graphics.DrawLine(
-                    new Pen(Color.FromArgb(139, 144, 151)), 0, Height - 1, Width, Height - 1);
+                using (Pen bottomPen = new Pen(Color.FromArgb(139, 144, 151))) {
+                    e.Graphics.DrawLine(bottomPen, 0, Height - 1, Width, Height - 1);
+                }
 
                 using (LinearGradientBrush b = new LinearGradientBrush(
                     this.ClientRectangle,
                     Color.FromArgb(182, 186, 191),
                     Color.FromArgb(139, 144, 151), 90)) {
 
-                    e.Graphics.DrawLine(new Pen(b),Width - 1,0,Width - 1,Height);
+                    using (Pen rightPen = new Pen(b)) {
+                        e.Graphics.DrawLine(rightPen,Width - 1,0,Width - 1,Height);
+                    }
                 }
             } else {
-                e.Graphics.DrawPath(new Pen(_ColorBorder), path);
+                using (Pen borderPen = new Pen(_ColorBorder)) {
+                    e.Graphics.DrawPath(borderPen, path);
+                }
+                path.Dispose();
             }
         }
 
@@ -216,6 +234,11 @@ namespace SYTAREX.UI.Plastic {
             UpdateOptionButtonState(0);
         }
 
+        protected override void OnMouseLeave(EventArgs e) {
+            base.OnMouseLeave(e);
+            UpdateOptionButtonState(0);
+        }
+
         /// <summary>
         /// base.OnMouseDown is not called here, so MouseDown handlers on the group are not raised.
         /// </summary>
@@ -241,7 +264,7 @@ namespace SYTAREX.UI.Plastic {
             base.OnMouseUp(e);
 
             // OptionsClicked fires only when the left button is released over the options button.
-            if (RectOptionButton().Contains(e.Location)) {
+            if (_blnShowCaption && _blnShowOptionButton && RectOptionButton().Contains(e.Location)) {
 
                 if (e.Button == MouseButtons.Left && OptionsClicked != null) {
                     OptionsClicked(this, null);
