@@ -26,6 +26,7 @@ namespace SYTAREX.UI.Plastic
 
             private bool _blnShowAlpha;
             private Bitmap _bmpGlyph = Properties.Resources.SMStyleColor;
+            private Bitmap _bmpImage;
 
             public event SimpleEventHandler Changed;
 
@@ -51,6 +52,7 @@ namespace SYTAREX.UI.Plastic
                 }
                 if (disposing && _popup != null) _popup.Dispose();
                 base.Dispose(disposing);
+                if (disposing && _bmpImage != null) _bmpImage.Dispose();
             }
 
             public Color Color
@@ -69,7 +71,7 @@ namespace SYTAREX.UI.Plastic
                 set
                 {
                     _blnShowAlpha = value;
-                    this.Invalidate();
+                    this.ConstructImage();
                 }
             }
 
@@ -96,7 +98,7 @@ namespace SYTAREX.UI.Plastic
                 set
                 {
                     _bmpGlyph = value;
-                    this.Invalidate();
+                    this.ConstructImage();
                 }
             }
 
@@ -158,12 +160,13 @@ namespace SYTAREX.UI.Plastic
                 using (Graphics g = Graphics.FromImage(bmp))
                 {
                     Rectangle rect = bmp.GetRectBounds();
-                    // Swatch area starts 13 px in, past the glyph drawn at x = 0, and keeps 3 px
-                    // top and bottom. In a 32x16 bitmap it is 17x10 at (13, 3).
-                    Rectangle rectPrv = new Rectangle(rect.X + 13, rect.Y + 3, rect.Width - 15, rect.Height - 6);
+                    // Swatch area starts 13 px in, past the glyph drawn at x = 0 (at 0 without a
+                    // glyph), and keeps 3 px top and bottom. In a 32x16 bitmap it is 17x10 at (13, 3).
+                    int glyphWidth = _bmpGlyph == null ? 0 : 13;
+                    Rectangle rectPrv = new Rectangle(rect.X + glyphWidth, rect.Y + 3, rect.Width - glyphWidth - 2, rect.Height - 6);
                     if (this.Enabled)
                     {
-                        g.DrawImage(Properties.Resources.SMStyleColor, 0, 3);
+                        if (_bmpGlyph != null) g.DrawImage(_bmpGlyph, 0, 3);
                         // Color.Empty means "none" and is drawn as a cross instead of a fill.
                         if (_Color == Color.Empty)
                         {
@@ -186,7 +189,8 @@ namespace SYTAREX.UI.Plastic
                                         g.FillRectangle(texture, rectPrv);
                                         Rectangle rectHalf = rectPrv;
                                         rectHalf.Width /= 2;
-                                        g.FillRectangle(new SolidBrush(_Color), rectPrv);
+                                        using (SolidBrush alphaBrush = new SolidBrush(_Color))
+                                            g.FillRectangle(alphaBrush, rectPrv);
                                         g.FillRectangle(brush, rectHalf);
                                     }
                                 }
@@ -198,11 +202,14 @@ namespace SYTAREX.UI.Plastic
                     }
                     else
                     {
-                        ControlPaint.DrawImageDisabled(g,
-                            Properties.Resources.SMStyleColor, 0, 3, Color.Gray);
+                        if (_bmpGlyph != null) ControlPaint.DrawImageDisabled(g,
+                            _bmpGlyph, 0, 3, Color.Gray);
                     }
                 }
+                Bitmap oldImage = _bmpImage;
+                _bmpImage = bmp;
                 this.Image = bmp;
+                if (oldImage != null) oldImage.Dispose();
             }
 
             /// <summary>
