@@ -87,6 +87,12 @@ namespace SYTAREX.UI.Popups
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                ClosePopover();
+                _timer.Stop();
+                _timer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -220,6 +226,7 @@ namespace SYTAREX.UI.Popups
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
+            ClosePopover();
             ShowPopup();
         }
 
@@ -238,6 +245,10 @@ namespace SYTAREX.UI.Popups
                 BeforePopoverClose(this);
             }
             _dropDown.Close();
+            // The host is detached first so that disposing the drop-down leaves the content
+            // usable for the next open.
+            _dropDown.Items.Remove(_host);
+            _dropDown.Dispose();
             // From here on, the content's SuspendBoundsCheck, ResumeBoundsCheck and ClosePopover
             // calls do nothing.
             _content._Parent = null;
@@ -384,10 +395,12 @@ namespace SYTAREX.UI.Popups
         {
             if (_Parent == null)
             {
+                base.OnMouseLeave(e);
                 return;
             }
             if (!_Parent.DoBoundsCheck)
             {
+                base.OnMouseLeave(e);
                 return;
             }
             // Closes only when the pointer is on the drop-down's outer edge or beyond it, since
