@@ -181,11 +181,18 @@ namespace SYTAREX.UI.Popups
             {
                 return _content;
             }
-            // This only swaps the stored reference, while the host still wraps the constructor's
-            // control; the ResizeContents overloads and UpdateRegion then act on the new value.
+            // This swaps the stored reference and wraps the new control in a fresh host; the
+            // ResizeContents overloads and UpdateRegion then act on the new value.
             set
             {
+                Items.Remove(_host);
                 _content = value;
+                _host = new ToolStripControlHost(value)
+                {
+                    Padding = Padding.Empty,
+                    Margin = Padding.Empty
+                };
+                Items.Add(_host);
             }
         }
 
