@@ -78,16 +78,19 @@ internal class SuperTipContent : System.Windows.Forms.UserControl
     #region " Event Handlers "
     private void SuperTipContent_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
     {
-        System.Drawing.Rectangle rb = e.ClipRectangle;
+        System.Drawing.Rectangle rb = this.ClientRectangle;
         // Width and height shrink by one so the border stroke falls inside the control rather than
         // off its right and bottom edges.
         rb.Width -= 1;
         rb.Height -= 1;
 
         // Draw Background w/border
-        LinearGradientBrush brushBack = new LinearGradientBrush(new System.Drawing.Point(0, 0), new System.Drawing.Point(0, this.Height), System.Drawing.Color.White, System.Drawing.Color.FromArgb(228, 228, 240));
-        e.Graphics.FillRectangle(brushBack, rb);
-        e.Graphics.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.FromArgb(118, 118, 118)), rb);
+        using (LinearGradientBrush brushBack = new LinearGradientBrush(new System.Drawing.Point(0, 0), new System.Drawing.Point(0, this.Height), System.Drawing.Color.White, System.Drawing.Color.FromArgb(228, 228, 240)))
+        using (System.Drawing.Pen penBorder = new System.Drawing.Pen(System.Drawing.Color.FromArgb(118, 118, 118)))
+        {
+            e.Graphics.FillRectangle(brushBack, rb);
+            e.Graphics.DrawRectangle(penBorder, rb);
+        }
 
         // Draw Text
         using (System.Drawing.SolidBrush brushText = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(50, 50, 50)))
