@@ -35,15 +35,17 @@ public class SuperTooltip : System.ComponentModel.Component, System.ComponentMod
     }
 
     /// <summary>See <see cref="SuperTooltip">SuperTooltip</see> constructor.</summary>
-    public SuperTooltip(System.ComponentModel.IContainer container) : this()
+    public SuperTooltip(System.ComponentModel.IContainer container) : base()
     {
         //Required for Windows.Forms Class Composition Designer support
         if (container != null)
         {
-            // The parameterless constructor has already run Initialize, so this second call
-            // replaces the table and popup and drops any tips added in between.
+            // Initialize runs once below, after the component has joined the container.
             container.Add(this);
         }
+
+        //This call is required by the Component Designer.
+        this.InitializeComponent();
 
         // default setup
         this.Initialize();
@@ -72,10 +74,15 @@ public class SuperTooltip : System.ComponentModel.Component, System.ComponentMod
         }
 
         // The popup is hidden and released even when not disposing, so a finalized component
-        // leaves no tip on screen.
+        // leaves no tip on screen; its windows are disposed only when disposing.
         if ((_tipPopup != null))
         {
             this._tipPopup.Hide();
+            if (disposing)
+            {
+                this._tipPopup.Dispose();
+                this._tipContent.Dispose();
+            }
             this._tipPopup = null;
         }
 
