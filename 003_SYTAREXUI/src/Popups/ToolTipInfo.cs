@@ -20,7 +20,7 @@ internal class ToolTipInfo
         set
         {
             // Force \r\n usage to be consistent throughout SuperTooltips
-            this._strToolTip = value.Replace("\n", "\r\n");
+            this._strToolTip = value.Replace("\r\n", "\n").Replace("\n", "\r\n");
 
             // Check for Title\r\nDescription
             if (this._strToolTip.Contains("\r\n"))
@@ -28,7 +28,7 @@ internal class ToolTipInfo
                 // Text before the first line break becomes the bold title and the rest the
                 // description, e.g. "Save\nWrites the file" gives "Save" and "Writes the file".
                 this.Title = this._strToolTip.Substring(0, this._strToolTip.IndexOf("\r\n"));
-                this.Description = this._strToolTip.Substring(this._strToolTip.IndexOf("\r\n") + 2).Replace("\n", "\r\n");
+                this.Description = this._strToolTip.Substring(this._strToolTip.IndexOf("\r\n") + 2);
             }
             else
             {
