@@ -132,6 +132,7 @@ namespace SYTAREX.UI.Popups
 
             // The button handlers only hide the form, so it is disposed here after the result has
             // been read.
+            if (dlg.imgIcon.Image != null) dlg.imgIcon.Image.Dispose();
             dlg.Dispose();
 
             return result;
