@@ -35,6 +35,7 @@ namespace SYTAREX.UI.Popups
             {
                 _Text = value;
                 AutoSize();
+                Invalidate();
             }
         }
      
@@ -76,7 +77,10 @@ namespace SYTAREX.UI.Popups
 
             // Drawing into the rectangle whose width was measured makes the wrapping match the
             // computed height.
-            G.DrawString(_Text, Font, new SolidBrush(ForeColor), ClientRectangle);
+            using (SolidBrush B = new SolidBrush(ForeColor))
+            {
+                G.DrawString(_Text, Font, B, ClientRectangle);
+            }
         }
 
 
