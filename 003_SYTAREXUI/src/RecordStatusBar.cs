@@ -141,7 +141,8 @@ namespace SYTAREX.UI
             RectangleF rect;
             foreach (var item in Items.Values)
             {
-                var size = e.Graphics.MeasureString(item._Text, this.Font);
+                var font = (this.Enabled == false || item == _itemSelected) ? new Font(Font, FontStyle.Bold) : new Font(Font, FontStyle.Regular);
+                var size = e.Graphics.MeasureString(item._Text, font);
                 // 4 pixels of padding on each side of the measured text, e.g. text 50 wide gives a
                 // 58 pixel button.
                 var w = (int)(8 + size.Width);
@@ -184,12 +185,13 @@ namespace SYTAREX.UI
                 }
 
                 if (this.Enabled == false)
-                    e.Graphics.DrawString(item._Text, new Font(Font, FontStyle.Bold), Brushes.DarkGray, rect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
+                    e.Graphics.DrawString(item._Text, font, Brushes.DarkGray, rect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
                 else
                     if (item == _itemSelected)
-                    e.Graphics.DrawString(item._Text, new Font(Font, FontStyle.Bold), Brushes.Black, rect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
+                    e.Graphics.DrawString(item._Text, font, Brushes.Black, rect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
                 else
-                    e.Graphics.DrawString(item._Text, new Font(Font, FontStyle.Regular), Brushes.Black, rect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
+                    e.Graphics.DrawString(item._Text, font, Brushes.Black, rect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
+                font.Dispose();
 
 
                 // Next item starts 4 pixels after this one, e.g. a button at 0 with width 58 puts
