@@ -24,7 +24,9 @@ namespace SYTAREX.UI.Services
 
         public void LoadLocale(String LocaleFile, String LocaleID)
         {
-           String mstrLocale = File.OpenText(LocaleFile).ReadToEnd();
+           String mstrLocale;
+           using (StreamReader reader = File.OpenText(LocaleFile))
+               mstrLocale = reader.ReadToEnd();
             
             LoadLocaleXML(mstrLocale, LocaleID);
         }
@@ -33,9 +35,9 @@ namespace SYTAREX.UI.Services
             doc.XmlResolver = null;
             doc.LoadXml(LocaleXML);
 
-            // The first child of the document is taken as the root element, so a leading XML
-            // declaration or comment would break this cast.
-            XmlElement mxLocale = (XmlElement)doc.FirstChild;
+            // The document element is taken as the root element; a leading XML declaration or
+            // comment is skipped.
+            XmlElement mxLocale = doc.DocumentElement;
             String Default = mxLocale.GetAttribute("Default");
 
             // The default locale is loaded first so that every ID it defines has a value; the
@@ -85,7 +87,7 @@ namespace SYTAREX.UI.Services
             
             // The "//Locale" search covers the whole document, so nested Locale elements are
             // listed as well, in document order.
-            foreach (XmlNode mx in ((XmlElement)doc.FirstChild).SelectNodes("//Locale")) 
+            foreach (XmlNode mx in doc.DocumentElement.SelectNodes("//Locale")) 
                 astrLocales.Add(mx.Attributes.GetNamedItem("ID").Value);
 
             return astrLocales.ToArray();
