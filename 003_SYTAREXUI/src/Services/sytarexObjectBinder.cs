@@ -125,9 +125,8 @@ namespace SYTAREX.UI.Services
             {
                 Object mval = SYTAREX.Services.Munger.GetValue(_DataObject, mx.Value.DataFieldName);
 
-                // Null field values leave the control showing its previous value.
-                if (mval != null)
-                    ControlSetValue(mx.Key, mval);
+                // Null field values clear the control rather than leaving its previous value.
+                ControlSetValue(mx.Key, mval);
             }
         }
         public void CopyControlsToObject()
@@ -242,7 +241,7 @@ namespace SYTAREX.UI.Services
                         try
                         {
                             // Any other control shows the value as text by calling ToString on it.
-                            theControl.Text = Value.ToString();
+                            theControl.Text = Value == null ? "" : Value.ToString();
                         }
                         catch
                         { }
