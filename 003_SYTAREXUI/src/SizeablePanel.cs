@@ -120,7 +120,7 @@ namespace SYTAREX.UI
                     // lower Y, adds height.
                     if (Height + (_DragPos.Y - e.Y) < _GripSize) { return; }
                     Size = new Size(Width, Height + (_DragPos.Y - e.Y));
-                    _DragPos = new Point(e.Location.X, e.Location.Y - e.Y);
+                    _DragPos = new Point(e.Location.X, _DragPos.Y);
                 }
                 else if (Dock == DockStyle.Left)
                 {
@@ -132,7 +132,7 @@ namespace SYTAREX.UI
                 {
                     if (Width + (_DragPos.X - e.X) < _GripSize) { return; }
                     Size = new Size(Width + (_DragPos.X - e.X), Height);
-                    _DragPos = new Point(e.Location.X - e.X, e.Location.Y);
+                    _DragPos = new Point(_DragPos.X, e.Location.Y);
                 }
                 if (SizeChanged != null) { SizeChanged(this, e); }
             }
