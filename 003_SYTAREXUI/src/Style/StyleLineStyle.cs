@@ -130,6 +130,7 @@ namespace SYTAREX.UI.Style
             objPen.DashStyle = LineStyle;
             g.DrawLine(objPen, 1, 8, 100, 8);
             objPen.Dispose();
+            g.Dispose();
             // The enum name becomes the item text and the value is stored boxed as an int; because
             // DashStyle's underlying type is int, LineStyle_Click can unbox it straight back to
             // DashStyle.
