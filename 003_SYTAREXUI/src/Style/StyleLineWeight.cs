@@ -116,6 +116,7 @@ namespace SYTAREX.UI.Style
             System.Drawing.Pen objPen = new System.Drawing.Pen(System.Drawing.Color.Black, LineWeight);
             g.DrawLine(objPen, 1, 8, 100, 8);
             objPen.Dispose();
+            g.Dispose();
             // Tag holds a boxed float, so the click handler must unbox it as float; the item text
             // is the weight's ToString, for example 3.
             _menuPopup.Items.Add(LineWeight.ToString(), bmp, new System.EventHandler(LineStyle_Click)).Tag = LineWeight;
