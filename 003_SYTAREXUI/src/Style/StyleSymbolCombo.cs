@@ -89,6 +89,7 @@ namespace SYTAREX.UI.Style
                 g.DrawImage(bmpIcons, new Rectangle(this.Width - 4, 0, 4, 4), new Rectangle(11, BUTTON_HEIGHT * intState, 4, 4), GraphicsUnit.Pixel);
                 g.DrawImage(bmpIcons, new Rectangle(0, this.Height - 4, 4, 4), new Rectangle(0, BUTTON_HEIGHT * intState + BUTTON_HEIGHT - 4, 4, 4), GraphicsUnit.Pixel);
                 g.DrawImage(bmpIcons, new Rectangle(this.Width - 4, this.Height - 4, 4, 4), new Rectangle(11, BUTTON_HEIGHT * intState + BUTTON_HEIGHT - 4, 4, 4), GraphicsUnit.Pixel);
+                bmpIcons.Dispose();
                 using (Bitmap bmpArrow = SYTAREX.UI.Properties.Resources.PickerArrow)
                 {
                     g.DrawImage(bmpArrow, this.Width - bmpArrow.Width - 2, this.Height - bmpArrow.Height - 2);
@@ -151,6 +152,10 @@ namespace SYTAREX.UI.Style
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                mobjPopup.Dispose();
             }
             base.Dispose(disposing);
         }
