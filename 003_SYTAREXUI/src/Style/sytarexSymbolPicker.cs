@@ -161,6 +161,8 @@ namespace SYTAREX.UI.Style
                     }
                 }
             }
+            font.Dispose();
+            SF.Dispose();
         }
 
         private void Scroll_Scroll(object sender, System.Windows.Forms.ScrollEventArgs e)
@@ -192,7 +194,7 @@ namespace SYTAREX.UI.Style
                 {
                     rectBox.X = BOX_PAD + c * BOX_SPACE;
                     rectBox.Y = BOX_PAD + r * BOX_SPACE;
-                    if (rectBox.IntersectsWith(rectMouse))
+                    if (rectBox.IntersectsWith(rectMouse) && ((Scroll.Value + r) * intCols) + c + CHAR_START <= CHAR_END)
                     {
                         retVal = ((Scroll.Value + r) * intCols) + c + CHAR_START;
                     }
