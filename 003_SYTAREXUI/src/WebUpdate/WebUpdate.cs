@@ -120,7 +120,7 @@ namespace SYTAREX.UI.WebUpdate
                 }
                 else
                 {
-                    String destName = DestinationPath + specFile.FullName;
+                    String destName = Path.Combine(DestinationPath, specFile.FullName);
                     File.Copy(frm.DownloadFileName, destName, true);
                 }
 
@@ -153,6 +153,7 @@ namespace SYTAREX.UI.WebUpdate
             // Copy all the files
             foreach (string newPath in Directory.GetFiles(tempFolder, "*.*", SearchOption.AllDirectories))
                 File.Copy(newPath, newPath.Replace(tempFolder.TrimEnd('\\'), destFolder.TrimEnd('\\')), true);
+            Directory.Delete(tempFolder, true);
             return;
 
 
@@ -286,7 +287,7 @@ namespace SYTAREX.UI.WebUpdate
             sb.AppendLine("</style>");
             sb.AppendLine("<body style=\"border: 1px solid #808080;\" \"borderStyle:'solid';\" \"borderWidth:0;\" bgcolor=\"#FFFFFF\">");
 
-            foreach (XmlElement xe in doc.FirstChild)
+            foreach (XmlElement xe in doc.FirstChild.OfType<XmlElement>())
 
                 if (SYTAREX.Services.Utility.VersionNumber(xe.GetAttribute("Version"), VersionCompare) >
                         SYTAREX.Services.Utility.VersionNumber(ProductVersion, VersionCompare))
@@ -302,7 +303,8 @@ namespace SYTAREX.UI.WebUpdate
                     sb.AppendLine("</ul>");
                 }
 
-            sb.Append("<html>");
+            sb.AppendLine("</body>");
+            sb.Append("</html>");
             return sb.ToString();
         }
 
