@@ -177,6 +177,7 @@ namespace SYTAREX.Services
 
             Send(null, message);
             Wait();
+            _RecieveMode = RecieveModes.ASync;
             Receive(IWProcessResponse);
         }
 
@@ -230,10 +231,10 @@ namespace SYTAREX.Services
 
             _RecieveMode = RecieveModes.Sync;
             _recVariables = null;
-            // The request is sent twice and IWReceive is never called here; the loop depends on a
-            // receive that is already armed.
+            // The request is sent once and a receive is armed for its reply.
             Send(null, message);
-            Send(null, message);
+            Wait();
+            IWReceive();
             while (_recVariables == null)
             {
                 Wait();
@@ -259,7 +260,7 @@ namespace SYTAREX.Services
                     try
                     {
                         if (SyncInvoke != null && SyncInvoke.InvokeRequired)
-                            SyncInvoke.Invoke(Event, new object[] { Variables });
+                            SyncInvoke.Invoke(d, new object[] { Variables });
                         else
                             d(Variables);
                     }
@@ -283,8 +284,8 @@ namespace SYTAREX.Services
             Send(null, message);
             Wait();
             IWReceive();
-            // ParseIWXMLTable returns null when the data is empty or fails to parse, and this loop
-            // then keeps waiting.
+            // ParseIWXMLTable returns null when the data is empty; the receive callback then stores
+            // an empty table, so this loop ends.
             while (_recTable == null)
             {
                 Wait();
@@ -313,7 +314,7 @@ namespace SYTAREX.Services
                     try
                     {
                         if (SyncInvoke != null && SyncInvoke.InvokeRequired)
-                            SyncInvoke.Invoke(Event, new object[] { dt });
+                            SyncInvoke.Invoke(d, new object[] { dt });
                         else
                             d(dt);
                     }
@@ -350,11 +351,11 @@ namespace SYTAREX.Services
                 if (Command == "value")
                 {
                     IWDictionary Dict = new IWDictionary();
-                    // Each comma-separated item must contain '='; an item without one makes
-                    // IndexOf return -1 and Substring throw. A value containing a comma is split
-                    // across items.
+                    // Each comma-separated item should contain '='; an item without one is
+                    // skipped. A value containing a comma is split across items.
                     foreach (string Item in Data.Split(','))
                     {
+                        if (Item.IndexOf("=") < 0) continue;
                         string Variable = Item.Substring(0, Item.IndexOf("=")).Trim();
                         string Value = Item.Substring(Item.IndexOf("=") + 1).Trim();
                         // Dictionary.Add throws on a duplicate variable name within one reply.
@@ -380,7 +381,7 @@ namespace SYTAREX.Services
                 {
                     if (_RecieveMode == RecieveModes.Sync)
                     {
-                        _recTable = ParseIWXMLTable(Data);
+                        _recTable = ParseIWXMLTable(Data) ?? new DataTable();
                     }
                     else if (IWGetTableReceived != null)
                     {
@@ -390,11 +391,11 @@ namespace SYTAREX.Services
                 else if (IWMessageReceived != null)
                 {
                     // The handle is signalled and receiving re-armed before the handlers run, so a
-                    // slow handler does not hold up the socket. The reply's command word is what
-                    // gets passed as the message.
+                    // slow handler does not hold up the socket. The command word and any data
+                    // after it are passed as the message.
                     _waitHandle.Set();
                     IWReceive();
-                    SafeRaiseMessageReceived(IWMessageReceived, Command);
+                    SafeRaiseMessageReceived(IWMessageReceived, Data.Length > 0 ? Command + " " + Data : Command);
                 }
             }
             _waitHandle.Set();
@@ -411,7 +412,7 @@ namespace SYTAREX.Services
                     try
                     {
                         if (SyncInvoke != null && SyncInvoke.InvokeRequired)
-                            SyncInvoke.Invoke(Event, new object[] { Message });
+                            SyncInvoke.Invoke(d, new object[] { Message });
                         else
                             d(Message);
                     }
@@ -436,6 +437,7 @@ namespace SYTAREX.Services
             // Replies starting "{XML" are treated as tables; Data is everything from the first '<'
             // onward, or "" when there is none.
             Message = Message.Trim();
+            if (Message.Length == 0) return false;
             if (Message.StartsWith("{XML"))
             {
                 Command = "xmltable";
@@ -444,7 +446,7 @@ namespace SYTAREX.Services
                 return true;
             }
 
-            // Throws on an empty message. "{Value a=1}" gives command "value" and data "a=1".
+            // "{Value a=1}" gives command "value" and data "a=1".
             // Anything else, including a braced reply with no space, becomes the command and
             // returns true.
             if (Message[0] == '{' && Message[Message.Length - 1] == '}')
