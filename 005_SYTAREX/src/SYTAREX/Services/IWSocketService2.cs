@@ -130,6 +130,7 @@ namespace SYTAREX.Services
                 // Initially connect to the Sim Manager at port 750
                 if (IsConnected()) return true;
 
+                _socket.Close();
                 InitSocket();
                 _socket.Connect(IPAddress.Parse(DEFAULT_IP), DEFAULT_PORT);
 
@@ -248,10 +249,10 @@ namespace SYTAREX.Services
                     string recieved = System.Text.Encoding.ASCII.GetString(state.Buffer, 0, intBytesRead);
                     state.Message.Append(recieved);
 
-                    // A read that fills less than 32768 characters in total is taken as the whole
-                    // reply and parsed at once; only a message of 32768 characters or more keeps
-                    // reading into the same buffer and builder.
-                    if (state.Message.Length < StateObject.BufferSize)
+                    // A read that fills less than the 32768-byte buffer is taken as the end of the
+                    // reply and parsed at once; only a read that fills the buffer keeps reading
+                    // into the same buffer and builder.
+                    if (intBytesRead < StateObject.BufferSize)
                     {
                         // Parsing ends this receive chain; IWProcessResponse itself issues the
                         // next BeginReceive, so every path through it must call BeginReceive or
@@ -282,6 +283,10 @@ namespace SYTAREX.Services
             catch (Exception ex)
             {
                 Console.WriteLine(ex.ToString());
+                if (((StateObject)ar.AsyncState).Socket == _socket && IsConnected())
+                {
+                    BeginReceive();
+                }
             }
         }
 
@@ -296,6 +301,7 @@ namespace SYTAREX.Services
                 return;
 
             _strLastCommand = "";
+            _strLastMessage = "";
 
             StateObject state = new StateObject(this._socket);
             state.Buffer = System.Text.Encoding.ASCII.GetBytes(Message);
@@ -313,10 +319,19 @@ namespace SYTAREX.Services
         {
             StateObject state = new StateObject(this._socket);
             state.Buffer = System.Text.Encoding.ASCII.GetBytes(Message);
-            _socket.BeginSend(state.Buffer, 0, state.Buffer.Length, SocketFlags.None, null, state);
-            // Reset comes after BeginSend, so a reply processed before this line has its Set
-            // undone and a later Wait may time out.
+            // Reset comes before BeginSend, so a reply processed after the send keeps its Set.
             _waitHandle.Reset();
+            _socket.BeginSend(state.Buffer, 0, state.Buffer.Length, SocketFlags.None, ar =>
+            {
+                try
+                {
+                    state.Socket.EndSend(ar);
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(ex.ToString());
+                }
+            }, state);
         }
 
         /// <summary>
@@ -346,7 +361,7 @@ namespace SYTAREX.Services
 
         public string IWExecuteASync(string Command)
         {
-            string msg = String.Format("{{Execute /nr {0}}}", Command);
+            string msg = String.Format("{{Execute /nr, {0}}}", Command);
 
             SendAsync(msg);
             return ("");
@@ -430,6 +445,7 @@ namespace SYTAREX.Services
             // Create an Async Get and issue callback to the IWGetVariblesReceivedHandler method with results.
             _IWGetVariblesReceivedHandler = IWGetVariblesReceivedHandler;
             string msg = String.Format("{{get {0}}}", String.Join(",", Variables));
+            _RecieveMode = RecieveModes.ASync;
             Send(msg);
         }
 
@@ -447,6 +463,7 @@ namespace SYTAREX.Services
         {
             // Create an Async Get and Issue event when data recieved
             string msg = String.Format("{{get {0}}}", String.Join(",", Variables));
+            _RecieveMode = RecieveModes.ASync;
             Send(msg);
         }
 
@@ -463,7 +480,7 @@ namespace SYTAREX.Services
         public IWDictionary IWGetVariables(params string[] Variables)
         {
             string msg = String.Format("{{get {0}}}", String.Join(",", Variables));
-            // Once set to Sync the mode stays so until IWGetTableASync sets ASync, so later
+            // Once set to Sync the mode stays so until IWGetTableASync or IWGetVariablesASync sets ASync, so later
             // replies are stored rather than raised as events.
             _RecieveMode = RecieveModes.Sync;
             _recVariables = null;
@@ -515,9 +532,8 @@ namespace SYTAREX.Services
                     {
                         if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
                         {
-                            // Marshals the whole multicast delegate, not just this handler, so on
-                            // a UI thread every subscriber runs once per marshalled handler.
-                            SynchronizeInvoke.Invoke(Event, new object[] { Variables });
+                            // Marshals only this handler to its owning thread.
+                            SynchronizeInvoke.Invoke(Handler, new object[] { Variables });
                         }
                         else
                         {
@@ -586,7 +602,7 @@ namespace SYTAREX.Services
                     {
                         if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
                         {
-                            SynchronizeInvoke.Invoke(Event, new object[] { dt });
+                            SynchronizeInvoke.Invoke(Handler, new object[] { dt });
                         }
                         else
                         {
@@ -625,6 +641,7 @@ namespace SYTAREX.Services
             {
                 if (!ParseIWMessage(Message, out Command, out Data))
                 {
+                    BeginReceive();
                     return;
                 }
             }
@@ -638,11 +655,10 @@ namespace SYTAREX.Services
             {
                 // Create a Dictionary from the results Data
                 IWDictionary Values = new IWDictionary();
-                // Each comma piece must contain "="; a piece without one makes IndexOf return -1
-                // and Substring throws, which the caller's catch only logs, so no further receive
-                // is started.
+                // Each comma piece is expected to contain "="; a piece without one is skipped.
                 foreach (string s in Data.Split(new char[] { ',' }))
                 {
+                    if (s.IndexOf("=") < 0) continue;
                     string n = s.Substring(0, s.IndexOf("=")).Trim();
                     string v = s.Substring(s.IndexOf("=") + 1).Trim();
 
@@ -689,6 +705,7 @@ namespace SYTAREX.Services
                         if (_recTable == null)
                         {
                             _strLastMessage = Data;
+                            _strLastCommand = "xmltable";
                         }
                         else
                         {
@@ -736,7 +753,7 @@ namespace SYTAREX.Services
                 // Fire a Message event
                 if (IWMessageReceived != null)
                 {
-                    SafeRaiseMessageReceived(IWMessageReceived, Command);
+                    SafeRaiseMessageReceived(IWMessageReceived, Data.Length > 0 ? Command + " " + Data : Command);
                 }
             }
 
@@ -789,7 +806,7 @@ namespace SYTAREX.Services
                     {
                         if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
                         {
-                            SynchronizeInvoke.Invoke(Event, new object[] { Message });
+                            SynchronizeInvoke.Invoke(Handler, new object[] { Message });
                         }
                         else
                         {
@@ -817,6 +834,7 @@ namespace SYTAREX.Services
 
             // Trim off bad chars at the end.
             Message = Message.Trim();
+            if (Message.Length == 0) return false;
 
             // An "{XML" header marks a table reply; the data starts at the first "<", since the
             // XML text itself is taken to begin with that character.
@@ -934,12 +952,17 @@ namespace SYTAREX.Services
                         dt.Rows.Add(dr);
                 }
             }
-            catch (Exception)
+            catch (XmlException)
             {
                 // Silent Fail: This is because the XML Message changes over time
                 // and it is easier to handle the exceptions and allow the loop
                 // to continue than to catch it after the fact to repost...
                 return null;
+            }
+            catch (Exception)
+            {
+                // Well-formed XML with an unexpected layout yields the rows read so far.
+                return dt;
             }
 
             return dt;
