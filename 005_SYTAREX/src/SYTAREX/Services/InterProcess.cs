@@ -55,15 +55,19 @@ namespace SYTAREX.Services
       
         public static bool SendNetPipeMessage(string query, string server, string database, string host = "localhost")
         {            
+            ChannelFactory<INetPipeMessage> service = null;
             try
             {
                 string Uri = NetPipeUri(server, database, host);
-                var service = new ChannelFactory<INetPipeMessage>(new NetNamedPipeBinding(), new EndpointAddress(Uri));
+                service = new ChannelFactory<INetPipeMessage>(new NetNamedPipeBinding(), new EndpointAddress(Uri));
                 INetPipeMessage proxy = service.CreateChannel();
                 proxy.SendMessage(query);                
+                service.Close();
             }
             catch
             {
+                if (service != null)
+                    service.Abort();
                 // Any failure, whether there is no listener, the URI is malformed or the call
                 // throws, becomes false instead of an exception.
                 return false;
