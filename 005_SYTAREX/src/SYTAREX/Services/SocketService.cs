@@ -81,7 +81,7 @@ namespace SYTAREX.Services
                     {
                         if (SynchronizeInvoke != null && SynchronizeInvoke.InvokeRequired)
                         {
-                            SynchronizeInvoke.Invoke(Event, new object[] { this, Args });
+                            SynchronizeInvoke.Invoke(Handler, new object[] { this, Args });
                         }
                         else
                         {
@@ -243,6 +243,9 @@ namespace SYTAREX.Services
                     if (_sentCallback != null)
                         _sentCallback();
                 }
+
+                // Release the WaitHandle
+                _waitHandle.Set();
             }
             catch (Exception ex)
             {
@@ -329,6 +332,11 @@ namespace SYTAREX.Services
                     }
 
                     // Release the WaitHandle
+                    _waitHandle.Set();
+                }
+                else
+                {
+                    // The remote side closed the connection
                     _waitHandle.Set();
                 }
             }
