@@ -26,7 +26,7 @@ namespace SYTAREX
                     try
                     {
                         if (SyncInvoke != null && SyncInvoke.InvokeRequired)
-                            SyncInvoke.Invoke(Event, new object[] { this, Args });
+                            SyncInvoke.Invoke(d, new object[] { this, Args });
                         else
                             d(this, Args);
                     }
@@ -46,7 +46,7 @@ namespace SYTAREX
                     try
                     {
                         if (SyncInvoke != null && SyncInvoke.InvokeRequired)
-                            SyncInvoke.Invoke(Event, new object[] { this });
+                            SyncInvoke.Invoke(d, new object[] { this });
                         else
                             d(this);
                     }
