@@ -55,9 +55,8 @@ namespace SYTAREX.UI.Graphite
 		private void Render(Graphics g)
 		{
 			g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-			// Painting fills the clip bounds, so a partial repaint draws the box only over the
-			// invalidated region.
-			RectangleF rect = g.ClipBounds;
+			// Painting fills the control bounds, so a partial repaint still draws the whole box.
+			RectangleF rect = new RectangleF(0, 0, Width, Height);
 			// One pixel less keeps the right edge of the outline inside the bitmap.
 			rect.Width -= 1;
 			g.DrawBox(rect, Color.FromArgb(230, 235, 240), Color.FromArgb(205, 213, 221), 8, 1);
@@ -71,7 +70,7 @@ namespace SYTAREX.UI.Graphite
 		/// </summary>
 		public Cursor GetCursor()
 		{
-			Bitmap b = new Bitmap(this.Width, this.Height);
+			using (Bitmap b = new Bitmap(this.Width, this.Height))
 			using (Graphics g = Graphics.FromImage(b))
 			{
 				Render(g);
