@@ -518,12 +518,10 @@ namespace SYTAREX.UI.Graphite
         /// </summary>
         public string WhereName {
             get {
-                // Names containing spaces are bracketed for SQL. The bracketed form is stored back
-                // into Name, so later lookups by the original name in _colFields no longer match
-                // this field's Name.
+                // Names containing spaces are bracketed for SQL; Name itself stays as it is, so
+                // lookups by name in _colFields still match.
                 if (Name.Contains(" ") && !Name.StartsWith("[")) {
-                    Name =("[" + Name + "]");
-                    return (Name);
+                    return ("[" + Name + "]");
                 }
                 return ("" + Name + "");
 

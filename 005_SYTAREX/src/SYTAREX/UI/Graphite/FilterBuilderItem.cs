@@ -142,9 +142,9 @@ namespace SYTAREX.UI.Graphite {
                     ResetOperator();
                     return;
                 }
-                XmlElement nodeOperator = (XmlElement)nodeType.SelectSingleNode("//Operator[@Name='" + value + "']");
+                XmlElement nodeOperator = (XmlElement)nodeType.SelectSingleNode("Operator[@Name='" + value + "']");
                 if (nodeOperator == null) {
-                    nodeOperator = (XmlElement)nodeType.SelectSingleNode("//Operator[@ShortName='" + value + "']");
+                    nodeOperator = (XmlElement)nodeType.SelectSingleNode("Operator[@ShortName='" + value + "']");
                 }
                 if (nodeOperator == null) {
                     ResetOperator();
@@ -172,9 +172,9 @@ namespace SYTAREX.UI.Graphite {
 
         protected override void OnPaint(PaintEventArgs e) {
             try {
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(232, 232, 232)), this.ClientRectangle);
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(248, 248, 248)), 0, 0, this.Width, 0);
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(168, 168, 168)), 0, this.Height - 1, this.Width, this.Height - 1);
+                using (SolidBrush brushBack = new SolidBrush(Color.FromArgb(232, 232, 232))) e.Graphics.FillRectangle(brushBack, this.ClientRectangle);
+                using (Pen penLight = new Pen(Color.FromArgb(248, 248, 248))) e.Graphics.DrawLine(penLight, 0, 0, this.Width, 0);
+                using (Pen penDark = new Pen(Color.FromArgb(168, 168, 168))) e.Graphics.DrawLine(penDark, 0, this.Height - 1, this.Width, this.Height - 1);
 
                 e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
@@ -184,7 +184,7 @@ namespace SYTAREX.UI.Graphite {
                 if (_field == null) {
                     PaintCombo(e.Graphics, _rectField, "");
                     e.Graphics.DrawString("Select field to add criteria", this.Font, Brushes.DimGray, _rectField.Right + 12, 5);
-                    e.Graphics.DrawString("3", new Font("Marlett", 10), Brushes.DimGray, _rectField.Right + 2, 5);
+                    using (Font fontMarlett = new Font("Marlett", 10)) e.Graphics.DrawString("3", fontMarlett, Brushes.DimGray, _rectField.Right + 2, 5);
 
                 } else {
 
@@ -219,7 +219,7 @@ namespace SYTAREX.UI.Graphite {
             } else {
                 g.DrawBox(rect, UIPalette.ButtonNormalFillGradientTop, UIPalette.ButtonNormalFillGradientBottom, UIPalette.ButtonNormalBorder, rect.Height / 2, 90, 1.5F);
             }
-            g.DrawImage(Resources.ArrowUpDown, rect.Right - 10, rect.Top + PAD);
+            using (Bitmap arrow = Resources.ArrowUpDown) g.DrawImage(arrow, rect.Right - 10, rect.Top + PAD);
             g.DrawString(Text, this.Font, Brushes.Black, rect.Left + PAD, rect.Top + 1);
         }
 
@@ -539,7 +539,7 @@ namespace SYTAREX.UI.Graphite {
                 } else {
                     string strWhere = _nodeOperator.GetAttribute("Criteria");
                     strWhere = strWhere.Replace("{NOW}", DateTime.Today.ToString("yyyyMMdd"));
-                    return string.Format(strWhere, _field.Name, TextValue(_cboValue1), TextValue(_txtValue2));
+                    return string.Format(strWhere, _field.WhereName, TextValue(_cboValue1), TextValue(_txtValue2));
                 }
             }
         }
