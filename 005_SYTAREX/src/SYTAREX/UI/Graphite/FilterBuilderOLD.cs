@@ -260,6 +260,7 @@ namespace SYTAREX.UI.Graphite
             // height event comes after layout resumes.
             panelFields.SuspendLayout();
             panelFields.Controls.Remove(Item);
+            if (_LastFilterItem == Item) _LastFilterItem = null;
             Item.Terminate();
             Item.Dispose();
             OnChanged();
@@ -281,6 +282,7 @@ namespace SYTAREX.UI.Graphite
                             System.Drawing.Color.FromArgb(200, 200, 200)
                     );
             e.Graphics.FillRectangle(gbrush, panelHeader.ClientRectangle);
+            gbrush.Dispose();
 
 
             e.Graphics.DrawLine(System.Drawing.Pens.DarkGray, 0, 0, this.Width, 0);
@@ -344,12 +346,14 @@ namespace SYTAREX.UI.Graphite
             // Resetting first leaves one blank row. Each Field element then adds a row, loads its
             // settings, and is sent to the back of the z-order.
             this.ResetCriteria();
+            FilterItem fiLast = this.LastFilterItem();
             foreach (XmlNode Field in node.SelectNodes("Field"))
             {
                 SYTAREX.UI.Graphite.FilterItem fdrNew = AddFilterItem();
                 fdrNew.XmlLoad((XmlElement)Field);
                 fdrNew.SendToBack();
             }
+            _LastFilterItem = fiLast;
             this.ResumeLayout();
         }
 
