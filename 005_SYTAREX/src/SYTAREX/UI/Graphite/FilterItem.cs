@@ -142,6 +142,8 @@ namespace SYTAREX.UI.Graphite
                 if (xType != null)
                 {
                     XmlElement xOperator = (XmlElement)xType.SelectSingleNode("Operator[@Name='" + cboOperator.Text + "']");
+                    if (xOperator == null)
+                        return "";
 
                     // Handle Value list operator
                     if (xOperator.GetAttribute("ValueList") == "1")
@@ -442,8 +444,10 @@ namespace SYTAREX.UI.Graphite
 
         private void FilterItem_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawLine(new Pen(Color.FromArgb(248, 248, 248)), 0, 0, this.Width, 0);
-            e.Graphics.DrawLine(new Pen(Color.FromArgb(168, 168, 168)), 0, this.Height - 1, this.Width, this.Height - 1);
+            using (Pen penLight = new Pen(Color.FromArgb(248, 248, 248)))
+                e.Graphics.DrawLine(penLight, 0, 0, this.Width, 0);
+            using (Pen penDark = new Pen(Color.FromArgb(168, 168, 168)))
+                e.Graphics.DrawLine(penDark, 0, this.Height - 1, this.Width, this.Height - 1);
 
             int Index = 0;
             if (cboField.Text.Length > 0)
@@ -457,12 +461,14 @@ namespace SYTAREX.UI.Graphite
                 {
                     Index = 0;
                 }
-                e.Graphics.DrawImage(Properties.Resources.FitlerRemove, LocationRemove(), new Rectangle(0, 16 * Index, 16, 16), GraphicsUnit.Pixel);
+                using (Bitmap imgRemove = Properties.Resources.FitlerRemove)
+                    e.Graphics.DrawImage(imgRemove, LocationRemove(), new Rectangle(0, 16 * Index, 16, 16), GraphicsUnit.Pixel);
             }
             else
             {
                 e.Graphics.DrawString("Select field to add criteria", Font, Brushes.DimGray, 130, 5);
-                e.Graphics.DrawString("3", new Font("Marlett", 10), Brushes.DimGray, 120, 5);
+                using (Font fontMarlett = new Font("Marlett", 10))
+                    e.Graphics.DrawString("3", fontMarlett, Brushes.DimGray, 120, 5);
             }
         }
 
