@@ -117,8 +117,8 @@ namespace SYTAREX.UI.Graphite
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(232, 232, 232)), ClientRectangle);
-            e.Graphics.DrawRectangle(new Pen(Color.FromArgb(168, 168, 168)), 0, 0, Width - 1, Height - 1);
+            using (SolidBrush brush = new SolidBrush(Color.FromArgb(232, 232, 232))) e.Graphics.FillRectangle(brush, ClientRectangle);
+            using (Pen pen = new Pen(Color.FromArgb(168, 168, 168))) e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
 
             int x = 3;
             // When there is caption Text, the items start after it, with 3 pixels of padding on
@@ -145,7 +145,7 @@ namespace SYTAREX.UI.Graphite
             if (_colFields.Count > _colItems.Count || _colFields.Count == 0)
             {                
                 _rectAdd = new Rectangle(x, 3, 17, 17);
-                e.Graphics.DrawImage(SYTAREX.UI.Properties.Resources.OrderBuilderAdd, _rectAdd, new Rectangle(0, 0, 17, 17), GraphicsUnit.Pixel);
+                using (Bitmap add = SYTAREX.UI.Properties.Resources.OrderBuilderAdd) e.Graphics.DrawImage(add, _rectAdd, new Rectangle(0, 0, 17, 17), GraphicsUnit.Pixel);
             }
             else
             {
@@ -158,7 +158,7 @@ namespace SYTAREX.UI.Graphite
             {
                 using (Font font = new Font("Tahoma", 8.0f))
                 {
-                   e.Graphics.DrawString("3", new Font("Marlett", 10.0f), Brushes.DimGray, _rectAdd.Right, _rectAdd.Top + 2);
+                   using (Font marlett = new Font("Marlett", 10.0f)) e.Graphics.DrawString("3", marlett, Brushes.DimGray, _rectAdd.Right, _rectAdd.Top + 2);
                    e.Graphics.DrawString("Click the add to add a field to sort", font, Brushes.DimGray, _rectAdd.Right + 9, _rectAdd.Top + 2);
                 }
             }
