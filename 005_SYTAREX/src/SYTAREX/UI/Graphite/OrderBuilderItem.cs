@@ -72,11 +72,14 @@ namespace SYTAREX.UI.Graphite
                     g.DrawImage(img, new Rectangle(X + 7, rect.Top, rect.Width - 7 - 12, 17), new Rectangle(6, 0, 1, 17), GraphicsUnit.Pixel);
                     g.DrawImage(img, rect.Left, rect.Top, new Rectangle(0, 0, 7, 17), GraphicsUnit.Pixel);
                     g.DrawImage(img, new Rectangle(rect.Right - 12, rect.Top, 12, 17), new Rectangle(8, 0, 12, 17), GraphicsUnit.Pixel);
+                    img.Dispose();
                     
                     if (DESC)
-                        g.DrawImage(SYTAREX.UI.Properties.Resources.SortArrowDESC, rect.Left + 6, rect.Top + 5);
+                        using (Bitmap arrow = SYTAREX.UI.Properties.Resources.SortArrowDESC)
+                            g.DrawImage(arrow, rect.Left + 6, rect.Top + 5);
                     else
-                        g.DrawImage(SYTAREX.UI.Properties.Resources.SortArrowAsc, rect.Left + 6, rect.Top + 4);
+                        using (Bitmap arrow = SYTAREX.UI.Properties.Resources.SortArrowAsc)
+                            g.DrawImage(arrow, rect.Left + 6, rect.Top + 4);
 
                     g.DrawString(Field.Caption, fnt, Brushes.Black, rect.Left + 16, rect.Top + 1);
                 }
