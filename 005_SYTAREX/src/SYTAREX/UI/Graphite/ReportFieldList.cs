@@ -42,8 +42,21 @@ namespace SYTAREX.UI.Graphite
 		public void Clear()
 		{
 			SuspendLayout();
+			DisposeControls();
 			Controls.Clear();
 			ResumeLayout();
+		}
+
+		private void DisposeControls()
+		{
+			for (int i = Controls.Count - 1; i >= 0; i--)
+			{
+				Control c = Controls[i];
+				Font f = (c.GetType() == typeof(Label) || c.GetType() == typeof(FieldListItem)) ? c.Font : null;
+				c.Dispose();
+				if (f != null)
+					f.Dispose();
+			}
 		}
 
 		public void AddSpecialFields(params string[] Fields)
@@ -55,6 +68,7 @@ namespace SYTAREX.UI.Graphite
 		public void LoadObjectFields(bool ShowPreview, params object[] SourceObjects)
 		{
 			this.SuspendLayout();
+			DisposeControls();
 			this.Controls.Clear();
 			FieldListItem item = null;
 			// Each object's public properties and fields are merged, sorted by name and listed
@@ -81,17 +95,19 @@ namespace SYTAREX.UI.Graphite
 				Sorter.Sort();
 
 				// The extra "Preview" tag comes first in each group, ahead of the sorted names.
+				item = null;
 				if (ShowPreview)
-					AddField("Preview");
+					item = AddField("Preview");
 
 				foreach (string s in Sorter)
 				{
 					item = AddField(s);
 				}
 
-				// item stays null when the first object has no members and no preview, and
-				// otherwise is the last tag added overall.
-				SetFlowBreak(item, true);
+				// item stays null when this object has no members and no preview, and
+				// otherwise is the last tag added in this group.
+				if (item != null)
+					SetFlowBreak(item, true);
 
 			}
 
