@@ -210,25 +210,25 @@ namespace SYTAREX.UI.Graphite
             {
                 if (_mouseDown)
                 {
-                    g.DrawImage(SYTAREX.UI.Properties.Resources.CheckBoxCheckedDown, RectCaption.Right, RectCaption.Top);
+                    using (Image img = SYTAREX.UI.Properties.Resources.CheckBoxCheckedDown) g.DrawImage(img, RectCaption.Right, RectCaption.Top);
                 }
                 else if (_mouseOver)
                 {
-                    g.DrawImage(SYTAREX.UI.Properties.Resources.CheckBoxCheckedOver, RectCaption.Right, RectCaption.Top);
+                    using (Image img = SYTAREX.UI.Properties.Resources.CheckBoxCheckedOver) g.DrawImage(img, RectCaption.Right, RectCaption.Top);
                 }
                 else
-                    g.DrawImage(SYTAREX.UI.Properties.Resources.CheckBoxChecked, RectCaption.Right, RectCaption.Top);
+                    using (Image img = SYTAREX.UI.Properties.Resources.CheckBoxChecked) g.DrawImage(img, RectCaption.Right, RectCaption.Top);
             }
             else if (_mouseDown)
             {
-                g.DrawImage(SYTAREX.UI.Properties.Resources.CheckBoxUnCheckedDown, RectCaption.Right, RectCaption.Top);
+                using (Image img = SYTAREX.UI.Properties.Resources.CheckBoxUnCheckedDown) g.DrawImage(img, RectCaption.Right, RectCaption.Top);
             }
             else if (_mouseOver)
             {
-                g.DrawImage(SYTAREX.UI.Properties.Resources.CheckBoxUnCheckedOver, RectCaption.Right, RectCaption.Top);
+                using (Image img = SYTAREX.UI.Properties.Resources.CheckBoxUnCheckedOver) g.DrawImage(img, RectCaption.Right, RectCaption.Top);
             }
             else
-                g.DrawImage(SYTAREX.UI.Properties.Resources.CheckBoxUnChecked, RectCaption.Right, RectCaption.Top);
+                using (Image img = SYTAREX.UI.Properties.Resources.CheckBoxUnChecked) g.DrawImage(img, RectCaption.Right, RectCaption.Top);
         }
 
         /// <summary>
@@ -276,6 +276,12 @@ namespace SYTAREX.UI.Graphite
 		
 		protected override void OnLeave(EventArgs e)
 		{
+			this.SetMouseOver(false);
+		}
+		
+		protected override void OnMouseLeave(EventArgs e)
+		{
+			base.OnMouseLeave(e);
 			this.SetMouseOver(false);
 		}
 		
