@@ -51,6 +51,13 @@ namespace SYTAREX.UI.Graphite
             menu.ShowItemToolTips = false;
 		}
 		
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && menu != null)
+				menu.Dispose();
+			base.Dispose(disposing);
+		}
+		
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
@@ -123,7 +130,7 @@ namespace SYTAREX.UI.Graphite
                     }
                 }
 			}
-
+			imgBackground.Dispose();
 		}
 
 		private Rectangle RectSpinner
@@ -146,8 +153,8 @@ namespace SYTAREX.UI.Graphite
 		[System.ComponentModel.Browsable(true), System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Visible), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Always), System.ComponentModel.Bindable(true)]
 		public override string Text
 		{
-			get;
-			set;
+			get { return base.Text; }
+			set { base.Text = value; this.Invalidate(); }
 		}
 
         [Category("Data"), Description("Specifies the value.")]
@@ -284,6 +291,7 @@ namespace SYTAREX.UI.Graphite
 			set
 			{
 				_blnShowUnits = value;
+				this.Invalidate();
 			}
 		}
 
