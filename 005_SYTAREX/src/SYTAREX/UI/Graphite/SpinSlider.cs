@@ -175,6 +175,11 @@ namespace SYTAREX.UI.Graphite
 			{
 				this._bmpArrorUpDown.Dispose();
 			}
+			if (Disposing && this._timerClick != null)
+			{
+				this._timerClick.Dispose();
+				this._imgHandle.Dispose();
+			}
 		}
 
 		/// <summary>
@@ -550,9 +555,9 @@ namespace SYTAREX.UI.Graphite
 			{
 				if (UnitSystem == UnitsSystem.Imperial)
 				{
-					// The 25.4 factor is set here, but the Fahrenheit conversion in ScaleValue
-					// returns before the factor is used.
-					_fltScaleFactor = 25.4f;
+					// The factor turns a Fahrenheit step into Celsius, but the Fahrenheit conversion
+					// in ScaleValue returns before the factor is used.
+					_fltScaleFactor = 0.5555556f;
 					Format = "0.0";
 					_fltIncrement = 0.1f;
 					_strUnits = "°F";
@@ -819,6 +824,10 @@ namespace SYTAREX.UI.Graphite
 		protected override void OnMouseWheel(MouseEventArgs e)
         {
 			base.OnMouseWheel (e);
+			if (_Mode == SpinSliderDisplayModes.Readout || _Mode == SpinSliderDisplayModes.SmallReadout)
+			{
+				return;
+			}
 			// One wheel notch is a Delta of 120. Integer division drops partial notches, so a
 			// Delta below 120 moves nothing. Scrolling up lowers the value.
 			var delta = _fltValue - (float)(_fltIncrement * (e.Delta / 120) * _fltScaleFactor);
@@ -1022,6 +1031,7 @@ public float ScreenToValue(int X)
 
 protected override void OnMouseMove(MouseEventArgs e)
 		{
+			base.OnMouseMove(e);
 			//
 			// Mouse over control.
 			//
@@ -1107,10 +1117,10 @@ protected override void OnMouseMove(MouseEventArgs e)
 							var tmp = _fltValue;
 							// When ticks are wider than the increment, one spin click moves a
 							// whole tick, so it is not undone by snapping in DoChangeValue. The
-							// step is in display units, so it is scaled to the stored units.
+							// increment is in display units, so it is scaled to the stored units.
 							if (_fltTicSpace > this._fltIncrement)
 							{
-								tmp = tmp - _fltTicSpace * _fltScaleFactor;
+								tmp = tmp - _fltTicSpace;
 							}
 							else
 							{
@@ -1131,7 +1141,7 @@ protected override void OnMouseMove(MouseEventArgs e)
 							float tmp = _fltValue;
 							if (_fltTicSpace > _fltIncrement)
 							{
-								tmp = tmp + _fltTicSpace * _fltScaleFactor;
+								tmp = tmp + _fltTicSpace;
 							}
 							else
 							{
@@ -1154,6 +1164,7 @@ protected override void OnMouseMove(MouseEventArgs e)
 		
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
+			base.OnMouseUp(e);
 			// Clearing the saved args stops the repeat even if a tick is already queued.
 			_argsMouseDown = null;
 			_timerClick.Enabled = false;
@@ -1245,11 +1256,11 @@ protected override void OnMouseMove(MouseEventArgs e)
 		{
 			var txt = (TextBox)sender;
 			// Besides digits, sign and point, only the characters used by the unit suffixes are
-			// let through: ' for feet, " for inches, and m and c for mm, cm and m.
+			// let through: ' for feet, " for inches, and m, d and c for mm, dm, cm and m.
 			if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) &&
 			    // foot inch mm dm cm m
-			    e.KeyChar != '\'' && e.KeyChar != '"' && e.KeyChar != 'm' &&
-                e.KeyChar != 'c' &&
+			    e.KeyChar != '\'' && e.KeyChar != '"' && char.ToLowerInvariant(e.KeyChar) != 'm' &&
+                char.ToLowerInvariant(e.KeyChar) != 'c' && char.ToLowerInvariant(e.KeyChar) != 'd' &&
 			    e.KeyChar != '-' && e.KeyChar != '.')
 			{
 				e.Handled = true;
@@ -1445,6 +1456,7 @@ protected override void OnMouseMove(MouseEventArgs e)
 			{
 				// Escape only hides the box. The text is not processed, so the value is left as it
 				// was.
+				IsTextValueProcessed = true;
 				_txtEditBox.Visible = false;
 			}
 		}
@@ -1468,6 +1480,10 @@ protected override void OnMouseMove(MouseEventArgs e)
 				// range is not a whole number of ticks.
 				_fltValue = (float)(System.Math.Round(((_fltValue - _fltMin) / _fltTicSpace)) * _fltTicSpace) 
                     + _fltMin;    
+				if (_fltValue > _fltMax)
+				{
+					_fltValue = _fltMax;
+				}
 			}
 			//
 			// Check for a change and validate the change.
@@ -1487,7 +1503,7 @@ protected override void OnMouseMove(MouseEventArgs e)
 			// Refresh paints synchronously, so the slider is redrawn before Changed handlers run,
 			// which matters while dragging.
 			Refresh();
-			if (Changed != null)
+			if (Changed != null && _fltValue != oldValue)
             {
                 Changed(this, null);
             }
