@@ -32,14 +32,16 @@ namespace SYTAREX.UI.Misc
             e.DrawFocusRectangle();
             if (e.Index < 0)
             {
-                if (Items[e.Index].GetType() == typeof(ImageComboItem))
+                if (SelectedItem is ImageComboItem)
                 {
-                    ImageComboItem item = ((ImageComboItem)Items[e.Index]);
-                    e.Graphics.DrawString(Text, e.Font, new SolidBrush(e.ForeColor), e.Bounds.Left + item.Image.Width, e.Bounds.Top);
+                    ImageComboItem item = ((ImageComboItem)SelectedItem);
+                    using (SolidBrush brush = new SolidBrush(e.ForeColor))
+                        e.Graphics.DrawString(Text, e.Font, brush, e.Bounds.Left + item.Image.Width, e.Bounds.Top);
                 }
                 else
                 {
-                    e.Graphics.DrawString(Text, e.Font, new SolidBrush(e.ForeColor), e.Bounds.Left + imgs.ImageSize.Width, e.Bounds.Top);
+                    using (SolidBrush brush = new SolidBrush(e.ForeColor))
+                        e.Graphics.DrawString(Text, e.Font, brush, e.Bounds.Left + imgs.ImageSize.Width, e.Bounds.Top);
                 }
             }
             else
@@ -50,26 +52,30 @@ namespace SYTAREX.UI.Misc
 
                     Color foreColor = item.ForeColor != Color.FromKnownColor(KnownColor.Transparent) ? item.ForeColor : e.ForeColor;
                     Font font = item.Mark == true ? new Font(e.Font, FontStyle.Bold) : e.Font;
+                    SolidBrush brush = new SolidBrush(foreColor);
                     if (item.Image != null)
                     {
                         e.Graphics.DrawImage(item.Image, e.Bounds.Left, e.Bounds.Top);
 
-                        e.Graphics.DrawString(item.Text, font, new SolidBrush(foreColor), e.Bounds.Left + imgs.ImageSize.Width, e.Bounds.Top);
+                        e.Graphics.DrawString(item.Text, font, brush, e.Bounds.Left + imgs.ImageSize.Width, e.Bounds.Top);
                     }
                     else if (item.ImageIndex != -1)
                     {
                         ImageList.Draw(e.Graphics, e.Bounds.Left, e.Bounds.Top, item.ImageIndex);
-                        e.Graphics.DrawString(item.Text, font, new SolidBrush(foreColor), e.Bounds.Left + imgs.ImageSize.Width, e.Bounds.Top);
+                        e.Graphics.DrawString(item.Text, font, brush, e.Bounds.Left + imgs.ImageSize.Width, e.Bounds.Top);
                     }
                     else
                     {
-                        e.Graphics.DrawString(item.Text, font, new SolidBrush(foreColor), e.Bounds.Left + imgs.ImageSize.Width, e.Bounds.Top);
+                        e.Graphics.DrawString(item.Text, font, brush, e.Bounds.Left + imgs.ImageSize.Width, e.Bounds.Top);
                     }
+                    brush.Dispose();
+                    if (item.Mark == true) font.Dispose();
                 }
                 else
                 {
-                    e.Graphics.DrawString(Items[e.Index].ToString(), e.Font,
-                        new SolidBrush(e.ForeColor), (e.Bounds.Left + imgs.ImageSize.Width), e.Bounds.Top);
+                    using (SolidBrush brush = new SolidBrush(e.ForeColor))
+                        e.Graphics.DrawString(Items[e.Index].ToString(), e.Font,
+                            brush, (e.Bounds.Left + imgs.ImageSize.Width), e.Bounds.Top);
                 }
             }
         }
