@@ -100,8 +100,8 @@ namespace SYTAREX.UI.Misc
             bounds.Inflate(-2, -4);
             bounds.Width -= 10;
             bounds.Y -= 1;
-            Font font = new Font("Tahoma", 9, FontStyle.Regular);
-            e.Graphics.DrawString(this.Text, font, Brushes.Black, 4, 3);
+            using (Font font = new Font("Tahoma", 9, FontStyle.Regular))
+                e.Graphics.DrawString(this.Text, font, Brushes.Black, 4, 3);
         }
 
         protected override void OnMouseEnter(EventArgs e)
@@ -217,6 +217,7 @@ namespace SYTAREX.UI.Misc
             set
             {
                 _items = value;
+                _popupListView.Items.Clear();
 
                 if (value == null)
                 {
@@ -243,6 +244,7 @@ namespace SYTAREX.UI.Misc
         public void Clear()
         {
             _items = new Dictionary<string, string>();
+            _popupListView.Items.Clear();
         }
     }
 
