@@ -185,7 +185,10 @@ namespace SYTAREX.UI.Misc
       base.OnMouseDown(e);
       _blnMouseDown = true;
       if (RegionClear().Contains(e.Location))
+      {
         _blnIsNull = true;
+        if (Changed != null) Changed(this);
+      }
       else
       {
         _ctlCalendar.SelectionStart = _dtValue;
