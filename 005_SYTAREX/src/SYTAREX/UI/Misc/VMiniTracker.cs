@@ -26,7 +26,7 @@ namespace SYTAREX.UI.Misc
 				IntPtr hdc = e.Graphics.GetHdc();
 
 				Win32.RECT rThumb = new Win32.RECT(Width / 2 - 2, _tracker.Bounds.Height / 2, 4, Height - _tracker.Bounds.Height);
-				UI.OS.Win32.DrawThemeBackground2(trackbarControl, hdc, 1, 1, ref rThumb);
+				UI.OS.Win32.DrawThemeBackground2(trackbarControl, hdc, 2, 1, ref rThumb);
 				rThumb = (Win32.RECT)_tracker.Bounds;
 
 				// The thumb state is offset by one, so a tracker State of 0 maps to theme state 1.
@@ -42,7 +42,7 @@ namespace SYTAREX.UI.Misc
 
 			// draw channel
 			ControlPaint.DrawBorder3D(e.Graphics,
-			                          _tracker.Bounds.Width / 2, Height / 2 - 2, Width - _tracker.Bounds.Width, 4,
+			                          Width / 2 - 2, _tracker.Bounds.Height / 2, 4, Height - _tracker.Bounds.Height,
 			                          Border3DStyle.SunkenOuter);
 			// draw thumb
 			ControlPaint.DrawButton(e.Graphics, _tracker.Bounds, ButtonState.Normal);
