@@ -268,6 +268,7 @@ namespace SYTAREX.UI.Misc
 				Brush shadeBrush = new System.Drawing.Drawing2D.LinearGradientBrush(r, Color.WhiteSmoke, Color.Gainsboro, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
 				// Otherwise, fill it with a shade and an outline.
 				g.FillRectangle(shadeBrush, r);
+				shadeBrush.Dispose();
 
 				if (TabPageIndex == 0)
 				{
@@ -297,6 +298,7 @@ namespace SYTAREX.UI.Misc
 					g.DrawImage(textImage, 6, dr.Top + (dr.Height / 2) - (textImage.Height / 2));
 					dr.X += textImage.Width + 3;
 					dr.Width -= (textImage.Width + 3 + 7);
+					textImage.Dispose();
 				}
 
 				sf.LineAlignment = StringAlignment.Center;
