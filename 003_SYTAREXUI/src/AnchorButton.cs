@@ -16,12 +16,11 @@ namespace SYTAREX.UI
         /// </summary>
         Bitmap _bmpBG = UI.Properties.Resources.AlignmentButton;
         bool _anchorLeft = true;
-        bool _anchorRight = true;
+        bool _anchorRight = false;
         bool _anchorTop = true;
-        bool _anchorBottom = true;
+        bool _anchorBottom = false;
         /// <summary>
-        /// Defaults to SingleAxis while all four edges start anchored; setting Mode again applies
-        /// the single-axis rule.
+        /// Defaults to SingleAxis, with the top and left edges anchored.
         /// </summary>
         AnchorButtonModes _Mode = AnchorButtonModes.SingleAxis;
         public enum AnchorCorners

@@ -20,9 +20,9 @@ namespace SYTAREX.UI.Plastic
         }
         private Bitmap _bmpBG = Resources.AlignmentButton;
         private bool _anchorLeft = true;
-        private bool _anchorRight = true;
+        private bool _anchorRight = false;
         private bool _anchorTop = true;
-        private bool _anchorBottom = true;
+        private bool _anchorBottom = false;
         private AnchorButtonModes _Mode = AnchorButtonModes.SingleAxis;
         private Point _ptMouse = Point.Empty;
         #endregion
