@@ -398,7 +398,8 @@ namespace SYTAREX.UI.Plastic
             else
             {
                 b = new LinearGradientBrush(r, Parent._colorBlockTop, Parent._colorBlockBottom, 90);
-                g.FillPath(b, path);            
+                g.FillPath(b, path);
+                b.Dispose();
             }
 
             // Clips to the rounded path so long titles and descriptions do not spill past the
@@ -414,7 +415,10 @@ namespace SYTAREX.UI.Plastic
             }
             using (Font fontBold = new Font(Parent.Font, FontStyle.Bold))
             {
-                g.DrawString(_Title, fontBold, new SolidBrush(Color.FromArgb(20, 20, 20)), rTest.X, rTest.Y);
+                using (SolidBrush brushTitle = new SolidBrush(Color.FromArgb(20, 20, 20)))
+                {
+                    g.DrawString(_Title, fontBold, brushTitle, rTest.X, rTest.Y);
+                }
                 SizeF sz = g.MeasureString(_Title, fontBold);
                 // The description is placed below the measured title height and wraps within the
                 // remaining width.
@@ -423,8 +427,11 @@ namespace SYTAREX.UI.Plastic
             }
             g.ResetClip();
 
-            Pen pen = new Pen(Parent._colorBlockBorder, 1);
-            g.DrawPath(pen, path);            
+            using (Pen pen = new Pen(Parent._colorBlockBorder, 1))
+            {
+                g.DrawPath(pen, path);
+            }
+            path.Dispose();
         }
     }
 }
