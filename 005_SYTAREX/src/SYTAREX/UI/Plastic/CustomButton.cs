@@ -35,6 +35,7 @@ namespace SYTAREX.UI.Plastic
 		bool _blnChecked;
 		bool _blnMouseDown, _blnMouseOver;
 		Bitmap _bmpCustomDraw = global::SYTAREX.UI.Properties.Resources.CustomButton;
+		bool _blnOwnsImage = true;
 
 		public CustomButton()
 		{
@@ -45,7 +46,7 @@ namespace SYTAREX.UI.Plastic
 		protected override void Dispose(bool disposing)
 		{
 			base.Dispose(disposing);
-			if(disposing && _bmpCustomDraw!=null)
+			if(disposing && _bmpCustomDraw!=null && _blnOwnsImage)
 				_bmpCustomDraw.Dispose();
 		}
 
@@ -68,7 +69,10 @@ namespace SYTAREX.UI.Plastic
 		/// </summary>
 		private void AutoSizeToolbutton()
 		{
-			this.MaximumSize = new System.Drawing.Size(this._bmpCustomDraw.Width, this._bmpCustomDraw.Height / 5);
+			Bitmap bmpStrip = this._bmpCustomDraw ?? global::SYTAREX.UI.Properties.Resources.CustomButton;
+			this.MaximumSize = new System.Drawing.Size(bmpStrip.Width, bmpStrip.Height / 5);
+			if (bmpStrip != this._bmpCustomDraw)
+				bmpStrip.Dispose();
 			this.MinimumSize = this.MaximumSize;
 			this.Size = this.MaximumSize;
 		}
@@ -80,6 +84,7 @@ namespace SYTAREX.UI.Plastic
 			set
 			{
 				this._bmpCustomDraw = value;
+				this._blnOwnsImage = false;
 				this.AutoSizeToolbutton();
 				Invalidate();
 			}
@@ -135,6 +140,8 @@ namespace SYTAREX.UI.Plastic
 				istate = ImageStateEnum.Checked;
 
 			dc.DrawImage(bmpButtonImage, new Rectangle(0, 0, bmpButtonImage.Width, iStateHeight), new Rectangle(0, (int)istate * iStateHeight, bmpButtonImage.Width, iStateHeight), GraphicsUnit.Pixel);
+			if (bmpButtonImage != this._bmpCustomDraw)
+				bmpButtonImage.Dispose();
 		}
 
 		protected override void OnMouseEnter(EventArgs e)
