@@ -60,13 +60,6 @@ namespace SYTAREX.UI.Plastic
             InitializeComponent();
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            base.Dispose(disposing);
-            if (disposing && _ButtonGlyph != null)
-                _ButtonGlyph.Dispose();
-        }
-
         private void InitializeComponent()
         {
             this.SuspendLayout();
@@ -100,6 +93,8 @@ namespace SYTAREX.UI.Plastic
             set
             {
                 this._strCaption = value;
+                if (AutoSize)
+                    this.AutoSizeButton();
                 Invalidate();
             }
         }
@@ -152,7 +147,7 @@ namespace SYTAREX.UI.Plastic
         public bool ShowBackground
         {
             get { return this._blnShowBackground; }
-            set { this._blnShowBackground = value; }
+            set { this._blnShowBackground = value; Invalidate(); }
         }
 
         public int CaptionPadding
@@ -168,12 +163,15 @@ namespace SYTAREX.UI.Plastic
 
             if (this._HilightStyle == DescriptionButtonHilightStyle.HilightBlue)
             {
+                bmpButtonBG.Dispose();
                 bmpButtonBG = SYTAREX.UI.Properties.Resources.DButtonBlueBG;
             }
             else if (this._HilightStyle == DescriptionButtonHilightStyle.HilightGrey)
             {
+                bmpButtonBG.Dispose();
                 bmpButtonBG = SYTAREX.UI.Properties.Resources.DButtonGreyBG;
             }
+            bmpButtonBG.Dispose();
 
             // Despite its name, iCurY holds the text X in Right mode and the text Y in Bottom
             // mode; it starts at CaptionPadding.
@@ -317,8 +315,8 @@ namespace SYTAREX.UI.Plastic
 
             if (_strCaption.Length > 0)
             {
-                Font CaptionFont = new Font(Font.Name, Font.Size, FontStyle.Bold);
-                intDescTop = (int)(dc.MeasureString(_strCaption, CaptionFont).Height + 6);
+                using (Font CaptionFont = new Font(Font.Name, Font.Size, FontStyle.Bold))
+                    intDescTop = (int)(dc.MeasureString(_strCaption, CaptionFont).Height + 6);
             }
 
             return intDescTop;
@@ -375,7 +373,7 @@ namespace SYTAREX.UI.Plastic
                 using (StringFormat f = new StringFormat())
                 {
                     f.Trimming = StringTrimming.Word;
-                    int x = 4;
+                    int x = this.intGlyphOffset;
                     if (_ButtonGlyph != null)
                         x += _ButtonGlyph.Width + 12;
                     // Uses the same left offset and 8 px right margin as OnPaint, so the measured
