@@ -87,9 +87,11 @@ namespace SYTAREX.UI.Plastic
                 // right-anchored buttons keep their positions.
                 if (  (control is ToolButton)==true && (control.Anchor & AnchorStyles.Right)!=AnchorStyles.Right) {
                     tool = (ToolButton)control;
-                    // The key is the current Left, so two buttons that share the same Left make
-                    // SortedList.Add throw an ArgumentException.
-                    items.Add(tool.Left,tool);
+                    // The key is the current Left; a button that shares its Left with one already
+                    // added is keyed just after it, so every button is still laid out.
+                    int left = tool.Left;
+                    while (items.ContainsKey(left)) left++;
+                    items.Add(left,tool);
                 }
             }
             // SortedList yields the values in ascending Left order, so buttons keep their visual
@@ -121,7 +123,7 @@ namespace SYTAREX.UI.Plastic
                 Graphics g = e.Graphics;
                 if (_blnLookPlastic)
                 {
-                    Bitmap background = SYTAREX.UI.Properties.Resources.PlasticDockBG;
+                    using (Bitmap background = SYTAREX.UI.Properties.Resources.PlasticDockBG)
                     // The source is a single pixel column 88 pixels high, and it is stretched over
                     // the whole client area to give the plastic background.
                     g.DrawImage(background, new Rectangle(0,0,Width,Height), new Rectangle(0, 0, 1, 88), GraphicsUnit.Pixel);
@@ -135,8 +137,8 @@ namespace SYTAREX.UI.Plastic
                     Rectangle rect = new Rectangle(0,0,this.Width,this.Height);
                     // The brush is a vertical gradient, so ColorFrom is at the top edge and
                     // ColorTo is at the bottom edge.
-                    Brush brushgradient = new System.Drawing.Drawing2D.LinearGradientBrush(rect, _colorFrom, _colorTo, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
-                    e.Graphics.FillRectangle(brushgradient, rect);
+                    using (Brush brushgradient = new System.Drawing.Drawing2D.LinearGradientBrush(rect, _colorFrom, _colorTo, System.Drawing.Drawing2D.LinearGradientMode.Vertical))
+                        e.Graphics.FillRectangle(brushgradient, rect);
                     // The separator is drawn only while the dock is docked to the top, where it
                     // divides the toolbar from the content below it.
                     if (this.Dock==DockStyle.Top && _blnShowSeperator) {
@@ -147,6 +149,7 @@ namespace SYTAREX.UI.Plastic
             catch 
             {
             }
+            base.OnPaint(e);
         }
         #endregion
         //----------------------------------------------------------
