@@ -57,6 +57,7 @@ namespace SYTAREX.UI.Plastic.Gallery
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _dropDown != null) _dropDown.Dispose();
             base.Dispose(disposing);
         }
         #endregion
@@ -113,6 +114,7 @@ namespace SYTAREX.UI.Plastic.Gallery
         #region Methods
         private void ShowDropDown()
         {
+            BeforeDropDown();
             Screen screen = sytarexScreen.GetControlScreen(this);
             // The list is capped at the height of the screen that holds the combo, so the
             // drop-down cannot grow taller than that screen.
@@ -162,7 +164,7 @@ namespace SYTAREX.UI.Plastic.Gallery
             // taken from x = 21, and a 2 pixel middle slice stretched over the rest of the width.
             e.Graphics.DrawImage(Properties.Resources.ComboButtonBackground, 0, 0, new Rectangle(0, offset_y, 3, 21), GraphicsUnit.Pixel);
             e.Graphics.DrawImage(Properties.Resources.ComboButtonBackground, Width - 15, 0, new Rectangle(21, offset_y, 15, 21), GraphicsUnit.Pixel);
-            e.Graphics.DrawImage(Properties.Resources.ComboButtonBackground, new Rectangle(3, 0, Width - 16, 21),new Rectangle(6, offset_y, 2, 21), GraphicsUnit.Pixel);
+            e.Graphics.DrawImage(Properties.Resources.ComboButtonBackground, new Rectangle(3, 0, Width - 18, 21),new Rectangle(6, offset_y, 2, 21), GraphicsUnit.Pixel);
             Rectangle rect = ClientRectangle;
             // Shrinking the rectangle by 2 pixels on each side and 4 pixels top and bottom keeps
             // the caption clear of the border.
@@ -208,6 +210,7 @@ namespace SYTAREX.UI.Plastic.Gallery
         /// </summary>
         protected override void OnClick(EventArgs e)
         {
+            if (ReadOnly) return;
             ShowDropDown();
         }
         #endregion
