@@ -125,7 +125,7 @@ namespace SYTAREX.UI.Plastic.Gallery
                     {
                         // The description wraps in the width left beside the image, so it is
                         // measured against that narrower width.
-                        descriptionSize = g.MeasureString(_strDesciption, drawFont, Client.Width - _sizeImagePad.Width - _imgImage.Width);
+                        descriptionSize = g.MeasureString(_strDesciption, drawFont, Client.Width - _sizeImagePad.Width * 2 - _imgImage.Width - 4);
                     }
                     else
                     {
@@ -133,6 +133,8 @@ namespace SYTAREX.UI.Plastic.Gallery
                     }
                     // The 6 pixels leave room around the two lines of text.
                     HeightCaption = (int)(captionSize.Height + descriptionSize.Height)+6;
+                    g.Dispose();
+                    dummy.Dispose();
                 }
             }
 
@@ -206,7 +208,8 @@ namespace SYTAREX.UI.Plastic.Gallery
             // With Color.Empty no separator is drawn; that is the list's default.
             if (SeperatorColor != Color.Empty)
             {
-                graphics.DrawLine(new Pen(SeperatorColor), rect.X, rect.Bottom - 1, rect.Right, rect.Bottom - 1);
+                using (Pen pen = new Pen(SeperatorColor))
+                    graphics.DrawLine(pen, rect.X, rect.Bottom - 1, rect.Right, rect.Bottom - 1);
             }
         }
         public void Dispose()
