@@ -190,6 +190,7 @@ namespace SYTAREX.UI.Plastic.Gallery
                 {
                     // The scroll bar stays visible but disabled when everything fits.
                     scrollBar.Enabled = false;
+                    scrollBar.Value = 0;
                 }
             }
             else
@@ -253,9 +254,10 @@ namespace SYTAREX.UI.Plastic.Gallery
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            // The item rectangle is still in list coordinates here; the loop below subtracts the
-            // scroll offset.
-            if (_itemSelected != null && _itemSelected.Client.Contains(e.Location)) return;
+            base.OnMouseMove(e);
+            // The item rectangle is in list coordinates, so the scroll offset is added to the
+            // mouse position here.
+            if (_itemSelected != null && _itemSelected.Client.Contains(e.X, e.Y + scrollBar.Value)) return;
             Rectangle rect = new Rectangle(0, 0, this.Width, 32);
             foreach (GalleryItem item in _colItems)
             {
