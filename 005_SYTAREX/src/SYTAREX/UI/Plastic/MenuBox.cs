@@ -33,6 +33,15 @@ namespace SYTAREX.UI.Plastic
 
 		private System.ComponentModel.IContainer components;
 
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
 
 		#region Component Designer generated code
 		/// <summary> 
