@@ -141,7 +141,8 @@ namespace SYTAREX.UI.Plastic
             int intX = 0;
             foreach (RecordStatusBarItem itm in Items.Values)
             {
-                SizeF s = e.Graphics.MeasureString(itm._Text, this.Font);
+                SizeF s;
+                using (Font fnt = new Font(this.Font, (Enabled == false || itm == _itemSelected) ? FontStyle.Bold : FontStyle.Regular)) s = e.Graphics.MeasureString(itm._Text, fnt);
                 int intItemWidth = 8 + (int)(s.Width);
                 if (itm._Image != null)
                 {
@@ -187,17 +188,17 @@ namespace SYTAREX.UI.Plastic
                 if (Enabled == false)
                 {
                     // Disabled text is bold grey; enabled text is bold only for the selected item.
-                    e.Graphics.DrawString(itm._Text, new Font(this.Font, FontStyle.Bold), Brushes.DarkGray, TextRect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
+                    using (Font fnt = new Font(this.Font, FontStyle.Bold)) e.Graphics.DrawString(itm._Text, fnt, Brushes.DarkGray, TextRect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
                 }
                 else
                 {
                     if (itm == _itemSelected)
                     {
-                        e.Graphics.DrawString(itm._Text, new Font(this.Font, FontStyle.Bold), Brushes.Black, TextRect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
+                        using (Font fnt = new Font(this.Font, FontStyle.Bold)) e.Graphics.DrawString(itm._Text, fnt, Brushes.Black, TextRect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
                     }
                     else
                     {
-                        e.Graphics.DrawString(itm._Text, new Font(this.Font, FontStyle.Regular), Brushes.Black, TextRect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
+                        using (Font fnt = new Font(this.Font, FontStyle.Regular)) e.Graphics.DrawString(itm._Text, fnt, Brushes.Black, TextRect, GraphicsHelper.FormatFromContentAlignment(ContentAlignment.MiddleLeft));
                     }
                 }
                 intX = itm.Region.Right + 4;
