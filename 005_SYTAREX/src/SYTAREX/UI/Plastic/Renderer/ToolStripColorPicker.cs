@@ -23,6 +23,7 @@ namespace SYTAREX.UI.Plastic.Renderer
         private bool _blnShowNone = false;
         private StyleColor.ColorPreviewStyles _PreviewStyle = StyleColor.ColorPreviewStyles.OuterBox;
         private bool _blnShowAlpha = false;
+        private Bitmap _bmpImage;
         #endregion
         #region Constructors
         public ToolStripColorPicker()
@@ -50,6 +51,10 @@ namespace SYTAREX.UI.Plastic.Renderer
                 _popup.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing && _bmpImage != null)
+            {
+                _bmpImage.Dispose();
+            }
         }
         #endregion
         #region Properties
@@ -76,7 +81,7 @@ namespace SYTAREX.UI.Plastic.Renderer
             set
             {
                 _blnShowAlpha = value;
-                this.Invalidate();
+                ConstructImage();
             }
         }
         public StyleColor.ColorPreviewStyles PreviewStyle
@@ -111,6 +116,7 @@ namespace SYTAREX.UI.Plastic.Renderer
             set
             {
                 _bmpGlyph = value;
+                ConstructImage();
                 this.Invalidate();
             }
         }
@@ -166,8 +172,9 @@ namespace SYTAREX.UI.Plastic.Renderer
             base.OnDropDownShow(e);
         }
         /// <summary>
-        /// The image is 16 wide without a glyph and 32 with one; the swatch starts at x 13 and is
-        /// inset 3 top and bottom, so with a 32 by 16 image it is about 17 by 10.
+        /// The image is 16 wide without a glyph and 32 with one; the swatch starts at x 13 (at 0
+        /// without a glyph) and is inset 3 top and bottom, so with a 32 by 16 image it is about
+        /// 17 by 10.
         /// </summary>
         private void ConstructImage()
         {
@@ -183,14 +190,15 @@ namespace SYTAREX.UI.Plastic.Renderer
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 Rectangle r = GraphicsExtenders.GetRectBounds(bmp);
-                Rectangle r2 = new Rectangle(r.X + 13, r.Y + 3, r.Width - 15, r.Height - 6);
+                int glyphWidth = _bmpGlyph == null ? 0 : 13;
+                Rectangle r2 = new Rectangle(r.X + glyphWidth, r.Y + 3, r.Width - glyphWidth - 2, r.Height - 6);
                 if (this.Enabled == false)
                 {
-                    ControlPaint.DrawImageDisabled(g, Properties.Resources.SMStyleColor, 0, 3, Color.Gray);
+                    if (_bmpGlyph != null) ControlPaint.DrawImageDisabled(g, _bmpGlyph, 0, 3, Color.Gray);
                 }
                 else
                 {
-                    g.DrawImage(Properties.Resources.SMStyleColor, 0, 3);
+                    if (_bmpGlyph != null) g.DrawImage(_bmpGlyph, 0, 3);
                     // An empty colour is drawn as a crossed box to mean no colour.
                     if (_Color == Color.Empty)
                     {
@@ -212,7 +220,10 @@ namespace SYTAREX.UI.Plastic.Renderer
                                     g.FillRectangle(brsTrans, r2);
                                     Rectangle rolor = r2;
                                     rolor.Width = rolor.Width / 2;
-                                    g.FillRectangle(new SolidBrush(_Color), r2);
+                                    using (SolidBrush brsColor = new SolidBrush(_Color))
+                                    {
+                                        g.FillRectangle(brsColor, r2);
+                                    }
                                     g.FillRectangle(brsColorTop, rolor);
                                 }
                             }
@@ -225,7 +236,13 @@ namespace SYTAREX.UI.Plastic.Renderer
                     g.DrawRectangle(Pens.SlateGray, r2);
                 }
             }
+            Bitmap oldImage = _bmpImage;
+            _bmpImage = bmp;
             this.Image = bmp;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
         }
         /// <summary>
         /// Restores the remembered colour, discarding any preview that was not committed, then
