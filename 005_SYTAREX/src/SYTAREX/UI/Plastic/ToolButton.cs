@@ -108,7 +108,7 @@ namespace SYTAREX.UI.Plastic {
 
         public void Leave() {
             // Passes null as the event args to clear the hover look from outside.
-            base.OnMouseLeave(null);
+            this.OnMouseLeave(null);
         }
 
         protected override void OnClick(EventArgs e) {
@@ -238,9 +238,9 @@ namespace SYTAREX.UI.Plastic {
                 x = num4;
                 left += num4;
             } else if (this._TextAlignment == TextAlignments.Right) {
-                // Right alignment positions the caption flush right and ignores the glyph; the
-                // glyph is then still drawn from the left at x.
-                left = (int)(this.Width - ef.Width);
+                // Right alignment positions the caption flush right; the glyph is still drawn
+                // from the left at x.
+                left = (int)(this.Width - ef.Width) - ((this._bmpButtonGlyph != null) ? (num3 + 3) : 0);
             }
             if (this._bmpButtonGlyph != null) {
                 if (this.Enabled) {
@@ -261,6 +261,7 @@ namespace SYTAREX.UI.Plastic {
             if (this._blnShowArrow) {
                 System.Drawing.Bitmap image = Resources.PlasticToolButtonDropArrow;
                 dc.DrawImage(image, this.ArrowX, 9);
+                image.Dispose();
                 if (this._DropArrowBehaviour == ToolButtonDropStyle.OnArrow) {
                     dc.DrawLine(Pens.LightGray, (int)(this.ArrowX - 4), 2, (int)(this.ArrowX - 4), (int)(base.Height - 3));
                 }
@@ -461,14 +462,17 @@ namespace SYTAREX.UI.Plastic {
                 return this._DropDownMenu;
             }
             set {
+                if (this._DropDownMenu != null) {
+                    this._DropDownMenu.Closed -= new ToolStripDropDownClosedEventHandler(this.DropDownClosed);
+                }
                 this._DropDownMenu = value;
                 this.ShowArrow = this._DropDownMenu != null;
                 this._blnPopupVisible = false;
                 if (this._DropDownMenu != null) {
-                    // Closed is subscribed on every assignment, so reassigning the same menu adds
-                    // the handler again.
+                    // Closed is subscribed on every assignment; any previous menu is unsubscribed
+                    // first.
                     this._DropDownMenu.Closed += new ToolStripDropDownClosedEventHandler(this.DropDownClosed);
-                } else {
+                } else if (this._DropDownControl == null) {
                     this._Popup = null;
                 }
                 this.Invalidate();
