@@ -41,8 +41,8 @@ namespace SYTAREX.UI.Plastic
         public event EventHandler OptionsClicked;
         public event EventHandler CaptionChanged;
         /// <summary>
-        /// Hides the UserControl Load event; it is raised only from the constructor, before any
-        /// handler can be attached, so subscribers never receive it.
+        /// Hides the UserControl Load event; it is raised from the constructor, before any
+        /// handler can be attached, and again when the control loads.
         /// </summary>
         public new event EventHandler Load;
         private bool _blnTextShadow;
@@ -84,6 +84,12 @@ namespace SYTAREX.UI.Plastic
         private void InitializeComponent()
         {
             this.Font = new Font("Tahoma", 8, FontStyle.Bold);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (Load != null) Load(this, e);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -142,10 +148,13 @@ namespace SYTAREX.UI.Plastic
                         // The shadow is the same text drawn first in white, offset by one pixel
                         // right and down, so the dark text lands on top of it.
                         RectangleF shadow = new RectangleF(rect.X + 1, rect.Y + 1, rect.Width, rect.Height);
-                        e.Graphics.DrawString(_strText, this.Font, new SolidBrush(Color.White), shadow, stringFormat);
+                        e.Graphics.DrawString(_strText, this.Font, Brushes.White, shadow, stringFormat);
                     }
 
-                    e.Graphics.DrawString(_strText, this.Font, new SolidBrush(Color.FromArgb(64, 64, 64)), rect, stringFormat);
+                    using (SolidBrush brushText = new SolidBrush(Color.FromArgb(64, 64, 64)))
+                    {
+                        e.Graphics.DrawString(_strText, this.Font, brushText, rect, stringFormat);
+                    }
                 }
 
                 // Draw Button
@@ -162,17 +171,30 @@ namespace SYTAREX.UI.Plastic
             {
                 // Outline
                 e.Graphics.DrawLine(System.Drawing.Pens.White, 0, 0, 0, this.Height);
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(182, 186, 191)), 0, 0, this.Width, 0);
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(139, 144, 151)), 0, this.Height - 1, this.Width, this.Height - 1);
+                using (Pen penTop = new Pen(Color.FromArgb(182, 186, 191)))
+                {
+                    e.Graphics.DrawLine(penTop, 0, 0, this.Width, 0);
+                }
+                using (Pen penBottom = new Pen(Color.FromArgb(139, 144, 151)))
+                {
+                    e.Graphics.DrawLine(penBottom, 0, this.Height - 1, this.Width, this.Height - 1);
+                }
                 using (System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(this.ClientRectangle, Color.FromArgb(182, 186, 191), Color.FromArgb(139, 144, 151), 90))
                 {
-                    e.Graphics.DrawLine(new Pen(brush), this.Width - 1, 0, this.Width - 1, this.Height);
+                    using (Pen penRight = new Pen(brush))
+                    {
+                        e.Graphics.DrawLine(penRight, this.Width - 1, 0, this.Width - 1, this.Height);
+                    }
                 }
             }
             else
             {
                 // path is non-null here because every style except Office2010 built it above.
-                e.Graphics.DrawPath(new Pen(_ColorBorder), path); 
+                using (Pen penBorder = new Pen(_ColorBorder))
+                {
+                    e.Graphics.DrawPath(penBorder, path);
+                }
+                path.Dispose();
             }
         }
 
@@ -224,6 +246,13 @@ namespace SYTAREX.UI.Plastic
             UpdateOptionButtonState(0);
         }
 
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            // Resets the hover or pressed look when the mouse leaves the group.
+            UpdateOptionButtonState(0);
+        }
+
         /// <summary>
         /// base.OnMouseDown is not called, so MouseDown handlers attached to this control are not
         /// raised.
@@ -257,7 +286,8 @@ namespace SYTAREX.UI.Plastic
 
             // The click counts only if the left button is released over the button, so a press
             // dragged off the button does nothing.
-            if (RectOptionButton().Contains(e.Location) && 
+            if (_blnShowCaption && _blnShowOptionButton &&
+                RectOptionButton().Contains(e.Location) && 
                 e.Button == MouseButtons.Left && 
                 OptionsClicked != null)
             {
