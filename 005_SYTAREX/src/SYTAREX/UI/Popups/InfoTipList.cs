@@ -24,11 +24,12 @@ namespace SYTAREX.UI.Popups {
         private const int VALUE_WIDTH = 0x46;
 
         private List<InfoTipItem> items = new List<InfoTipItem>();
+        private Font _font;
 
         public InfoTipList()
         {
             this.SetStyle(ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
-            this.Font = new Font("Tahoma", 10f, FontStyle.Bold);
+            this.Font = this._font = new Font("Tahoma", 10f, FontStyle.Bold);
         }
 
         public void AddItem(string Caption, float Value, UnitModes Units, UnitsSystems System = UnitsSystems.Metric, Bitmap Image = null)
@@ -162,6 +163,16 @@ namespace SYTAREX.UI.Popups {
             }
             graphics.DrawImage(this.bmpCopy, rect.X + 2, rect.Y + 2);
             graphics.DrawRectangle(Pens.Black, 0, 0, base.Width - 1, base.Height - 1);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            if (disposing && (this._font != null))
+            {
+                this._font.Dispose();
+                this._font = null;
+            }
         }
 
         private Rectangle RectCopyButton() =>
