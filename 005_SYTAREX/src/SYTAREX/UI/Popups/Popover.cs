@@ -61,6 +61,12 @@ namespace SYTAREX.UI.Popups
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                ClosePopover();
+                _timer.Stop();
+                _timer.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -172,6 +178,7 @@ namespace SYTAREX.UI.Popups
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
+            ClosePopover();
             ShowPopup();
         }
         
@@ -183,6 +190,8 @@ namespace SYTAREX.UI.Popups
             IsPopupVisible = false;
             if (BeforePopoverClose != null) BeforePopoverClose(this);
             _dropDown.Close();
+            _dropDown.Items.Remove(_host);
+            _dropDown.Dispose();
             _content._Parent = null;
             _dropDown = null;
             OnAfterPopoverClosed();
