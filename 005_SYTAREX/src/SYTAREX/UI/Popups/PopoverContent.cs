@@ -55,9 +55,10 @@ namespace SYTAREX.UI.Popups
         //Additional bounds checking for mouse leave outside of dropdown because Popovers can have "holes".
         protected override void OnMouseLeave(EventArgs e)
         {
-            // Skipped when not hosted or while bounds checking is suspended.
+            // Bounds check skipped when not hosted or while bounds checking is suspended.
             if (this._Parent == null || !this._Parent.DoBoundsCheck)
             {
+                base.OnMouseLeave(e);
                 return;
             }
             // The mouse counts as gone only outside the drop-down inset by one pixel, so leaving
