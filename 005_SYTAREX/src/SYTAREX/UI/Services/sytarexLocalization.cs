@@ -54,8 +54,11 @@ namespace SYTAREX.UI.Services
         {
             // File.OpenText reads the file as UTF-8 text, and the whole content is handed to the
             // XML loader.
-            System.IO.StreamReader stream = System.IO.File.OpenText(LocaleFile);
-            string theText = stream.ReadToEnd();
+            string theText;
+            using (System.IO.StreamReader stream = System.IO.File.OpenText(LocaleFile))
+            {
+                theText = stream.ReadToEnd();
+            }
 
             LoadLocaleXML(theText, LocaleID);
         }
@@ -67,9 +70,9 @@ namespace SYTAREX.UI.Services
             doc.XmlResolver = null;
             doc.LoadXml(LocaleXML);
 
-            // The root is taken as the document's first child. Its Default attribute names the
+            // The root is taken as the document element. Its Default attribute names the
             // fallback locale.
-            System.Xml.XmlElement theRoot = (System.Xml.XmlElement)doc.FirstChild;
+            System.Xml.XmlElement theRoot = doc.DocumentElement;
             string DefaultLocale = theRoot.GetAttribute("Default");
 
             //--- Load the default first
@@ -126,7 +129,7 @@ namespace SYTAREX.UI.Services
         {
             List<string> availableLocales = new List<string>();
 
-            System.Xml.XmlElement theRoot = (System.Xml.XmlElement)doc.FirstChild;
+            System.Xml.XmlElement theRoot = doc.DocumentElement;
             System.Xml.XmlNodeList locales = theRoot.SelectNodes("//Locale");
 
             foreach (XmlNode entityNode in locales)
@@ -694,10 +697,10 @@ namespace SYTAREX.UI.Services
             {
                 Control theControl = pair.Key;
                 ObjectFieldInfo theName = pair.Value;
-                // A null value skips the control, so it keeps what it showed before. After
-                // switching objects, it can still show the previous object's value.
+                // A null value is passed on too, so the control is cleared rather than keeping
+                // the previous object's value.
                 object theValue = Munger.GetValue(_DataObject, theName.DataFieldName);
-                if (theValue != null) ControlSetValue(theControl, theValue);
+                ControlSetValue(theControl, theValue);
             }
 
         }
@@ -850,7 +853,7 @@ namespace SYTAREX.UI.Services
                         {
                             // Fallback for every other control, its Text set to the value's string
                             // form.
-                            theControl.Text = Value.ToString();
+                            theControl.Text = Convert.ToString(Value);
                         }
                         catch
                         {
