@@ -63,6 +63,8 @@ namespace SYTAREX.UI.StateMachine
       set
       {
         _xmlDoc = new XmlDocument();
+        nodeRoot = null;
+        nodeState = null;
         // A fresh, empty document is created before the check, so a null or empty value clears any
         // earlier definition.
         if(string.IsNullOrEmpty(value))
@@ -172,6 +174,7 @@ namespace SYTAREX.UI.StateMachine
       // Throws if the document has no StateMachine root element, since nodeRoot is then null.
       _strDefaultState = nodeRoot.GetAttribute("DefaultState");
 
+      ValidateState();
       BuildToolbar();
     }
     protected void SetState(string NewState)
@@ -263,8 +266,12 @@ namespace SYTAREX.UI.StateMachine
       {
         if(_toolbar.Items[n].Tag == this || _toolbar.Items[n].Tag is XmlElement)
         {
-          DetachTip(_toolbar.Items[n]);
+          ToolStripItem oldItem = _toolbar.Items[n];
+          DetachTip(oldItem);
           _toolbar.Items.RemoveAt(n);
+          if(!(oldItem is ToolStripSeparator))
+            oldItem.Font.Dispose();
+          oldItem.Dispose();
         }
       }
 
