@@ -252,8 +252,8 @@ namespace SYTAREX.UI.StateMachine
             // Nothing is loaded into the panels yet, so there is nothing to write back.
             if (_nodeCurrent == null)
                 return true;
-            if (NodeIsState(_nodeCurrent))
-                StateSave();
+            if (NodeIsState(_nodeCurrent) && !StateSave())
+                return false;
             if (NodeIsTransition(_nodeCurrent))
                 TransitionSave();
             return true;
@@ -371,6 +371,8 @@ namespace SYTAREX.UI.StateMachine
         private StateItem CurrentState()
         {
             TreeNode nodeState = _nodeCurrent;
+            if (nodeState == null)
+                return null;
             while (!NodeIsState(nodeState))
                 nodeState = _nodeCurrent.Parent;
             return (StateItem)nodeState.Tag;
@@ -378,11 +380,17 @@ namespace SYTAREX.UI.StateMachine
 
         private void cmdDelete_Click(object sender, EventArgs e)
         {
+            if (_nodeCurrent == null) return;
             StateItem objState = CurrentState();
             if (NodeIsTransition(_nodeCurrent))
             {
                 StateTransition objTransition = (StateTransition)_nodeCurrent.Tag;
-                objState.Transitions.Remove(objTransition.Verb);
+                foreach (string strKey in objState.Transitions.Keys)
+                    if (objState.Transitions[strKey] == objTransition)
+                    {
+                        objState.Transitions.Remove(strKey);
+                        break;
+                    }
                 ServiceLoad();
                 return;
             }
