@@ -43,6 +43,7 @@ namespace SYTAREX.UI.StateMachine
             set
             {
                 States.Clear();
+                InitialState = null;
                 // A document without a StateMachine root leaves States empty rather than throwing.
                 XmlElement n = (XmlElement)value.SelectSingleNode("StateMachine");
                 if (n == null) return;
@@ -55,8 +56,8 @@ namespace SYTAREX.UI.StateMachine
                     // the XML.
                     States.Add(i.Name, i);
                 }
-                // A missing or unknown InitialState attribute leaves InitialState at its previous
-                // value instead of failing the load.
+                // A missing or unknown InitialState attribute leaves InitialState null instead of
+                // failing the load.
                 try
                 {
                     InitialState = States[n.GetAttribute("InitialState")];
