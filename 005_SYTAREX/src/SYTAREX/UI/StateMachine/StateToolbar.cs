@@ -147,7 +147,15 @@ namespace SYTAREX.UI.StateMachine
         {
             // Rebuilds every item from scratch, so any items added from outside are lost on each
             // state change.
+            ToolStripItem[] oldItems = new ToolStripItem[this.Items.Count];
+            this.Items.CopyTo(oldItems, 0);
+            Font oldFont = (lblCurrent != null) ? lblCurrent.Font : null;
             this.Items.Clear();
+            foreach (ToolStripItem oldItem in oldItems)
+                if (oldItem == lblCurrent || oldItem.Tag == this || oldItem.Tag is XmlElement)
+                    oldItem.Dispose();
+            if (oldFont != null && oldFont != this.Font)
+                oldFont.Dispose();
 
             // Add State Label
             lblCurrent = new ToolStripLabel(_strCurrentState,Resources.StateGroup);
@@ -160,6 +168,7 @@ namespace SYTAREX.UI.StateMachine
          
             //Add Seperator
              ToolStripLabel s = new ToolStripLabel(Resources.StateSeperator);
+            s.Tag = this;
             this.Items.Add(s);
 
             //Add transitions
@@ -324,10 +333,13 @@ namespace SYTAREX.UI.StateMachine
 
         public void Load(string FileName)
         {
-            // Unlike the XML setter, this does not run ValidateState before building the toolbar.
+            // Like the XML setter, this runs ValidateState before building the toolbar.
             _xmlDoc = new XmlDocument();
             _xmlDoc.Load(FileName);
             InitXML();
+            ValidateState();
+            BuildToolbar();
+            this.Invalidate();
         }
 
 
