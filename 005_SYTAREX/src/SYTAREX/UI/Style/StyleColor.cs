@@ -197,7 +197,8 @@ namespace SYTAREX.UI.Style
                                     // The whole swatch shows the colour with its transparency over
                                     // the checker pattern, and the left half is then overdrawn
                                     // fully opaque for comparison.
-                                    graph.FillRectangle(new SolidBrush(_Color), rect);
+                                    using (SolidBrush alphaBrush = new SolidBrush(_Color))
+                                        graph.FillRectangle(alphaBrush, rect);
                                     graph.FillRectangle(solidBrush, rectColor);
                                 }
                             }
