@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.Linq;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -157,7 +158,7 @@ namespace SYTAREX.UI.WebUpdate
             sb.AppendLine("<body style=\"border: 1px solid #808080;\" \"borderStyle:'solid';\" \"borderWidth:0;\" bgcolor=\"#FFFFFF\">");
 
 
-            foreach (XmlElement version in doc.FirstChild)
+            foreach (XmlElement version in doc.FirstChild.Cast<XmlNode>().OfType<XmlElement>())
             {
                 //Only process if the version is valid
                 if (Utility.VersionNumber(version.GetAttribute("Version"), VersionCompare) > Utility.VersionNumber(this.ProductVersion, VersionCompare))
@@ -175,7 +176,8 @@ namespace SYTAREX.UI.WebUpdate
                 }
             }
 
-            sb.Append("<html>");
+            sb.AppendLine("</body>");
+            sb.Append("</html>");
 
             return sb.ToString();
         }
