@@ -82,10 +82,10 @@ namespace XMLocalize
 
 			if (Locales != null)
 			{
-				foreach (LocaleInfo objLocInfo in Locales)
+				foreach (string strLocale in colLocales)
 				{
-					if (objLocInfo.Name != "English")
-						AddStringBox(objLocInfo.Name);
+					if (strLocale != "English")
+						AddStringBox(strLocale);
 				}
 			}
 
