@@ -184,7 +184,7 @@ namespace XMLocalize.Tests
         public void ImportUpdate_TakesNewTranslation()
         {
             main.LoadXMLoc(Write("two.xml", TwoLocales));
-            string update = Write("update.xml", TwoLocales.Replace("\"Ouvrir\" />", "\"Ouvrir\" />\n      <String ID=\"1002\" Value=\"Enregistrer\" />"));
+            string update = Write("update.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" + TwoLocales.Replace("\"Ouvrir\" />", "\"Ouvrir\" />\n      <String ID=\"1002\" Value=\"Enregistrer\" />"));
             Get<OpenFileDialog>(main, "dlgFileOpen").FileName = update;
 
             WithDialogs(() => Call(main, "cmdFileImportUpdate_Click"), Accept, f => { Click(f, "cmdUpdateAll"); Click(f, "cmdClose"); });

@@ -46,7 +46,7 @@ namespace XMLocalize
 		private void Import()
 		{
 			lstStrings.Items.Clear();
-			XmlElement root = (XmlElement)doc.FirstChild;
+			XmlElement root = doc.DocumentElement;
 			//first level is Locale
 			foreach (XmlElement ele in root.ChildNodes)
 			{

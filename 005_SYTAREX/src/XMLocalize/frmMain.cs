@@ -547,7 +547,7 @@ namespace XMLocalize
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.Load(FileName);
                 // Get the XML root
-                XmlNode xnodeRoot = xmlDoc.FirstChild;
+                XmlNode xnodeRoot = xmlDoc.DocumentElement;
                 // The root's Default attribute names the locale whose element shapes the tree.
                 this.mstrDefaultLocale = XMLExtensions.GetAttribute(xnodeRoot, "Default");
                 //Load the locales
