@@ -145,8 +145,10 @@ namespace XMLocalize
 			// An empty font name skips this step, so the dialog keeps whatever font it showed
 			// last.
 			if (sub.Text.Length > 0) {
+				Font oldFont = dlgFont.Font;
 				Font testFont = new Font(sub.Text, 9);
 				dlgFont.Font = testFont;
+				if (oldFont != Control.DefaultFont) oldFont.Dispose();
 			}
 			if (dlgFont.ShowDialog() == DialogResult.OK) {
 				sub.Text = dlgFont.Font.Name;
