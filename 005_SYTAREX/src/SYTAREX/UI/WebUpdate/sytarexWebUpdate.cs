@@ -158,7 +158,7 @@ namespace SYTAREX.UI.WebUpdate
             sb.AppendLine("<body style=\"border: 1px solid #808080;\" \"borderStyle:'solid';\" \"borderWidth:0;\" bgcolor=\"#FFFFFF\">");
 
 
-            foreach (XmlElement version in doc.FirstChild.Cast<XmlNode>().OfType<XmlElement>())
+            foreach (XmlElement version in doc.FirstChild.OfType<XmlElement>())
             {
                 //Only process if the version is valid
                 if (Utility.VersionNumber(version.GetAttribute("Version"), VersionCompare) > Utility.VersionNumber(this.ProductVersion, VersionCompare))
