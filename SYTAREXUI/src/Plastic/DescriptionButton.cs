@@ -134,19 +134,6 @@ namespace SYTAREX.UI.Plastic
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics dc = e.Graphics;
-            Bitmap bmp = Resources.DButtonBG;
-            if (_HilightStyle == DescriptionButtonHilightStyle.HilightBlue)
-            {
-                bmp.Dispose();
-                bmp = Resources.DButtonBlueBG;
-            }
-            else if (_HilightStyle == DescriptionButtonHilightStyle.HilightGrey)
-            {
-                bmp.Dispose();
-                bmp = Resources.DButtonGreyBG;
-            }
-            bmp.Dispose();
-
             // For the Right layout this is the x offset of the text; for the Bottom layout the
             // same variable is reused as the y offset of the caption.
             int intCaptionLeft = intGlyphOffset;

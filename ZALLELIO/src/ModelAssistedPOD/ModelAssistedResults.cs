@@ -16,6 +16,11 @@ namespace ZALLELIO.ModelAssistedPOD
 
         public ThreadSafeRandom()
         {
+            SeedThisThread();
+        }
+
+        static void SeedThisThread()
+        {
             // _local is per thread, so only the first instance created on a thread seeds it. Later
             // instances on that thread share the same generator.
             if (_local == null)
@@ -32,16 +37,8 @@ namespace ZALLELIO.ModelAssistedPOD
         public double NextDouble()
         {
             // Uses the generator of the calling thread, not the one that built this instance,
-            // creating it first if this thread has none yet.
-            if (_local == null)
-            {
-                int seed;
-                lock (_global)
-                {
-                    seed = _global.Next();
-                }
-                _local = new Random(seed);
-            }
+            // seeding it first if this thread has none yet.
+            SeedThisThread();
             return _local.NextDouble();
         }
         public int NextInt()

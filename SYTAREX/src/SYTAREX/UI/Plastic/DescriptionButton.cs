@@ -159,20 +159,6 @@ namespace SYTAREX.UI.Plastic
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics dc = e.Graphics;
-            Bitmap bmpButtonBG = SYTAREX.UI.Properties.Resources.DButtonBG;
-
-            if (this._HilightStyle == DescriptionButtonHilightStyle.HilightBlue)
-            {
-                bmpButtonBG.Dispose();
-                bmpButtonBG = SYTAREX.UI.Properties.Resources.DButtonBlueBG;
-            }
-            else if (this._HilightStyle == DescriptionButtonHilightStyle.HilightGrey)
-            {
-                bmpButtonBG.Dispose();
-                bmpButtonBG = SYTAREX.UI.Properties.Resources.DButtonGreyBG;
-            }
-            bmpButtonBG.Dispose();
-
             // Despite its name, iCurY holds the text X in Right mode and the text Y in Bottom
             // mode; it starts at CaptionPadding.
             int iCurY = this.intGlyphOffset;
