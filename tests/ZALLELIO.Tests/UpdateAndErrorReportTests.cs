@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -44,12 +45,12 @@ namespace ZALLELIO.Tests
             // The send goes to a closed port on this machine instead of the support service.
             var proxy = WebRequest.DefaultWebProxy;
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 9);
-            Form last = null;
+            // Each form is answered once: the nested loop of a closing dialog can go idle again.
+            var answered = new HashSet<Form>();
             EventHandler drive = (o, e) =>
             {
                 var f = Application.OpenForms.Cast<Form>().LastOrDefault();
-                if (f == null || f == last) return;
-                last = f;
+                if (f == null || !answered.Add(f)) return;
                 if (f is ErrorMessage) ((Button)f.Controls.Find("cmdEMail", true)[0]).PerformClick();
                 else if (f is ErrorUserInput) f.AcceptButton.PerformClick();
                 else f.Close();
