@@ -73,10 +73,11 @@ namespace SYTAREX.Services
             // Receive is armed after Send; IWProcessResponse sets _recExecuteResponse for any
             // parsed message, not only an Execute reply.
             IWReceive();
-            // Wait times out after TIMEOUT, so this loop spins until a reply arrives and never
-            // ends if none does.
+            // The loop waits for a reply for at most TIMEOUT in all, then throws.
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
             while (_recExecuteResponse == null)
             {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + Data);
                 Wait();
             }
             if (_recExecuteResponse.Contains(","))
@@ -198,8 +199,10 @@ namespace SYTAREX.Services
             Send(null, Data);
             Wait();
             IWReceive();
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
             while (_recVariables == null)
             {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + Data);
                 Wait();
             }
             return _recVariables;
@@ -217,8 +220,10 @@ namespace SYTAREX.Services
             Send(null, Data);
             Wait();
             IWReceive();
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
             while (_recVariables == null)
             {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + Data);
                 Wait();
             }
             foreach (string value in _recVariables.Values)
@@ -278,8 +283,10 @@ namespace SYTAREX.Services
             //  wait for the response to finish
             IWReceive();
             // An empty XML part yields an empty table, which also ends this loop.
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
             while (_recTable == null)
             {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + Data);
                 Wait();
             }
             return _recTable;

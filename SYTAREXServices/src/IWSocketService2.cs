@@ -370,10 +370,15 @@ namespace SYTAREX.Services
             _RecieveMode = RecieveModes.Sync;
 
             // Cleared before sending so that only a reply arriving after this call ends the loop;
-            // Wait times out after 10 seconds, but the loop keeps waiting until a reply arrives.
+            // The loop waits for a reply for at most TIMEOUT (10 seconds) in all, then throws.
             _recVariables = null;
             Send(strCmd);
-            while (_recVariables == null) Wait();
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
+            while (_recVariables == null)
+            {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + strCmd);
+                Wait();
+            }
 
             return _recVariables;
         }
@@ -386,7 +391,12 @@ namespace SYTAREX.Services
 
             _recVariables = null;
             Send(strCmd);
-            while (_recVariables == null) Wait();
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
+            while (_recVariables == null)
+            {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + strCmd);
+                Wait();
+            }
 
 
             // Returns only the first value in the reply, or an empty string when the reply holds
@@ -437,7 +447,12 @@ namespace SYTAREX.Services
             _intBracketCount = 0;
 
             Send(strCmd);
-            while (_recTable == null) Wait();
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
+            while (_recTable == null)
+            {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + strCmd);
+                Wait();
+            }
 
             return _recTable;
 

@@ -19,7 +19,7 @@ namespace SYTAREX.Services
         /// Milliseconds that Wait blocks before returning even if no operation signalled
         /// completion.
         /// </summary>
-        private const int TIMEOUT = 2000;
+        protected const int TIMEOUT = 2000;
 
         #endregion
 

@@ -222,13 +222,13 @@ namespace SYTAREX.UI
             return !(b._Pa == a._Pa);
         }
 
-        public static Length operator +(Pressure a, Pressure b)
+        public static Pressure operator +(Pressure a, Pressure b)
         {
-            return new Length(a._Pa + b._Pa);
+            return FromPA(a._Pa + b._Pa);
         }
-        public static Length operator -(Pressure a, Pressure b)
+        public static Pressure operator -(Pressure a, Pressure b)
         {
-            return new Length(a._Pa - b._Pa);
+            return FromPA(a._Pa - b._Pa);
         }
 
         public static implicit operator double(Pressure value)

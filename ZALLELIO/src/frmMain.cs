@@ -200,10 +200,16 @@ namespace ZALLELIO
         }
 
         /// <summary>
-        /// Opens the exact path picked from the recent-file list.
+        /// Opens the exact path picked from the recent-file list, once unsaved changes are dealt
+        /// with as Open deals with them.
         /// </summary>
         private void OpenRecentFile(string filename)
         {
+            if (!SaveChanges())
+            {
+                return;
+            }
+
             Controller.Open(filename);
         }
         /// <summary>

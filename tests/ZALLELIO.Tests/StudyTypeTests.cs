@@ -109,6 +109,21 @@ namespace ZALLELIO.Tests
         }
 
         /// <summary>
+        /// The likelihood of a hit at score z is the model's own POD at z, as the fit's iterations
+        /// take it.
+        /// </summary>
+        [Fact]
+        public void HitMissLikelihoodFollowsTheModelsLink()
+        {
+            var all = new AllProcessorData { DataOptions = new ProcessorDataOptions() };
+            var theta = MathNet.Numerics.LinearAlgebra.Vector<double>.Build.Dense(new[] { 0.0, 1.0 });
+            foreach (var (model, pod) in new (Func<AllProcessorData, ProcessorCalculations>, double)[] {
+                (ProcessorCalcluationBuilder.Logit, 1 / (1 + Math.Exp(-1))), (ProcessorCalcluationBuilder.Probit, MathNet.Numerics.Distributions.Normal.CDF(0, 1, 1)),
+                (ProcessorCalcluationBuilder.LogLog, Math.Exp(-Math.Exp(-1))), (ProcessorCalcluationBuilder.CLogLog, 1 - Math.Exp(-Math.Exp(1))) })
+                Assert.Equal(pod, model(all).Likelihood(all.DataOptions, theta, 1, 1, 1), 10);
+        }
+
+        /// <summary>
         /// With every response between threshold and saturation the â vs a fit is a plain linear
         /// regression, so its AIC is n ln(2π RSS/n) + n + 2·3.
         /// </summary>

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using SYTAREX.Services;
 using SYTAREX.UI.Dialogs;
@@ -42,9 +44,14 @@ namespace ZALLELIO.Tests
         [Fact]
         public void ShowExceptionBuildsTheReportWithTheMessage()
         {
-            // The send goes to a closed port on this machine instead of the support service.
+            // The send goes through a proxy on this machine, which records each request's first
+            // line and hangs up, instead of to the support service.
             var proxy = WebRequest.DefaultWebProxy;
-            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 9);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var requests = new List<string>();
+            Task.Run(() => { while (true) using (var c = listener.AcceptTcpClient()) lock (requests) requests.Add(new StreamReader(c.GetStream()).ReadLine()); });
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
             // Each form is answered once: the nested loop of a closing dialog can go idle again.
             var answered = new HashSet<Form>();
             EventHandler drive = (o, e) =>
@@ -58,8 +65,14 @@ namespace ZALLELIO.Tests
             Clipboard.Clear();
             Application.Idle += drive;
             try { ErrorMessage.ShowException(new InvalidOperationException("Reading the workspace failed")); }
-            finally { Application.Idle -= drive; WebRequest.DefaultWebProxy = proxy; }
+            finally { Application.Idle -= drive; WebRequest.DefaultWebProxy = proxy; listener.Stop(); }
             Assert.Contains("<b>System.InvalidOperationException</b> - Reading the workspace failed", Clipboard.GetText());
+            // The report and the sender's details go through an encrypted tunnel, never as plain HTTP.
+            lock (requests)
+            {
+                Assert.NotEmpty(requests);
+                Assert.All(requests, r => Assert.StartsWith("CONNECT ", r));
+            }
         }
     }
 }

@@ -154,7 +154,9 @@ namespace ZALLELIO.Tests
                 // The Open dialog and the command line pass the path to Controller.Open.
                 Controller.Open(file);
                 opened();
-                F<ToolStripMenuItem>(frm, "mnuFileRecent").DropDownItems[0].PerformClick();
+                // Unsaved edits are offered for saving first, as Open does.
+                Model.DataInspection.Rows.Add(Guid.NewGuid().ToString())["IndicationID"] = "A3";
+                Answer(() => F<ToolStripMenuItem>(frm, "mnuFileRecent").DropDownItems[0].PerformClick(), "Don't Save");
                 opened();
                 // AutoLoad opens the last file at start.
                 Controller.Open(sytarexRegistry.AppSetting.Load("LastOpenFile"));

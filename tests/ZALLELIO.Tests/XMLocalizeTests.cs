@@ -138,6 +138,60 @@ namespace XMLocalize.Tests
         }
 
         [Fact]
+        public void AddString_NamingCancelled_LaterRenameIsNoAdd()
+        {
+            main.LoadXMLoc(Write("two.xml", TwoLocales));
+            TreeView tree = Get<TreeView>(main, "treeLocale");
+            tree.SelectedNode = main.GetRootNode().Nodes[0];
+            Call(main, "cmdStringAdd_Click");
+            TreeNode added = tree.SelectedNode;
+            added.EndEdit(true);
+            Call(main, "treeLocale_AfterLabelEdit", tree, new NodeLabelEditEventArgs(added, null));
+
+            // Only a new string is translated, which here would report the unreachable service.
+            Get<CheckBox>(typeof(frmMain).Assembly.GetType("XMLocalize.Program").GetField("srvOptions").GetValue(null), "chkAutoTranslate").Checked = true;
+            tree.SelectedNode = Node("1002");
+            string told = null;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) => { Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal); if (f != null) { told = f.Text; Accept(f); } };
+                timer.Start();
+                Call(main, "treeLocale_AfterLabelEdit", tree, new NodeLabelEditEventArgs(Node("1002"), "Save file"));
+            }
+            Assert.Null(told);
+        }
+
+        [Fact]
+        public void Drag_OntoOwnDescendant_OrOfTheRoot_LeavesTree()
+        {
+            main.LoadXMLoc(Write("two.xml", TwoLocales));
+            TreeView tree = Get<TreeView>(main, "treeLocale");
+            TreeNode menu = main.GetRootNode().Nodes[0];
+            menu.Expand();
+            foreach (TreeNode dragged in new[] { main.GetRootNode(), menu })
+            {
+                typeof(frmMain).GetField("tnodeDrag", Any).SetValue(main, dragged);
+                System.Drawing.Point pt = tree.PointToScreen(Node("1001").Bounds.Location + new System.Drawing.Size(2, 2));
+                Call(main, "treeLocale_DragDrop", tree, new DragEventArgs(null, 0, pt.X, pt.Y, DragDropEffects.Move, DragDropEffects.Move));
+                Assert.Same(main.GetRootNode(), menu.Parent);
+                Assert.Same(menu, Node("1001").Parent);
+            }
+        }
+
+        [Fact]
+        public void Open_AfterEdits_AsksToSave()
+        {
+            string file = Write("two.xml", TwoLocales);
+            main.LoadXMLoc(file);
+            TreeView tree = Get<TreeView>(main, "treeLocale");
+            tree.SelectedNode = Node("1001");
+            Call(main, "treeLocale_AfterLabelEdit", tree, new NodeLabelEditEventArgs(Node("1001"), "Open file"));
+
+            WithDialogs(() => main.LoadXMLoc(Write("other.xml", TwoLocales)), f => f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+            Assert.Contains("<String ID=\"1001\" Value=\"Open file\" />", File.ReadAllText(file));
+        }
+
+        [Fact]
         public void Find_ListsMatchingTextWithIdAndLocale()
         {
             main.LoadXMLoc(Write("two.xml", TwoLocales));
@@ -197,11 +251,15 @@ namespace XMLocalize.Tests
             string good = Write("two.xml", TwoLocales);
             main.LoadXMLoc(good);
             string caption = null;
-            WithDialogs(() => main.LoadXMLoc(Write("bad.xml", TwoLocales.Replace("1002", "10x2"))), f => { caption = f.Text; Accept(f); });
+            WithDialogs(() => main.LoadXMLoc(Write("bad.xml", TwoLocales.Replace("1002", "10x2").Replace("French", "German"))), f => { caption = f.Text; Accept(f); });
 
             Assert.Equal("Open", caption);
             Assert.EndsWith(good, main.Text);
             Assert.Equal("Open", Node("1001").Text);
+            // The open file keeps its own locales, so saving it writes them back.
+            Assert.Equal(new[] { "English", "French" }, main.listLocales.Select(l => l.Name));
+            Call(main, "cmdFileSave_Click");
+            Assert.Equal(TwoLocales, File.ReadAllText(good));
         }
 
         [Fact]

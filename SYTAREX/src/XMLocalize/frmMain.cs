@@ -216,22 +216,33 @@ namespace XMLocalize
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Unsaved changes: Yes saves them first, Cancel keeps the editor open.
-            if (_blnChanged)
+            if (!SaveChanges())
             {
-                DialogResult result = MessageBox.Show("Save the changes?", Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                if (result == DialogResult.Cancel)
-                {
-                    e.Cancel = true;
-                    return;
-                }
-                if (result == DialogResult.Yes)
-                    cmdFileSave_Click(sender, e);
+                e.Cancel = true;
+                return;
             }
             // Save registry based form settings
             sytarexRegistry.FormSetting.Save(this);
             sytarexRegistry.AppSetting.Save("splitMain.SplitterDistance", this.viewTree.SplitterDistance.ToString());
             sytarexRegistry.AppSetting.Save("splitFind.SplitterDistance", this.splitFind.SplitterDistance.ToString());
             sytarexRegistry.AppSetting.SaveBool("ShowFind", this.cmdFind.Checked);
+        }
+
+        /// <summary>
+        /// Offers unsaved changes for saving before they would be dropped; false when the user
+        /// cancels.
+        /// </summary>
+        private bool SaveChanges()
+        {
+            if (_blnChanged)
+            {
+                DialogResult result = MessageBox.Show("Save the changes?", Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (result == DialogResult.Cancel)
+                    return false;
+                if (result == DialogResult.Yes)
+                    cmdFileSave_Click(this, EventArgs.Empty);
+            }
+            return true;
         }
 
         #region Event Handlers
@@ -314,6 +325,11 @@ namespace XMLocalize
                 // that string's group.
                 if (IsNodeString(tNode))
                     tNode = tNode.Parent;
+                // A node cannot go under itself or its own descendants, which also keeps the app
+                // root, the ancestor of every node, in place.
+                for (TreeNode tnodeUp = tNode; tnodeUp != null; tnodeUp = tnodeUp.Parent)
+                    if (tnodeUp == tnodeDrag)
+                        return;
                 // The node is detached from its old parent before it is added under the new one.
                 tnodeDrag.Parent.Nodes.Remove(tnodeDrag);
                 tNode.Nodes.Add(tnodeDrag);
@@ -326,6 +342,7 @@ namespace XMLocalize
             if (e.Label == null) //Edit was cancelled
             {
                 e.CancelEdit = true;
+                mblnInAdd = false;
                 return;
             }
             // The new caption is copied into the matching panel field, which GroupSave later
@@ -536,10 +553,16 @@ namespace XMLocalize
         {
             // Trim the file name
             FileName = FileName.Trim();
-            // A blank name is a no-op, and this early return also skips the SetViewMode call at
-            // the end.
-            if (FileName.Length == 0)
+            // A blank name is a no-op, as is a cancel of the save prompt, and this early return
+            // also skips the SetViewMode call at the end.
+            if (FileName.Length == 0 || !SaveChanges())
                 return;
+
+            // A load that fails partway gives these back, so the open file stays as it was.
+            string strDefaultLocale = mstrDefaultLocale;
+            List<LocaleInfo> oldLocales = listLocales;
+            int intMaxID = mintMaxID;
+            TreeNode tnodeOldTop = GetRootNode();
 
             try
             {
@@ -603,6 +626,13 @@ namespace XMLocalize
                 // a non-numeric ID, and the file is dropped from the recent list.
                 MessageBox.Show(ex.Message, "Open", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 srvRecentFileList.RemoveRecentFile(FileName);
+                mstrDefaultLocale = strDefaultLocale;
+                listLocales = oldLocales;
+                mintMaxID = intMaxID;
+                strings.Initialize(listLocales);
+                LoadLocaleList();
+                if (GetRootNode() == null && tnodeOldTop != null)
+                    this.treeLocale.Nodes.Add(tnodeOldTop);
             }
 
             // Reached on success and on failure alike, so the tree view is shown after every

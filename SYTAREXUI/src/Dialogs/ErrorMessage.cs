@@ -327,7 +327,7 @@ namespace SYTAREX.UI.Dialogs
             Clipboard.SetText(h.GetHTML());
 
             // Internet Email
-            EmailService v = new EmailService("http://vendor.example/Software/EmailService.asp", "http://mail.vendor.example/EmailService.asp");
+            EmailService v = new EmailService("https://vendor.example/Software/EmailService.asp", "https://mail.vendor.example/EmailService.asp");
             // The support address fills both of the first two arguments. Exceptions from the
             // service propagate to the caller, which decides what message is shown.
             v.Send(_strSupportEMail, _strSupportEMail, $"{sytarexRegistry.ProductName} Support", h.GetHTML(), true);

@@ -40,16 +40,16 @@ namespace SYTAREX.UI.Graphite
         }
 
         /// <summary>
-        /// A name that contains a space and does not already start with "[" is wrapped in brackets,
-        /// and the wrapped form is stored back into Name. "Order Date" becomes "[Order Date]" for
-        /// this and every later read of Name, while names without spaces come back unchanged.
+        /// A name that contains a space and does not already start with "[" comes back wrapped in
+        /// brackets, "Order Date" as "[Order Date]"; Name itself stays as it is, and names without
+        /// spaces come back unchanged.
         /// </summary>
         public string WhereName
         {
             get
             {
                 if (Name.Contains(" ") && !Name.StartsWith("["))
-                    Name = string.Format("[{0}]", Name);
+                    return string.Format("[{0}]", Name);
 
                 return string.Format("{0}", Name);
             }

@@ -207,7 +207,7 @@ namespace SYTAREX.UI.Graphite
                         return SB.ToString();
                     }
                     else
-                        return string.Format(OP.GetAttribute("Criteria").Replace("{NOW}", DateTime.Today.ToString("yyyyMMdd")), _CurrentField.Name, TextValue(txtValue1), TextValue(txtValue2));
+                        return string.Format(OP.GetAttribute("Criteria").Replace("{NOW}", DateTime.Today.ToString("yyyyMMdd")), _CurrentField.WhereName, TextValue(txtValue1), TextValue(txtValue2));
                 }
                 else
                     return "";

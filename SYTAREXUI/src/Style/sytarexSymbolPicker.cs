@@ -42,14 +42,14 @@ namespace SYTAREX.UI.Style
         private int charMouseOver = -1;
 
         /// <summary>
-        /// Default list. The combo is filled only when FontNames is assigned, because the
-        /// constructor does not call InitFontList.
+        /// Default list, which the constructor puts in the combo until FontNames is assigned.
         /// </summary>
         private string[] _FontNames = new string[] { "Wingdings", "Wingdings 2", "Wingdings 3" };
 
         public sytarexSymbolPicker()
         {
             InitializeComponent();
+            InitFontList();
             // Uses the designed scrollbar geometry for the first layout; Resize recomputes it
             // afterwards.
             UpdateScroll();

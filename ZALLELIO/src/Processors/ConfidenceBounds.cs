@@ -17,7 +17,7 @@ namespace ZALLELIO.Processors
 
         /// <summary>
         /// ahatvsa: the POD is the normal CDF of zhat; otherwise (hit/miss) the binomial bounds use
-        /// the logistic form that HitMissGeneric's likelihood uses.
+        /// the logistic form.
         /// </summary>
         public static Func<DistributionParameters, Func<double, double, ConfidencePoint>> GetMethod(ConfidenceMethods method, bool ahatvsa)
         {

@@ -779,19 +779,20 @@ namespace ZALLELIO.Processors
 
 
         /// <summary>
-        /// Shared parts of the two-parameter hit/miss models. Likelihood here is always the
-        /// logistic form, whatever link the caller installs for UpdateIteration.
+        /// Shared parts of the two-parameter hit/miss models. Likelihood takes the POD through
+        /// the Calc_ZhatToPod link that the caller installs.
         /// </summary>
         public static ProcessorCalculations HitMissGeneric(AllProcessorData all)
         {
-            return new ProcessorCalculations()
+            ProcessorCalculations Calc = null;
+            return Calc = new ProcessorCalculations()
             {
                 Likelihood = ((dataOptions, Theta, x, y, yC) =>
                 {
                     var zi = Theta[0] + Theta[1] * x;
 
 
-                    var pi = 1 / (1 + Math.Exp(-zi));
+                    var pi = Calc.Calc_ZhatToPod(null)(zi);
                     return Math.Pow(pi, y) * Math.Pow((1 - pi), (1 - y));
                 }),
 

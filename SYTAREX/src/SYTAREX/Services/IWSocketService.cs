@@ -76,9 +76,13 @@ namespace SYTAREX.Services
             Send(null, message);
             IWReceive();
 
-            // Loops until IWProcessResponse stores a reply; with no reply this never returns.
+            // Loops until IWProcessResponse stores a reply; with no reply within TIMEOUT it throws.
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
             while (_recExecuteResponse == null)
+            {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + message);
                 Wait();
+            }
 
             // A reply such as "ok, 42" returns "42": everything after the first comma, trimmed.
             if (_recExecuteResponse.Contains(","))
@@ -214,8 +218,10 @@ namespace SYTAREX.Services
             Send(null, message);
             Wait();
             IWReceive();
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
             while (_recVariables == null)
             {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + message);
                 Wait();
             }
 
@@ -235,8 +241,10 @@ namespace SYTAREX.Services
             Send(null, message);
             Wait();
             IWReceive();
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
             while (_recVariables == null)
             {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + message);
                 Wait();
             }
             // Returns the first value in the reply, or "" when the reply holds no variables.
@@ -286,8 +294,10 @@ namespace SYTAREX.Services
             IWReceive();
             // ParseIWXMLTable returns null when the data is empty; the receive callback then stores
             // an empty table, so this loop ends.
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
             while (_recTable == null)
             {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + message);
                 Wait();
             }
 

@@ -488,8 +488,10 @@ namespace SYTAREX.Services
             Send(msg);
 
             // The delay on this an async
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
             while (_recVariables == null)
             {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + msg);
                 Wait();
             }
 
@@ -505,8 +507,10 @@ namespace SYTAREX.Services
             Send(msg);
 
             // The delay on this an async
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
             while (_recVariables == null)
             {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + msg);
                 Wait();
             }
 
@@ -563,8 +567,10 @@ namespace SYTAREX.Services
 
             Send(msg);
 
+            DateTime deadline = DateTime.Now.AddMilliseconds(TIMEOUT);
             while (_recTable == null)
             {
+                if (DateTime.Now > deadline) throw new TimeoutException("No reply to " + msg);
                 Wait();
             }
 

@@ -23,7 +23,7 @@ namespace SYTAREX.Services
 
         // Buffer and timeout
         private const int BUFFER_SIZE = 8192;
-        private const int TIMEOUT = 2000; // 2 sec
+        protected const int TIMEOUT = 2000; // 2 sec
 
         #endregion
 

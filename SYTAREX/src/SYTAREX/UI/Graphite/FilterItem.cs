@@ -168,7 +168,7 @@ namespace SYTAREX.UI.Graphite
                         // Normal handling
                         string strFormat = xOperator.GetAttribute("Criteria");
                         strFormat = strFormat.Replace("{NOW}", DateTime.Today.ToString("yyyyMMdd"));
-                        return string.Format(strFormat, _CurrentField.Name, this.TextValue(this.txtValue1), this.TextValue(this.txtValue2));
+                        return string.Format(strFormat, _CurrentField.WhereName, this.TextValue(this.txtValue1), this.TextValue(this.txtValue2));
                     }
 
                 }

@@ -238,7 +238,7 @@ namespace SYTAREX.UI.Misc
 
         void UpdateValue(object sender, EventArgs e)
         {
-            Invalidate();
+            UpdateState();
         }
 
         public void Clear()

@@ -212,8 +212,7 @@ namespace SYTAREX.UI.Popups
                 // Temperature uses special, as its not linear
                 if (Units == UnitModes.Temperature)
                 {
-                    // With UseStatic the choice follows the global setting, but UpdateUnitState
-                    // checks only Imperial, so labels and scale factor fall to the metric branch.
+                    // With UseStatic the choice follows the global setting.
                     if (System == UnitsSystems.Imperial || (System == UnitsSystems.UseStatic && StaticLocalization.UnitSystem == UnitsSystems.Imperial))
                     {
                         // Celsius to Fahrenheit: 100 gives 212.
@@ -315,7 +314,8 @@ namespace SYTAREX.UI.Popups
             }
             else if (Units == UnitModes.Temperature)
             {
-                if (this.System == UnitsSystems.Imperial)
+                // As in ScaleValue, UseStatic follows the global setting.
+                if (System == UnitsSystems.Imperial || (System == UnitsSystems.UseStatic && StaticLocalization.UnitSystem == UnitsSystems.Imperial))
                 {
                     _fltScaleFactor = 25.4F;
                     _format = "0.0";
